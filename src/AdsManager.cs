@@ -1,0 +1,439 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Wind.Advertisements;
+using Debug = UnityEngine.Debug;
+using Random = UnityEngine.Random;
+
+public class AdsManager
+{
+    enum enumType
+    {
+        不喜欢看广告,
+        讲究看广告,
+        对广告还能接收,
+        经常看广告的,
+        喜欢看广告的
+    }
+
+    public static AdsManager Instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                _instance = new AdsManager();
+            }
+            return _instance;
+        }
+    }
+    static AdsManager _instance;
+    List<AdsData> m_AdsList = new List<AdsData>();
+    public AdsData m_CurrentAds;
+    Action RewardFinishAction;
+    Action IntersititialFinishAction;
+    public AdsManager()
+    {
+        LoadAdsData();
+    }
+
+    public void Init()
+    {
+        Advertisement.RequestPermissionIfNecessary();
+        Advertisement.SetUserGDPRConsentStatus(Wind.Advertisements.ConsentStatus.WindConsentAccepted);
+        Advertisement.SetIsAgeRestrictedUser(Wind.Advertisements.AgeRestrictedStatus.WindAgeRestrictedStatusYES);
+        Advertisement.init(m_CurrentAds.AppId, m_CurrentAds.AppKey, true);
+        InitReward();
+        InitIntersititialdict();
+    }
+
+    public void ShowAD(String m_sceneIndex = null, Action action = null)
+    {
+        PlayReward(action);
+    }
+
+    public void ShowAD(int m_sceneIndex = (int)enumType.喜欢看广告的, Action action = null)
+    {
+        PlayReward(action);
+    }
+    public void ShowIntersititialAd(int m_sceneIndex = (int)enumType.喜欢看广告的, Action action = null)
+    {
+        PlayIntersititialdict(action);
+    }
+    public void ShowIntersititialAd(String m_sceneIndex = null, Action action = null)
+    {
+        PlayIntersititialdict(action);
+    }
+
+    /// <summary>
+    /// 显示广告
+    /// </summary>
+    public void ShowADS(string str, int m_sceneIndex = (int)enumType.喜欢看广告的, Action action = null)
+    {
+        PlayReward(action);
+    }
+
+    /// <summary>
+    /// 加载广告数据
+    /// </summary>
+    void LoadAdsData()
+    {
+        TextAsset textAsset = Resources.Load<TextAsset>("Data/Ads");
+        string[] ItemStr = textAsset.text.Split(new string[] { "#" }, StringSplitOptions.RemoveEmptyEntries);
+        List<string[]> result = new List<string[]>();
+        if (ItemStr.Length > 0)
+        {
+            for (int i = 0; i < ItemStr.Length; i++)
+            {
+                result.Add(ItemStr[i].Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries));
+            }
+
+        }
+        m_AdsList = Analysis(result);
+        m_CurrentAds = m_AdsList.Find(e => e.Type == PlatformType.ANDROID);
+    }
+
+    /// <summary>
+    /// 解析广告数据
+    /// </summary>
+    /// <param name="lis"></param>
+    /// <returns></returns>
+    List<AdsData> Analysis(List<string[]> lis)
+    {
+        List<AdsData> datas = new List<AdsData>();
+        for (int i = 1; i < lis.Count; i++)
+        {
+            AdsData m_Data = new AdsData();
+            m_Data.ID = int.Parse(lis[i][0]);
+            m_Data.Type = (PlatformType)Enum.Parse(typeof(PlatformType), lis[i][1]);
+            m_Data.AppId = lis[i][2];
+            m_Data.AppKey = lis[i][3];
+            int lismax = 4;
+            int tempMax = 4;
+            int tempValueCount = 0;
+
+
+            #region 视频广告
+            while (Regex.IsMatch(lis[0][lismax], lis[0][tempMax]))
+            {
+                tempValueCount++;
+                lismax++;
+            }
+            string[] tempStrList = new string[tempValueCount];
+            for (int k = 0; k < tempStrList.Length; k++)
+            {
+                tempStrList[k] = lis[i][tempMax + k];
+            }
+            m_Data.RewardVideoAdId.AddRange(tempStrList);
+            #endregion
+
+            #region 插屏
+            tempMax = 4 + m_Data.RewardVideoAdId.Count;
+            lismax = 4 + m_Data.RewardVideoAdId.Count;
+            tempValueCount = 0;
+            while (Regex.IsMatch(lis[0][lismax], lis[0][tempMax]))
+            {
+                tempValueCount++;
+                lismax++;
+            }
+            string[] tempStrList2 = new string[tempValueCount];
+            for (int k = 0; k < tempStrList2.Length; k++)
+            {
+                tempStrList2[k] = lis[i][tempMax + k];
+            }
+            m_Data.IntersititialAdId.AddRange(tempStrList2);
+            #endregion
+
+            #region 原生
+            tempMax = 4 + m_Data.RewardVideoAdId.Count + m_Data.IntersititialAdId.Count;
+            lismax = 4 + m_Data.RewardVideoAdId.Count + m_Data.IntersititialAdId.Count;
+            tempValueCount = 0;
+            while (lismax < lis[0].Length && Regex.IsMatch(lis[0][lismax], lis[0][tempMax]))
+            {
+                tempValueCount++;
+                lismax++;
+            }
+            string[] tempStrList3 = new string[tempValueCount];
+            for (int k = 0; k < tempStrList3.Length; k++)
+            {
+                tempStrList3[k] = lis[i][tempMax + k];
+            }
+            m_Data.NativeAdId.AddRange(tempStrList3);
+            #endregion
+            datas.Add(m_Data);
+        }
+        return datas;
+    }
+
+    #region 视频广告
+    Dictionary<string, RewardVideoAd> m_Rewardict = new Dictionary<string, RewardVideoAd>();
+    List<RewardVideoAd> m_RewarList = new List<RewardVideoAd>();
+    /// <summary>
+    /// 初始化视频
+    /// </summary>
+    public void InitReward()
+    {
+        if (m_CurrentAds == null || m_CurrentAds.RewardVideoAdId.Count == 0) return;
+        for (int i = 0; i < 6; i++)
+        {
+            loadRewardAction(m_CurrentAds.RewardVideoAdId[Random.Range(0, m_CurrentAds.RewardVideoAdId.Count)]);
+            Debug.Log(m_CurrentAds);
+        }
+    }
+
+    public void PlayReward(Action callBack = null)
+    {
+        if (m_CurrentAds == null || m_CurrentAds.RewardVideoAdId.Count == 0)
+        {
+            return;
+        }
+
+        if (callBack != null)
+        {
+            RewardFinishAction = callBack;
+        }
+
+        playRewardAction(m_CurrentID);
+    }
+    /// <summary>
+    /// 释放
+    /// </summary>
+    public void DisposeReward()
+    {
+        if (m_CurrentAds == null || m_CurrentAds.RewardVideoAdId.Count == 0) return;
+        if (m_Rewardict == null || m_Rewardict.Count == 0)
+        {
+            return;
+        }
+        for (int i = 0; i < m_CurrentAds.RewardVideoAdId.Count; i++)
+        {
+            m_Rewardict.Remove(m_CurrentAds.RewardVideoAdId[i]);
+        }
+    }
+
+    private class RewardVideoAdListener : IRewardVideoAdListener
+    {
+
+        public void OnAdClick(RewardVideoAd ad)
+        {
+        }
+
+        public void OnAdClose(RewardVideoAd ad, RewardInfo info)
+        {
+            //奖励领取
+            if (Instance.RewardFinishAction != null)
+            {
+                Instance.RewardFinishAction();
+            }
+            Instance.RefreshReward();
+        }
+        public void OnAdShow(RewardVideoAd ad)
+        {
+        }
+        public void OnError(RewardVideoAd ad, Error error)
+        {
+        }
+        public void OnRewardVideoAdLoad(RewardVideoAd ad)
+        {
+        }
+        public void OnSkippedVideo(RewardVideoAd ad)
+        {
+        }
+        public void OnVideoComplete(RewardVideoAd ad)
+        {
+        }
+        public void OnVideoError(RewardVideoAd ad, Error error)
+        {
+        }
+    }
+
+    int m_CurrentID;
+    void loadRewardAction(string id)
+    {
+        Request request = new Request()
+        {
+            PlacementId = id,
+            UserId = "unity_user_1"
+        };
+        RewardVideoAd rewardVideoAd = new RewardVideoAd(request);
+        rewardVideoAd.SetRewardAdListener(new RewardVideoAdListener());
+        rewardVideoAd.LoadRewardVideoAd();
+        m_RewarList.Add(rewardVideoAd);
+    }
+
+    void playRewardAction(int id)
+    {
+        if (m_RewarList.Count > 0)
+        {
+            for (int i = 0; i < m_RewarList.Count; i++)
+            {
+                if (m_CurrentID >= m_RewarList.Count)
+                    m_CurrentID = 0;
+                RewardVideoAd rewardVideoAd = m_RewarList[m_CurrentID];
+                Debug.Log("ready: " + rewardVideoAd.Ready());
+                if (rewardVideoAd.Ready())
+                {
+                    rewardVideoAd.ShowRewardVideoAd();
+                    Instance.m_CurrentID += 1;
+                    break;
+                }
+                else
+                {
+                    rewardVideoAd.LoadRewardVideoAd();
+                    Instance.m_CurrentID += 1;
+                }
+            }
+        }
+    }
+
+    void RefreshReward()
+    {
+        if (m_CurrentID - 1 < m_RewarList.Count)
+        {
+            if (m_CurrentID > 0)
+            {
+                m_RewarList[m_CurrentID - 1].LoadRewardVideoAd();
+            }
+        }
+    }
+    #endregion
+
+    #region 插屏广告
+
+    /// <summary>
+    /// 初始化插屏
+    /// </summary>
+    public void InitIntersititialdict()
+    {
+        if (m_CurrentAds == null || m_CurrentAds.IntersititialAdId.Count == 0) return;
+        for (int i = 0; i < 8; i++)
+        {
+            loadIntersititialdictAction(m_CurrentAds.IntersititialAdId[Random.Range(0, m_CurrentAds.IntersititialAdId.Count)]);
+        }
+    }
+
+    public void PlayIntersititialdict(Action callBack = null)
+    {
+        if (m_CurrentAds == null || m_CurrentAds.IntersititialAdId.Count == 0)
+        {
+            return;
+        }
+
+        if (callBack != null)
+        {
+            IntersititialFinishAction = callBack;
+        }
+        Debug.Log(m_CurrentAds);
+        playIntersititialdictAction(m_CurrentIntersititialAdId);
+        m_CurrentIntersititialAdId += 1;
+    }
+    /// <summary>
+    /// 释放
+    /// </summary>
+    public void DisposeIntersititialdict()
+    {
+        if (m_CurrentAds == null || m_CurrentAds.IntersititialAdId.Count == 0) return;
+        if (m_Intersititialdict == null || m_Intersititialdict.Count == 0)
+        {
+            return;
+        }
+        for (int i = 0; i < m_CurrentAds.IntersititialAdId.Count; i++)
+        {
+            m_Intersititialdict[m_CurrentAds.IntersititialAdId[i]] = null;
+        }
+    }
+
+    private class IntersititialAdListener : IIntersititialAdListener
+    {
+
+        public void OnAdClick(IntersititialAd ad)
+        {
+        }
+
+        public void OnAdClose(IntersititialAd ad)
+        {
+            if (Instance.IntersititialFinishAction != null)
+            {
+                if (Instance.IsIntersFinish)
+                {
+                    Instance.IntersititialFinishAction();
+                }
+            }
+            Instance.RefreshIntersititialdict();
+        }
+        public void OnAdShow(IntersititialAd ad)
+        {
+        }
+        public void OnError(IntersititialAd ad, Error error)
+        {
+        }
+        public void OnIntersititialAdLoad(IntersititialAd ad)
+        {
+        }
+        public void OnSkippedVideo(IntersititialAd ad)
+        {
+            Instance.IsIntersFinish = false;
+        }
+
+        public void OnVideoComplete(IntersititialAd ad)
+        {
+            Instance.IsIntersFinish = true;
+        }
+        public void OnVideoError(IntersititialAd ad, Error error)
+        {
+            Instance.m_CurrentIntersititialAdId += 1;
+        }
+    }
+    bool IsIntersFinish = true;
+    Dictionary<string, IntersititialAd> m_Intersititialdict = new Dictionary<string, IntersititialAd>();
+    List<IntersititialAd> m_IntersititialList = new List<IntersititialAd>();
+    int m_CurrentIntersititialAdId;
+    void loadIntersititialdictAction(string id)
+    {
+        Request request = new Request()
+        {
+            PlacementId = id,
+            UserId = "unity_user_1"
+        };
+        IntersititialAd intersititialAd = new IntersititialAd(request);
+        intersititialAd.SetIntersititialAdListener(new IntersititialAdListener());
+        intersititialAd.LoadIntersititialAd();
+        m_IntersititialList.Add(intersititialAd);
+    }
+    void playIntersititialdictAction(int id)
+    {
+        if (m_IntersititialList.Count > 0)
+        {
+            for (int i = 0; i < m_IntersititialList.Count; i++)
+            {
+                if (m_CurrentIntersititialAdId >= m_IntersititialList.Count)
+                    m_CurrentIntersititialAdId = 0;
+                IntersititialAd intersititialAd = m_IntersititialList[m_CurrentIntersititialAdId];
+                Debug.Log("ready: " + intersititialAd.Ready());
+                if (intersititialAd.Ready())
+                {
+                    intersititialAd.ShowIntersititialAd();
+                    break;
+                }
+                else
+                {
+                    intersititialAd.LoadIntersititialAd();
+                    Instance.m_CurrentIntersititialAdId += 1;
+                }
+            }
+        }
+    }
+    void RefreshIntersititialdict()
+    {
+        if (m_CurrentIntersititialAdId - 1 < m_IntersititialList.Count)
+        {
+            if (m_CurrentIntersititialAdId > 0)
+            {
+                m_IntersititialList[m_CurrentIntersititialAdId - 1].LoadIntersititialAd();
+            }
+        }
+    }
+    #endregion
+}

@@ -1,0 +1,55 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class CreateActors : MonoBehaviour
+{
+    private MapViewHandler mapViewHandler;
+    private bool ActorReadyState = true;
+    void Start()
+    {
+        mapViewHandler = MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>();
+
+        if (SaveData.Instance.CurrentCelebrationType == CelebrationType.Ona)
+        {
+
+            ActorReadyState = false;
+        }
+    }
+
+    void Update()
+    {
+        if (SaveData.Instance.CurrentCelebrationType == CelebrationType.Ona && ActorReadyState )
+        {
+            ActorReadyState = false;
+            PeopleComing();
+
+            Invoke("PeopleComing", Random.Range(1, 3));
+            Invoke("PeopleComing", Random.Range(1, 3));
+
+            Invoke("PeopleComing", Random.Range(1, 3));
+
+            Invoke("PeopleComing", Random.Range(1, 3));
+
+            Invoke("PeopleComing", Random.Range(1, 3));
+            Invoke("PeopleComing", Random.Range(1, 3));
+
+        }
+        else
+        {
+            if (SaveData.Instance.CurrentCelebrationType == CelebrationType.Ready && !ActorReadyState)
+            {
+
+                ActorReadyState = true;
+            }
+        }
+    }
+
+    public void PeopleComing()
+    {
+        int i = Random.Range(1, 5);
+        GameObject AD = Instantiate(Resources.Load("Prefabs/ui/UI_People" + i)) as GameObject;
+        AD.transform.SetParent(mapViewHandler.View.Create_Point);
+        AD.GetComponent<TouristsController>().currentTarget = mapViewHandler.View.mapPosArray[9].transform;
+    }
+
+}

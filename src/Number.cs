@@ -1,0 +1,378 @@
+using System.Collections.Generic;
+using UnityEngine;
+using System;
+
+public struct Number : IComparable
+{
+    public static Number Zero = new Number("0 N");
+
+    public NumberUnits units;
+    public List<ushort> numbers;
+    public ushort this[NumberUnits uni]
+    {
+        get
+        {
+            return numbers[(int)uni];
+        }
+        set
+        {
+            numbers[(int)uni] = value;
+        }
+    }
+
+    private ushort this[int index]
+    {
+        get
+        {
+            return numbers[index];
+        }
+        set
+        {
+            numbers[index] = value;
+        }
+    }
+
+    /// <summary>
+    /// 输入32321232323 (不带空格) 将按照string即三位分割，创建出数字
+    /// 输入12.22 E(带空格) 将按照string,创建相关的数字
+    /// 输入12.22 N(带空格) 将按照string,创建相关的数字
+    /// 切记：数值带小数点，如果不加E或N将无效。如果不加E或N。
+    /// </summary>
+    /// <param name="num">小写的num</param>
+    public Number(string num)
+    {
+        if (num.Contains(" "))
+        {
+            units = (NumberUnits)Enum.Parse(typeof(NumberUnits), num.Split(' ')[1]);
+            numbers = new List<ushort>(20);
+            for (int i = 0; i <= (int)units; i++)
+            {
+                numbers.Add(0);
+            }
+            decimal n = decimal.Parse(num.Split(' ')[0]);
+            numbers[(int)units] = (ushort)n;
+            if (!num.Contains("N"))
+                numbers[(int)units - 1] = (ushort)((n - (short)(n)) * 1000);
+        }
+        else
+        {
+            int length = num.Length;
+            units = (NumberUnits)(length % 3 == 0 ? length / 3 - 1 : length / 3);
+            numbers = new List<ushort>(20);
+
+            for (int i = 1; i <= (int)units + 1; i++)
+            {
+                int x = length - i * 3 < 0 ? 0 : length - i * 3;
+                int length1 = length - i * 3 < 0 ? length % 3 : 3;
+                string snum = num.Substring(x, length1);
+                numbers.Add(ushort.Parse(snum));
+            }
+        }
+    }
+
+    private void AddUnits(ushort num)
+    {
+        if (numbers == null)
+        {
+            numbers = new List<ushort>();
+        }
+        numbers.Add(num);
+    }
+
+    public void CopyNumber(Number num)
+    {
+        units = num.units;
+        numbers = new List<ushort>(num.numbers);
+    }
+
+    public override string ToString()
+    {
+        if (this == Zero)
+        {
+            return "0";
+        }
+        else
+        {
+            string str = (this[units].ToString());
+            if ((int)units != 0)
+            {
+                str = this[(NumberUnits)((int)units - 1)] != 0 ? str + "." + (this[((NumberUnits)((int)units - 1))] / 1000f).ToString().Replace("0.", "").TrimEnd(('0')) : str;
+            }
+            str += units.ToString();
+            return str.Replace("N", "");
+        }
+    }
+
+    public int CompareTo(object obj)
+    {
+        if (this < (Number)obj)
+        {
+            return -1;
+        }
+        else if (this == (Number)obj)
+        {
+            return 0;
+        }
+        else if (this > (Number)obj)
+        {
+            return 1;
+        }
+        return 0;
+    }
+
+    public static bool operator >= (Number a, Number b)
+    {
+        if ((int)a.units < (int)(b.units))
+        {
+            return false;
+        }
+        else if ((int)a.units > (int)(b.units))
+        {
+            return true;
+        }
+        for (int i = (int)a.units; i >= 0; --i)
+        {
+            if (a[(NumberUnits)i] == b[(NumberUnits)i])
+            {
+                continue;
+            }
+            else if (a[(NumberUnits)i] > b[(NumberUnits)i])
+            {
+                return true;
+            }
+            else
+            {
+                return false;
+            }
+        }
+        return true;
+    }
+
+    public static bool operator <= (Number a, Number b)
+    {
+        if ((int)a.units > (int)(b.units))
+        {
+            return false;
+        }
+        else if ((int)a.units < (int)(b.units))
+        {
+            return true;
+        }
+        for (int i = (int)a.units; i >= 0; --i)
+        {
+            if (a[(NumberUnits)i] == b[(NumberUnits)i])
+            {
+                continue;
+            }
+            else if (a[(NumberUnits)i] < b[(NumberUnits)i])
+            {
+                return true;
+            }
+            else
+            {
+                return false;
+            }
+        }
+        return true;
+    }
+
+    public static bool operator > (Number a, Number b)
+    {
+        if ((int)a.units < (int)(b.units))
+        {
+            return false;
+        }
+        else if ((int)a.units > (int)(b.units))
+        {
+            return true;
+        }
+        for (int i = (int)a.units + 1; i > 0; )
+        {
+            i--;
+            if (a[(NumberUnits)i] != b[(NumberUnits)i])
+            {
+                if (a[(NumberUnits)i] < b[(NumberUnits)i])
+                {
+                    return false;
+                }
+                else
+                {
+                    return true;
+                }
+            }
+        }
+        return false;
+    }
+
+    public static bool operator < (Number a, Number b)
+    {
+        if ((int)a.units > (int)(b.units))
+        {
+            return false;
+        }
+        else if ((int)a.units < (int)(b.units))
+        {
+            return true;
+        }
+        for (int i = (int)a.units + 1; i > 0;)
+        {
+            i--;
+            if (a[(NumberUnits)i] != b[(NumberUnits)i])
+            {
+                if (a[(NumberUnits)i] > b[(NumberUnits)i])
+                {
+                    return false;
+                }
+                else
+                {
+                    return true;
+                }
+            }
+        }
+        return false;
+    }
+
+    public static bool operator == (Number a, Number b)
+    {
+        if (a.units != b.units)
+        {
+            return false;
+        }
+        for (int i = (int)a.units; i >= 0; --i)
+        {
+            if (a[(NumberUnits)i] != b[(NumberUnits)i])
+            {
+                return false;
+            }
+        }
+        return true;
+    }
+
+    public static bool operator != (Number a, Number b)
+    {
+        if (a.units != b.units)
+        {
+            return true;
+        }
+        for (int i = (int)a.units; i >= 0; --i)
+        {
+            if (a[(NumberUnits)i] != b[(NumberUnits)i])
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    public static Number operator +(Number a, Number b)
+    {
+        Number c = new Number();
+        int maxUnits = 0;
+        int i = 0;
+        ushort max = 0;
+        maxUnits = (int)a.units >= (int)b.units ? (int)a.units : (int)b.units;
+        for (; i <= maxUnits; ++i)
+        {
+            int snum = (int)a.units < i ? 0 : a[(NumberUnits)i];
+            ushort bnum = (int)b.units >= i ? b[(NumberUnits)i] : (ushort)0;
+            ushort num = (ushort)(snum + bnum + max);
+            c.AddUnits((ushort)(num % 1000));
+            max = (ushort)(num / 1000);
+        }
+        if (max != 0)
+        {
+            c.AddUnits(max);
+            c.units = (NumberUnits)i;
+        }
+        else
+        {
+            c.units = (NumberUnits)maxUnits;
+        }
+        return c;
+    }
+
+    public static Number operator -(Number a, Number b)
+    {
+        if (a < b)
+        {
+            return Zero;
+        }
+        Number c = new Number();
+        int i = (int)a.units;
+        int j = 0;
+        int down = 0;
+        for (; j <= i; ++j)
+        {
+            int snum = (int)a.units < j ? 0 : a[(NumberUnits)j];
+            int bnum = (int)b.units < j ? 0 : b[(NumberUnits)j];
+            int num = snum - down < bnum ? snum - down + 1000 - bnum : snum - down - bnum;
+            c.AddUnits((ushort)(num));
+            down = snum - down < bnum ? 1 : 0;
+        }
+        for (int k = c.numbers.Count - 1; k >= 0; k--)
+        {
+            if (c[k] != 0)
+            {
+                c.units = (NumberUnits)k;
+                return c;
+            }
+        }
+        return Zero;
+    }
+
+    public static Number operator *(Number a, float b)
+    {
+        if (b < 0)
+        {
+            return Zero;
+        }
+        Number c = new Number();
+        int i = 0;
+        int maxUnits = (int)a.units;
+        short overkill = 0;
+        if (b >= 1f)
+        {
+            for (; i <= maxUnits; i++)
+            {
+                float num = a[(NumberUnits)i] * b + overkill;
+                c.AddUnits((ushort)((ushort)(num) % 1000));
+                overkill = (short)(num / 1000);
+            }
+            if (overkill != 0)
+            {
+                c.AddUnits((ushort)overkill);
+                c[(NumberUnits)maxUnits] %= 1000;
+                c.units = (NumberUnits)i;
+            }
+            else
+            {
+                c.units = (NumberUnits)(maxUnits);
+            }
+            return c;
+        }
+        else
+        {
+            i = maxUnits;
+            for (; i >= 0; --i)
+            {
+                decimal num = (decimal)(a[(NumberUnits)i] * b + overkill);
+
+                if (num >= 1000)
+                {
+                    c[c.numbers.Count - 1] += (ushort)(num / 1000);
+                    num = num % 1000;
+                }
+                c.AddUnits((ushort)(num));
+                overkill = (short)((num - (short)(num)) * 1000);
+            }
+            c.numbers.Reverse();
+            c.units = (NumberUnits)(c[(NumberUnits)(maxUnits)] == 0 && maxUnits != 0 ? maxUnits - 1 : maxUnits);
+            return c;
+        }
+    }
+
+    public static Number operator /(Number a, float b)
+    {
+        return a * Mathf.Pow(b, -1);
+    }
+}

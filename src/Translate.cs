@@ -1,0 +1,108 @@
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Translate : MonoBehaviour {
+    public static Translate Instance = new Translate();
+
+    private string csvpath;
+    private StreamWriter sw;
+    GameObject root;
+
+    private string content;
+    private string objectpath;
+
+    public Translate()
+    {
+        root = GameObject.Find("Canvas");
+        csvpath = Application.dataPath + "/StreamingAssets/ViewData.txt";
+    }
+
+    public void translate(int index)
+    {
+
+        for (int j = 0; j < TranslatedText.translatedText.Length; j++)
+        {
+            string[] x = TranslatedText.translatedText[j].Split(';');
+            objectpath = x[0];
+            content = x[index + 1];
+            change();
+        }
+    }
+
+    private void change()
+    {
+        GameObject text;
+        if (objectpath.Contains("Prefabs/"))
+        {
+            if (objectpath.Contains("+"))
+            {
+                if (objectpath.Contains("/Name"))
+                {
+                    return;
+                }
+                try
+                {
+                    text = find(objectpath);
+                    if (text.GetComponent<Text>())
+                        text.GetComponent<Text>().text = content;
+                }
+                catch
+                { }
+                try
+                {
+                    text = findprefabinhie(objectpath);
+                    if (text.GetComponent<Text>())
+                        text.GetComponent<Text>().text = content;
+                }
+                catch
+                { }
+            }
+            else
+            {
+                try
+                {
+                    text = Resources.Load< GameObject >( objectpath );
+                    if (text.GetComponent<Text>())
+                        text.GetComponent<Text>().text = content;
+                }
+                catch
+                { }
+            }
+        }
+        else
+        {
+            try
+            {
+                text = GameObject.Find(objectpath);
+                if (text.GetComponent<Text>())
+                    text.GetComponent<Text>().text = content;
+            }
+            catch
+            { }
+        }
+    }
+
+    private GameObject find(string path)
+    {
+        if (path.Contains("+"))
+        {
+            string[] divide = path.Split('+');
+            string PrefabPath = divide[0];
+            string ObjectPath = divide[1];
+            return Resources.Load<GameObject>(PrefabPath).transform.Find(ObjectPath).gameObject;
+        }
+        return null;
+    }
+
+    private GameObject findprefabinhie(string path)
+    {
+        string[] divide = path.Split('+');
+        string PrefabPath = divide[0];
+        string ObjectPath = divide[1];
+
+        string[] names = PrefabPath.Split('/');
+        PrefabPath = names[names.Length - 1];
+        return root.transform.Find(PrefabPath).gameObject.transform.Find(ObjectPath).gameObject;
+    }
+}

@@ -1,0 +1,9 @@
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+
+public partial class TranslatedText
+{
+	public TranslatedText()
+	{
+	}
+}

@@ -1,0 +1,7 @@
+public abstract class UIHandler
+{
+    public UIHandler(UIBase ViewComponent)
+    {
+        UIManager.Instance.RegisterHandler(ToString().Replace("Handler",""), this);
+    }
+}

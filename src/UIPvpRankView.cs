@@ -1,0 +1,698 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+// Token: 0x020002D1 RID: 721
+public class UIPvpRankView : UIBase
+{
+	// Token: 0x060011DA RID: 4570 RVA: 0x00005553 File Offset: 0x00003753
+	private void Start()
+	{
+		this.UpdateMapRank();
+		for (int i = 0; i < this.PlayerPK.Count; i++)
+		{
+			this.PlayerPK[i].onClick.AddListener(delegate()
+			{
+				this.PkPVP();
+			});
+		}
+		for (int j = 0; j < this.Nationality.Count; j++)
+		{
+			this.Nationality[j].sprite = Resources.Load<Sprite>("Sprites/111" + UnityEngine.Random.Range(1, 12));
+		}
+		for (int k = 0; k < this.Online.Count; k++)
+		{
+			this.Online[k].text = this.onlineArray[UnityEngine.Random.Range(0, 2)].ToString();
+			if (this.Online[k].text == "离线")
+			{
+				this.PlayerPK[k].interactable = false;
+			}
+			else
+			{
+				this.PlayerPK[k].interactable = true;
+			}
+		}
+		for (int l = 0; l < this.DefeatNumber.Count; l++)
+		{
+			this.UpdateDefeat(l);
+		}
+		for (int m = 0; m < this.PlayerName.Count; m++)
+		{
+			this.PlayerName[m].text = DataManager.PvpNameDatas[UnityEngine.Random.Range(0, 124)].Name;
+		}
+		this.btn_CloseMap.onClick.AddListener(new UnityAction(this.CloseMap));
+		this.UpdatePVPRank();
+		this.IsJiLu = PlayerPrefs.GetString("IsJiLu");
+	}
+
+	// Token: 0x060011DB RID: 4571 RVA: 0x000057B2 File Offset: 0x000039B2
+	public void DeDebug()
+	{
+		Debug.Log("asdasdasd");
+	}
+
+	// Token: 0x060011DC RID: 4572 RVA: 0x0008E480 File Offset: 0x0008C680
+	public void UpdateMapRank()
+	{
+		for (int i = 0; i < this.rankItemTransform.transform.childCount; i++)
+		{
+			UnityEngine.Object.Destroy(this.rankItemTransform.transform.GetChild(i).gameObject);
+		}
+		this.itemRank = new List<GameObject>();
+		for (int j = 0; j < 26; j++)
+		{
+			this.Map(j);
+		}
+	}
+
+	// Token: 0x060011DD RID: 4573 RVA: 0x000057BF File Offset: 0x000039BF
+	public void OpenMap()
+	{
+		this.UpdateMapRank();
+		this.UpdatePVPRank();
+		this.obj_Map.SetActive(true);
+	}
+
+	// Token: 0x060011DE RID: 4574 RVA: 0x000057D9 File Offset: 0x000039D9
+	public void Map(int index)
+	{
+		Debug.Log(index);
+		if (MonoSingleton<GameManager>.Instance.pkNumber <= (index + 1) * 6)
+		{
+			return;
+		}
+		Debug.Log(MonoSingleton<GameManager>.Instance.pkNumber);
+		Debug.Log(index);
+		if (index == 0)
+		{
+			this.Crown[index].gameObject.SetActive(true);
+			this.Rank_Image[index].gameObject.SetActive(true);
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + PlayerPrefs.GetInt("img0"));
+		}
+		if (index == 1)
+		{
+			this.Crown[index].gameObject.SetActive(true);
+			this.Rank_Image[index].gameObject.SetActive(true);
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + PlayerPrefs.GetInt("img1"));
+		}
+		if (index == 2)
+		{
+			this.Crown[index].gameObject.SetActive(true);
+			this.Rank_Image[index].gameObject.SetActive(true);
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + PlayerPrefs.GetInt("img2"));
+			Debug.Log(PlayerPrefs.GetInt("img2"));
+		}
+		if (index == 3)
+		{
+			this.Crown[index].gameObject.SetActive(true);
+			this.Rank_Image[index].gameObject.SetActive(true);
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + PlayerPrefs.GetInt("img3"));
+			Debug.Log(PlayerPrefs.GetInt("img3"));
+		}
+		if (index == 4)
+		{
+			this.Crown[index].gameObject.SetActive(true);
+			this.Rank_Image[index].gameObject.SetActive(true);
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + PlayerPrefs.GetInt("img4"));
+		}
+		if (index == 5)
+		{
+			this.Crown[index].gameObject.SetActive(true);
+			this.Rank_Image[index].gameObject.SetActive(true);
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + PlayerPrefs.GetInt("img5"));
+		}
+		if (index == 6)
+		{
+			this.Crown[index].gameObject.SetActive(true);
+			this.Rank_Image[index].gameObject.SetActive(true);
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + PlayerPrefs.GetInt("img6"));
+		}
+		if (index == 7)
+		{
+			this.Crown[index].gameObject.SetActive(true);
+			this.Rank_Image[index].gameObject.SetActive(true);
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + PlayerPrefs.GetInt("img7"));
+		}
+		if (index == 8)
+		{
+			this.Crown[index].gameObject.SetActive(true);
+			this.Rank_Image[index].gameObject.SetActive(true);
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + PlayerPrefs.GetInt("img8"));
+		}
+		if (index == 9)
+		{
+			this.Crown[index].gameObject.SetActive(true);
+			this.Rank_Image[index].gameObject.SetActive(true);
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + PlayerPrefs.GetInt("img9"));
+		}
+		if (index == 10)
+		{
+			this.Crown[index].gameObject.SetActive(true);
+			this.Rank_Image[index].gameObject.SetActive(true);
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img10"));
+		}
+		if (index == 11)
+		{
+			this.Crown[index].gameObject.SetActive(true);
+			this.Rank_Image[index].gameObject.SetActive(true);
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img11"));
+		}
+		if (index == 12)
+		{
+			this.Crown[index].gameObject.SetActive(true);
+			this.Rank_Image[index].gameObject.SetActive(true);
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img12"));
+		}
+		if (index == 13)
+		{
+			this.Crown[index].gameObject.SetActive(true);
+			this.Rank_Image[index].gameObject.SetActive(true);
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img13"));
+		}
+		if (index == 14)
+		{
+			this.Crown[index].gameObject.SetActive(true);
+			this.Rank_Image[index].gameObject.SetActive(true);
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img14"));
+		}
+		if (index == 15)
+		{
+			this.Crown[index].gameObject.SetActive(true);
+			this.Rank_Image[index].gameObject.SetActive(true);
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img15"));
+		}
+		if (index == 16)
+		{
+			this.Crown[index].gameObject.SetActive(true);
+			this.Rank_Image[index].gameObject.SetActive(true);
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img16"));
+		}
+		if (index == 17)
+		{
+			this.Crown[index].gameObject.SetActive(true);
+			this.Rank_Image[index].gameObject.SetActive(true);
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img17"));
+		}
+		if (index == 18)
+		{
+			this.Crown[index].gameObject.SetActive(true);
+			this.Rank_Image[index].gameObject.SetActive(true);
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img18"));
+		}
+		if (index == 19)
+		{
+			this.Crown[index].gameObject.SetActive(true);
+			this.Rank_Image[index].gameObject.SetActive(true);
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img19"));
+		}
+		if (index == 20)
+		{
+			this.Crown[index].gameObject.SetActive(true);
+			this.Rank_Image[index].gameObject.SetActive(true);
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img20"));
+		}
+		if (index == 21)
+		{
+			this.Crown[index].gameObject.SetActive(true);
+			this.Rank_Image[index].gameObject.SetActive(true);
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img21"));
+		}
+		if (index == 22)
+		{
+			this.Crown[index].gameObject.SetActive(true);
+			this.Rank_Image[index].gameObject.SetActive(true);
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img22"));
+		}
+		if (index == 23)
+		{
+			this.Crown[index].gameObject.SetActive(true);
+			this.Rank_Image[index].gameObject.SetActive(true);
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img23"));
+		}
+		if (index == 24)
+		{
+			this.Crown[index].gameObject.SetActive(true);
+			this.Rank_Image[index].gameObject.SetActive(true);
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img24"));
+		}
+	}
+
+	// Token: 0x060011DF RID: 4575 RVA: 0x00005817 File Offset: 0x00003A17
+	public void CloseMap()
+	{
+		this.obj_Map.SetActive(false);
+	}
+
+	// Token: 0x060011E0 RID: 4576 RVA: 0x00005825 File Offset: 0x00003A25
+	public void RankWorldTime(int index)
+	{
+		if (index <= 0)
+		{
+			base.StartCoroutine(this.RankCountDown(SaveData.Instance.RankWorldStartTime, index));
+		}
+	}
+
+	// Token: 0x060011E1 RID: 4577 RVA: 0x00005845 File Offset: 0x00003A45
+	public void RankTime(int index)
+	{
+		base.StartCoroutine(this.RankCountDown(DateTime.Now, index));
+		SaveData.Instance.RankWorldStartTime = DateTime.Now;
+		SaveData.Instance.rankWorldType = (RankWorld)index;
+	}
+
+	// Token: 0x060011E2 RID: 4578 RVA: 0x00005872 File Offset: 0x00003A72
+	private IEnumerator RankCountDown(DateTime startTime, int index)
+	{
+		Debug.Log("asda");
+		for (;;)
+		{
+			DateTime dateTime = DateTime.Now;
+			TimeSpan timeSpan = dateTime.Subtract(startTime);
+			TimeSpan timeSpan2 = new TimeSpan(0, 0, (int)(172800.0 - timeSpan.TotalSeconds - (double)this.timeRank));
+			int hours = (int)timeSpan2.TotalHours;
+			int minutes = timeSpan2.Minutes;
+			int seconds = timeSpan2.Seconds;
+			if (timeSpan.TotalSeconds <= (double)(172800f - this.timeRank))
+			{
+				this.text_CountDown.text = string.Concat(new object[]
+				{
+					hours,
+					":",
+					minutes,
+					":",
+					seconds
+				});
+				Debug.Log(this.text_CountDown.text);
+				yield return new WaitForSeconds(1f);
+			}
+			else
+			{
+				this.timeRank = 0f;
+				Debug.Log(hours);
+				Debug.Log(timeSpan.TotalSeconds);
+				print("11111");
+				SaveData.Instance.rankWorldType = RankWorld.Ready;
+				yield break;
+			}
+		}
+	}
+
+	// Token: 0x060011E5 RID: 4581 RVA: 0x00091BA8 File Offset: 0x0008FDA8
+	private void Update()
+	{
+		if (this.IsJiLu != "2" && !this.btn_CloseMap.gameObject.activeInHierarchy)
+		{
+			for (int i = 0; i < this.PlayerPK.Count; i++)
+			{
+				if (this.PlayerPK[i].interactable && this.TempOnClick == null)
+				{
+					this.TempOnClick = UnityEngine.Object.Instantiate<GameObject>(this.OnclickObj, this.PlayerPK[i].transform);
+					break;
+				}
+			}
+		}
+		else if (this.TempOnClick != null)
+		{
+			UnityEngine.Object.Destroy(this.TempOnClick);
+			this.TempOnClick = null;
+		}
+		this.time += Time.deltaTime;
+
+		if (this.time > 172800f)
+		{
+			for (int j = 0; j < this.Nationality.Count; j++)
+			{
+				this.Nationality[j].sprite = Resources.Load<Sprite>("Sprites/111" + UnityEngine.Random.Range(1, 12));
+			}
+			for (int k = 0; k < this.Online.Count; k++)
+			{
+				this.Online[k].text = this.onlineArray[UnityEngine.Random.Range(0, 2)].ToString();
+				if (this.Online[k].text == "离线")
+				{
+					this.PlayerPK[k].interactable = false;
+				}
+				else
+				{
+					this.PlayerPK[k].interactable = true;
+				}
+			}
+			for (int l = 0; l < this.DefeatNumber.Count; l++)
+			{
+				this.UpdateDefeat(l);
+			}
+			for (int m = 0; m < this.PlayerName.Count; m++)
+			{
+				this.PlayerName[m].text = DataManager.PvpNameDatas[UnityEngine.Random.Range(0, 125)].Name;
+			}
+			this.time = 0f;
+		}
+	}
+
+	// Token: 0x060011E6 RID: 4582 RVA: 0x000057B2 File Offset: 0x000039B2
+	public Rect ReturnSafeArea()
+	{
+		return Screen.safeArea;
+	}
+
+	// Token: 0x060011E7 RID: 4583 RVA: 0x000584F4 File Offset: 0x000566F4
+	public void PkPVP()
+	{
+		this.IsJiLu = "2";
+		PlayerPrefs.SetString("IsJiLu", this.IsJiLu);
+		PlayerPrefs.Save();
+		AudioController._instance.PlayMusic(5);
+		MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().View.transform.DOLocalMoveY(0f, 0.2f, false);
+		this.Close();
+		MonoSingleton<UIManager>.Instance.GetHandler<MainGameViewHandler>().View.transform.DOLocalMoveY(-this.ReturnSafeArea().height * 4f, 0.8f, false);
+		MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().UpdateHeart(Number.Zero, OperationMode.Add);
+		MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().View.PKView.SetActive(true);
+		MonoSingleton<GameManager>.Instance.bool_pk1 = false;
+		MonoSingleton<GameManager>.Instance.bool_pk2 = false;
+		MonoSingleton<GameManager>.Instance.bool_pk3 = false;
+		MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().View.img_Computer.transform.localPosition = new Vector3(304f, 19.1f, 0f);
+		MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().View.img_Computer.transform.localScale = Vector3.one;
+		MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().View.img_Computer.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, 0f));
+		MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().View.img_Player.transform.localPosition = new Vector3(-297f, 19.1f, 0f);
+		MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().View.img_Player.transform.localScale = Vector3.one;
+		MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().View.img_Player.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, 0f));
+		if (SaveData.Instance.MaxEmployeeLevel > 0 && SaveData.Instance.MaxEmployeeLevel <= 9)
+		{
+			MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().View.img_Player.sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + SaveData.Instance.MaxEmployeeLevel.ToString());
+			MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().View.img_Computer.sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + UnityEngine.Random.Range(SaveData.Instance.MaxEmployeeLevel - 1, SaveData.Instance.MaxEmployeeLevel).ToString());
+		}
+		else if (SaveData.Instance.MaxEmployeeLevel >= 10 && SaveData.Instance.MaxEmployeeLevel <= 124)
+		{
+			MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().View.img_Player.sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + SaveData.Instance.MaxEmployeeLevel.ToString());
+			MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().View.img_Computer.sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + UnityEngine.Random.Range(SaveData.Instance.MaxEmployeeLevel - 2, SaveData.Instance.MaxEmployeeLevel + 2).ToString());
+		}
+		MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().View.PkView();
+		MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().View.img_Defeat.gameObject.SetActive(false);
+		MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().View.img_Victory.gameObject.SetActive(false);
+	}
+
+	// Token: 0x060011E8 RID: 4584 RVA: 0x000935B4 File Offset: 0x000917B4
+	public void UpdatePVPRank()
+	{
+		for (int i = 0; i < this.rankItemTransform.transform.childCount; i++)
+		{
+			UnityEngine.Object.Destroy(this.rankItemTransform.transform.GetChild(i).gameObject);
+		}
+		this.itemRank = new List<GameObject>();
+		for (int j = 0; j < 26; j++)
+		{
+			this.UpdatePVP(j);
+		}
+	}
+
+	// Token: 0x060011E9 RID: 4585 RVA: 0x0009361C File Offset: 0x0009181C
+	public void UpdatePVP(int index)
+	{
+		GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.rank, this.rankItemTransform);
+		Button button = gameObject.transform.GetChild(0).GetComponent<Button>();
+		Image component = gameObject.GetComponent<Image>();
+		if (index >= 0 && index <= 25)
+		{
+			component.sprite = Resources.Load<Sprite>("Sprites/Rank" + index);
+		}
+		if (SaveData.Instance.GetPvpRankRewardList[index])
+		{
+			button.gameObject.SetActive(false);
+			this.itemRank.Add(gameObject);
+			return;
+		}
+		button.onClick.AddListener(delegate()
+		{
+			if (MonoSingleton<GameManager>.Instance.pkNumber > (index + 1) * 6)
+			{
+				if (index == 0)
+				{
+					PlayerPrefs.SetInt("img0", SaveData.Instance.MaxEmployeeLevel);
+					Debug.Log(SaveData.Instance.MaxEmployeeLevel);
+				}
+				if (index == 1)
+				{
+					PlayerPrefs.SetInt("img1", SaveData.Instance.MaxEmployeeLevel);
+				}
+				if (index == 2)
+				{
+					PlayerPrefs.SetInt("img2", SaveData.Instance.MaxEmployeeLevel);
+				}
+				if (index == 3)
+				{
+					PlayerPrefs.SetInt("img3", SaveData.Instance.MaxEmployeeLevel);
+					Debug.Log(SaveData.Instance.MaxEmployeeLevel);
+				}
+				if (index == 4)
+				{
+					PlayerPrefs.SetInt("img4", SaveData.Instance.MaxEmployeeLevel);
+					Debug.Log(SaveData.Instance.MaxEmployeeLevel);
+				}
+				if (index == 5)
+				{
+					PlayerPrefs.SetInt("img5", SaveData.Instance.MaxEmployeeLevel);
+				}
+				if (index == 6)
+				{
+					PlayerPrefs.SetInt("img6", SaveData.Instance.MaxEmployeeLevel);
+				}
+				if (index == 7)
+				{
+					PlayerPrefs.SetInt("img7", SaveData.Instance.MaxEmployeeLevel);
+				}
+				if (index == 8)
+				{
+					PlayerPrefs.SetInt("img8", SaveData.Instance.MaxEmployeeLevel);
+				}
+				if (index == 9)
+				{
+					PlayerPrefs.SetInt("img9", SaveData.Instance.MaxEmployeeLevel);
+				}
+				if (index == 10)
+				{
+					PlayerPrefs.SetInt("img10", SaveData.Instance.MaxEmployeeLevel);
+				}
+				if (index == 11)
+				{
+					PlayerPrefs.SetInt("img11", SaveData.Instance.MaxEmployeeLevel);
+				}
+				if (index == 12)
+				{
+					PlayerPrefs.SetInt("img12", SaveData.Instance.MaxEmployeeLevel);
+				}
+				if (index == 13)
+				{
+					PlayerPrefs.SetInt("img13", SaveData.Instance.MaxEmployeeLevel);
+				}
+				if (index == 14)
+				{
+					PlayerPrefs.SetInt("img14", SaveData.Instance.MaxEmployeeLevel);
+				}
+				if (index == 15)
+				{
+					PlayerPrefs.SetInt("img15", SaveData.Instance.MaxEmployeeLevel);
+				}
+				if (index == 16)
+				{
+					PlayerPrefs.SetInt("img16", SaveData.Instance.MaxEmployeeLevel);
+				}
+				if (index == 17)
+				{
+					PlayerPrefs.SetInt("img17", SaveData.Instance.MaxEmployeeLevel);
+				}
+				if (index == 18)
+				{
+					PlayerPrefs.SetInt("img18", SaveData.Instance.MaxEmployeeLevel);
+				}
+				if (index == 19)
+				{
+					PlayerPrefs.SetInt("img19", SaveData.Instance.MaxEmployeeLevel);
+				}
+				if (index == 20)
+				{
+					PlayerPrefs.SetInt("img20", SaveData.Instance.MaxEmployeeLevel);
+				}
+				if (index == 21)
+				{
+					PlayerPrefs.SetInt("img21", SaveData.Instance.MaxEmployeeLevel);
+				}
+				if (index == 22)
+				{
+					PlayerPrefs.SetInt("img22", SaveData.Instance.MaxEmployeeLevel);
+				}
+				if (index == 23)
+				{
+					PlayerPrefs.SetInt("img23", SaveData.Instance.MaxEmployeeLevel);
+				}
+				if (index == 24)
+				{
+					PlayerPrefs.SetInt("img24", SaveData.Instance.MaxEmployeeLevel);
+				}
+				MonoSingleton<UIManager>.Instance.GetHandler<MainGameViewHandler>().UpdateMoney(new Number("66666"), OperationMode.Add, -1);
+				MonoSingleton<UIManager>.Instance.GetHandler<MessageViewHandler>().ShowMessage("获得了：" + new Number("66666"));
+				SaveData.Instance.GetPvpRankRewardList[index] = true;
+				if (index == 0)
+				{
+					this.UpdatePVPRank();
+					return;
+				}
+				this.SliderHorizontal.GetComponent<Scrollbar>().value += 0.038f;
+				this.UpdatePVPRank();
+			}
+		});
+	}
+
+	// Token: 0x060011EA RID: 4586 RVA: 0x00093844 File Offset: 0x00091A44
+	public void UpdateDefeat(int index)
+	{
+		switch (index)
+		{
+		case 0:
+			this.DefeatNumber[index].text = UnityEngine.Random.Range(370, 390).ToString();
+			return;
+		case 1:
+			this.DefeatNumber[index].text = UnityEngine.Random.Range(350, 370).ToString();
+			return;
+		case 2:
+			this.DefeatNumber[index].text = UnityEngine.Random.Range(330, 350).ToString();
+			return;
+		case 3:
+			this.DefeatNumber[index].text = UnityEngine.Random.Range(310, 330).ToString();
+			return;
+		case 4:
+			this.DefeatNumber[index].text = UnityEngine.Random.Range(290, 310).ToString();
+			return;
+		case 5:
+			this.DefeatNumber[index].text = UnityEngine.Random.Range(270, 290).ToString();
+			return;
+		case 6:
+			this.DefeatNumber[index].text = UnityEngine.Random.Range(250, 270).ToString();
+			return;
+		case 7:
+			this.DefeatNumber[index].text = UnityEngine.Random.Range(230, 250).ToString();
+			return;
+		case 8:
+			this.DefeatNumber[index].text = UnityEngine.Random.Range(210, 230).ToString();
+			return;
+		case 9:
+			this.DefeatNumber[index].text = UnityEngine.Random.Range(190, 210).ToString();
+			return;
+		case 10:
+			this.DefeatNumber[index].text = UnityEngine.Random.Range(170, 190).ToString();
+			return;
+		case 11:
+			this.DefeatNumber[index].text = UnityEngine.Random.Range(150, 170).ToString();
+			return;
+		case 12:
+			this.DefeatNumber[index].text = UnityEngine.Random.Range(130, 150).ToString();
+			return;
+		case 13:
+			this.DefeatNumber[index].text = UnityEngine.Random.Range(110, 130).ToString();
+			return;
+		case 14:
+			this.DefeatNumber[index].text = UnityEngine.Random.Range(90, 110).ToString();
+			return;
+		case 15:
+			this.DefeatNumber[index].text = UnityEngine.Random.Range(70, 90).ToString();
+			return;
+		case 16:
+			this.DefeatNumber[index].text = UnityEngine.Random.Range(50, 70).ToString();
+			return;
+		case 17:
+			this.DefeatNumber[index].text = UnityEngine.Random.Range(40, 50).ToString();
+			return;
+		case 18:
+			this.DefeatNumber[index].text = UnityEngine.Random.Range(30, 40).ToString();
+			return;
+		case 19:
+			this.DefeatNumber[index].text = UnityEngine.Random.Range(20, 30).ToString();
+			return;
+		case 20:
+			this.DefeatNumber[index].text = UnityEngine.Random.Range(10, 20).ToString();
+			return;
+		default:
+			return;
+		}
+	}
+
+	// Token: 0x060011EB RID: 4587 RVA: 0x00091B88 File Offset: 0x0008FD88
+	public UIPvpRankView()
+	{
+		ArrayList arrayList = new ArrayList();
+		arrayList.Add("在线");
+		arrayList.Add("离线");
+		this.onlineArray = arrayList;
+		this.IsJiLu = "1";
+	}
+
+	// Token: 0x04001D29 RID: 7465
+	public List<Image> Nationality;
+
+	// Token: 0x04001D2A RID: 7466
+	public List<Text> Online;
+
+	// Token: 0x04001D2B RID: 7467
+	public List<Button> PlayerPK;
+
+	// Token: 0x04001D2C RID: 7468
+	public List<Text> DefeatNumber;
+
+	// Token: 0x04001D2D RID: 7469
+	public List<Text> PlayerName;
+
+	// Token: 0x04001D2E RID: 7470
+	public GameObject rank;
+
+	// Token: 0x04001D2F RID: 7471
+	public Transform rankItemTransform;
+
+	// Token: 0x04001D30 RID: 7472
+	public GameObject SliderHorizontal;
+
+	// Token: 0x04001D31 RID: 7473
+	public Text text_CountDown;
+
+	// Token: 0x04001D32 RID: 7474
+	private List<GameObject> itemRank;
+
+	// Token: 0x04001D33 RID: 7475
+	private ArrayList onlineArray;
+
+	// Token: 0x04001D34 RID: 7476
+	public float time;
+
+	// Token: 0x04001D35 RID: 7477
+	public Button btn_CloseMap;
+
+	// Token: 0x04001D36 RID: 7478
+	public Button btn_Map;
+
+	// Token: 0x04001D37 RID: 7479
+	public GameObject obj_Map;
+
+	// Token: 0x04001D38 RID: 7480
+	public GameObject obj_Content;
+
+	// Token: 0x04001D39 RID: 7481
+	public List<Image> Crown;
+
+	// Token: 0x04001D3A RID: 7482
+	public List<Image> Rank_Image;
+
+	private string IsJiLu;
+
+	// Token: 0x04001D3B RID: 7483
+	public Button Btn_Close;
+
+	// Token: 0x04001D3C RID: 7484
+	public GameObject OnclickObj;
+
+	// Token: 0x04001D3D RID: 7485
+	private GameObject TempOnClick;
+
+	// Token: 0x04001D3E RID: 7486
+	public float timeRank;
+}
