@@ -4,6 +4,7 @@ using UnityEngine;
 public class UIBase : MonoBehaviour
 {
     public string ViewName;
+    public delegate void OrderCallback();
 
     public void Awake()
     {

@@ -1,0 +1,4 @@
+/// <summary>
+/// NotifyManager的消息回调
+/// </summary>
+public delegate void Notification(object obj);

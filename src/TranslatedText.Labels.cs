@@ -1,0 +1,26 @@
+// 界面上固定文字的翻译，Translate.translate按SaveData.Language套用
+// 每条："物体路径;中文;English;日本語;Français;한국어;Deutsch"，路径用GameObject.Find找（场景中已有且激活的物体）
+public partial class TranslatedText
+{
+	public static string[] translatedText =
+	{
+		"Canvas/UI_MainGameView/btn_Hire;雇佣;Hire;雇う;Recruter;고용;Einstellen",
+		"Canvas/UI_MainGameView/btn_Office;办公室;Office;オフィス;Bureau;사무실;Büro",
+		"Canvas/UI_MainGameView/btn_Enter;地图;Map;マップ;Carte;지도;Karte",
+		"Canvas/UI_MainGameView/btn_DailyReward;每日奖励;Daily Reward;デイリー報酬;Récompense du jour;일일 보상;Tagesbelohnung",
+		"Canvas/UI_MainGameView/btn_Setting;设置;Settings;設定;Paramètres;설정;Einstellungen",
+		"Canvas/UI_MainGameView/btn_Achievement;成就;Achievements;実績;Succès;업적;Erfolge",
+		"Canvas/UI_MainGameView/btn_Task;任务;Tasks;タスク;Tâches;임무;Aufgaben",
+		"Canvas/UI_MainGameView/btn_Roulette;转盘;Roulette;ルーレット;Roulette;룰렛;Glücksrad",
+		"Canvas/UI_MainGameView/btn_Pvp;竞技场;Arena;アリーナ;Arène;아레나;Arena",
+		"Canvas/UI_SettingView/btn_Sound;音乐;Music;音楽;Musique;음악;Musik",
+		"Canvas/UI_SettingView/btn_Shake;震动;Vibration;振動;Vibration;진동;Vibration",
+		"Canvas/UI_SettingView/btn_Help;帮助;Help;ヘルプ;Aide;도움말;Hilfe",
+		"Canvas/UI_SettingView/btn_Privacy;隐私政策;Privacy Policy;プライバシーポリシー;Confidentialité;개인정보 처리방침;Datenschutz",
+		"Canvas/UI_SettingView/btn_Deal;用户协议;Terms of Use;利用規約;Conditions d'utilisation;이용약관;Nutzungsbedingungen",
+		"Canvas/UI_MapView/btn_Shop;商店;Shop;ショップ;Boutique;상점;Laden",
+		"Canvas/UI_MapView/btn_CelebrationSelection;庆典;Celebration;お祭り;Fête;축제;Fest",
+		"Canvas/UI_MapView/text_Win;胜利;Victory;勝利;Victoire;승리;Sieg",
+		"Canvas/UI_MapView/text_Defeat;失败;Defeat;敗北;Défaite;패배;Niederlage",
+	};
+}

@@ -1,0 +1,22 @@
+// Stand-in for UnityEngine.UI.Image (Unity UI): remembers its sprite and fill amount.
+namespace UnityEngine.UI
+{
+    public class Image : MaskableGraphic
+    {
+        [SerializeField] private Sprite m_Sprite;
+        [SerializeField] private float m_FillAmount = 1f;
+
+        public Sprite sprite
+        {
+            get { return m_Sprite; }
+            set { m_Sprite = value; }
+        }
+
+        // 与 Unity 一样限制在 0..1
+        public float fillAmount
+        {
+            get { return m_FillAmount; }
+            set { m_FillAmount = value < 0f ? 0f : value > 1f ? 1f : value; }
+        }
+    }
+}
