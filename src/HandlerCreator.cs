@@ -10,7 +10,7 @@ public class HandlerCreator : MonoBehaviour
     {
         if (!string.IsNullOrEmpty(HandlerName))
         {
-            UIHandler handler = Activator.CreateInstance(Type.GetType(HandlerName + "Handler"),ViewComponent) as UIHandler;
+            UIHandler handler = Activator.CreateInstance(Type.GetType(HandlerName + "Handler"), new object[] { ViewComponent }) as UIHandler;
             UIManager.Instance.RegisterHandler(HandlerName, handler);
         }
     }

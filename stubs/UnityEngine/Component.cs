@@ -20,26 +20,6 @@ namespace UnityEngine
         {
             return m_GameObject.GetComponent<T>();
         }
-
-        public Component GetComponent(System.Type type)
-        {
-            return m_GameObject.GetComponent(type);
-        }
-
-        public T GetComponentInChildren<T>()
-        {
-            return m_GameObject.GetComponentInChildren<T>();
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return m_GameObject.GetComponents<T>();
-        }
-
-        public void SendMessage(string methodName, object value = null)
-        {
-            m_GameObject.SendMessage(methodName, value);
-        }
     }
 
     public class Behaviour : Component

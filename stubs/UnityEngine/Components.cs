@@ -48,7 +48,6 @@ namespace UnityEngine
     {
         [SerializeField] private AudioClip m_Clip;
         [SerializeField] private float m_Volume = 1f;
-        [SerializeField] private bool m_Mute, m_Loop;
 
         public AudioClip clip
         {
@@ -62,18 +61,6 @@ namespace UnityEngine
             set { m_Volume = Mathf.Clamp01(value); }
         }
 
-        public bool mute
-        {
-            get { return m_Mute; }
-            set { m_Mute = value; }
-        }
-
-        public bool loop
-        {
-            get { return m_Loop; }
-            set { m_Loop = value; }
-        }
-
         public bool isPlaying { get; private set; }
 
         public void Play()
@@ -82,11 +69,6 @@ namespace UnityEngine
         }
 
         public void Pause()
-        {
-            isPlaying = false;
-        }
-
-        public void Stop()
         {
             isPlaying = false;
         }

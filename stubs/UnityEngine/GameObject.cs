@@ -125,7 +125,7 @@ namespace UnityEngine
                 if (type.IsInstanceOfType(c) && !c.destroyed)
                     return c;
             // 替身造的物体：缺少的 UnityEngine 组件当场补上
-            if (add && type.Namespace != null && type.Namespace.StartsWith("UnityEngine") && !type.IsAbstract
+            if (add && Serialized.IsEngine(type) && !type.IsAbstract
                 && typeof(Component).IsAssignableFrom(type))
                 return AddComponent(type);
             return null;

@@ -1,5 +1,6 @@
 // Stand-in for Unity's script lifecycle (Unity engine internals): message lookup, Awake/OnEnable/OnDisable on activation, Start/Update, end-of-frame Destroy.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -52,17 +53,24 @@ namespace UnityEngine
             }
         }
 
+        // 只留栈的前几行游戏和替身代码（去掉 .NET 自己的几层）；内层异常也列出
         internal static void LogException(Exception e)
         {
-            string[] stack = (e.StackTrace ?? string.Empty).Split('\n');
-            Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + string.Join("\n", stack, 0, Math.Min(4, stack.Length)));
+            string text = string.Empty;
+            for (Exception x = e; x != null; x = x.InnerException)
+            {
+                List<string> lines = new List<string>(Array.FindAll((x.StackTrace ?? string.Empty).Split('\n'), l => !l.Contains(" System.") && !l.Contains(" InvokeStub_")));
+                text += (text.Length > 0 ? "\n ---> " : string.Empty) + x.GetType().Name + ": " + x.Message + "\n" + string.Join("\n", lines.GetRange(0, Math.Min(3, lines.Count)));
+            }
+            Debug.LogError(text);
         }
 
         internal static void Send(MonoBehaviour mb, string name, params object[] args)
         {
             MethodInfo m = FindMessage(mb.GetType(), name, args.Length);
-            if (m != null)
-                Call(mb, m, m.GetParameters().Length == 0 ? null : args);
+            // IEnumerator Start() 之类作为协程运行，与 Unity 相同
+            if (m != null && Call(mb, m, m.GetParameters().Length == 0 ? null : args) is IEnumerator routine)
+                Coroutine.Start(mb, routine, null);
         }
 
         // AddComponent 之后

@@ -59,20 +59,29 @@ namespace UnityEngine
             return placeholder;
         }
 
-        // 路径各段不区分大小写（与 Unity 相同）；prefab 只找 .prefab，否则找 .prefab 以外的任意扩展名
+        // 路径各段不区分大小写（与 Unity 相同，大小写完全相同的优先）；prefab 只找 .prefab，否则找 .prefab 以外的任意扩展名
         private static string FindFile(string path, bool prefab)
         {
-            string dir = Path.Combine(AppContext.BaseDirectory, "Resources");
-            string[] parts = path.Split('/');
-            for (int i = 0; i < parts.Length - 1 && dir != null; i++)
-                dir = Array.Find(Directory.Exists(dir) ? Directory.GetDirectories(dir) : new string[0],
-                    d => string.Equals(Path.GetFileName(d), parts[i], StringComparison.OrdinalIgnoreCase));
-            if (dir == null || !Directory.Exists(dir))
-                return null;
-            string last = parts[parts.Length - 1];
-            return Array.Find(Directory.GetFiles(dir), f =>
-                string.Equals(Path.GetFileNameWithoutExtension(f), last, StringComparison.OrdinalIgnoreCase)
-                && (Path.GetExtension(f) == ".prefab") == prefab && Path.GetExtension(f) != ".meta");
+            return FindFile(Path.Combine(AppContext.BaseDirectory, "Resources"), path.Split('/'), 0, prefab);
+        }
+
+        private static string FindFile(string dir, string[] parts, int i, bool prefab)
+        {
+            bool last = i == parts.Length - 1;
+            string[] all = !Directory.Exists(dir) ? new string[0] : last ? Directory.GetFiles(dir) : Directory.GetDirectories(dir);
+            foreach (StringComparison how in new[] { StringComparison.Ordinal, StringComparison.OrdinalIgnoreCase })
+            {
+                foreach (string f in all)
+                {
+                    if (!string.Equals(last ? Path.GetFileNameWithoutExtension(f) : Path.GetFileName(f), parts[i], how)
+                        || (last && (Path.GetExtension(f) == ".prefab") != prefab))
+                        continue;
+                    string file = last ? f : FindFile(f, parts, i + 1, prefab);
+                    if (file != null)
+                        return file;
+                }
+            }
+            return null;
         }
     }
 }

@@ -26,6 +26,12 @@ namespace UnityEngine
             return list;
         }
 
+        // 替身自己的类型（UnityEngine.*）
+        internal static bool IsEngine(Type t)
+        {
+            return t.Namespace != null && t.Namespace.StartsWith("UnityEngine");
+        }
+
         internal static bool IsSceneRef(Type t)
         {
             return t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t);
@@ -68,6 +74,14 @@ namespace UnityEngine
                 a.name = name;
                 return a;
             }
+            // 游戏脚本类型不造：用本物体或父物体上已有的（如 HandlerCreator.ViewComponent 指向同物体的界面），没有就留空
+            if (t != typeof(GameObject) && !IsEngine(t))
+            {
+                for (Transform p = owner.transform; p != null; p = p.parent)
+                    if (p.gameObject.GetComponent(t, false) is Component found)
+                        return found;
+                return null;
+            }
             GameObject go = GameObject.MakeChild(owner.transform, name);
             if (t == typeof(GameObject))
                 return go;
@@ -88,7 +102,7 @@ namespace UnityEngine
             c.filled = true;
             foreach (FieldInfo f in Fields(c.GetType()))
             {
-                if (f.DeclaringType.Namespace != null && f.DeclaringType.Namespace.StartsWith("UnityEngine"))
+                if (IsEngine(f.DeclaringType))
                     continue;
                 Type t = f.FieldType, e = Element(t);
                 object v = f.GetValue(c);

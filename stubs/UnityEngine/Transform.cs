@@ -125,7 +125,7 @@ namespace UnityEngine
         public Transform Find(string n)
         {
             Transform t = this;
-            foreach (string part in n.Split('/'))
+            foreach (string part in n.Split('/', System.StringSplitOptions.RemoveEmptyEntries))
             {
                 Transform next = t.children.Find(c => c.name == part && !c.destroyed);
                 t = next != null ? next : GameObject.MakeChild(t, part).transform;
