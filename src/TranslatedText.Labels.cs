@@ -1,5 +1,6 @@
 // 界面上固定文字的翻译，Translate.translate按SaveData.Language套用
-// 每条："物体路径;中文;English;日本語;Français;한국어;Deutsch"，路径用GameObject.Find找（场景中已有且激活的物体）
+// 每条："物体路径;中文;English;日本語;Français;한국어;Deutsch"，路径用GameObject.Find找（场景中已有且激活的物体，
+// 所以只放GameManager.Start翻译时开着的主界面和地图界面）
 public partial class TranslatedText
 {
 	public static string[] translatedText =
@@ -13,11 +14,10 @@ public partial class TranslatedText
 		"Canvas/UI_MainGameView/btn_Task;任务;Tasks;タスク;Tâches;임무;Aufgaben",
 		"Canvas/UI_MainGameView/btn_Roulette;转盘;Roulette;ルーレット;Roulette;룰렛;Glücksrad",
 		"Canvas/UI_MainGameView/btn_Pvp;竞技场;Arena;アリーナ;Arène;아레나;Arena",
-		"Canvas/UI_SettingView/btn_Sound;音乐;Music;音楽;Musique;음악;Musik",
-		"Canvas/UI_SettingView/btn_Shake;震动;Vibration;振動;Vibration;진동;Vibration",
-		"Canvas/UI_SettingView/btn_Help;帮助;Help;ヘルプ;Aide;도움말;Hilfe",
-		"Canvas/UI_SettingView/btn_Privacy;隐私政策;Privacy Policy;プライバシーポリシー;Confidentialité;개인정보 처리방침;Datenschutz",
-		"Canvas/UI_SettingView/btn_Deal;用户协议;Terms of Use;利用規約;Conditions d'utilisation;이용약관;Nutzungsbedingungen",
+		"Canvas/UI_MainGameView/btn_Archives;图鉴;Collection;図鑑;Collection;도감;Sammlung",
+		"Canvas/UI_MainGameView/btn_Profile;个人信息;Profile;プロフィール;Profil;프로필;Profil",
+		"Canvas/UI_MainGameView/btn_TopTen;排行榜;Leaderboard;ランキング;Classement;랭킹;Rangliste",
+		"Canvas/UI_MainGameView/btn_Share;分享;Share;シェア;Partager;공유;Teilen",
 		"Canvas/UI_MapView/btn_Shop;商店;Shop;ショップ;Boutique;상점;Laden",
 		"Canvas/UI_MapView/btn_CelebrationSelection;庆典;Celebration;お祭り;Fête;축제;Fest",
 		"Canvas/UI_MapView/text_Win;胜利;Victory;勝利;Victoire;승리;Sieg",
