@@ -318,6 +318,7 @@ public class GameManager :
         if (touristTime >= 120)
         {
             touristTime = 0;
+            MonoSingleton<UIManager>.Instance.ShowUI("TouristView");
         }
         //全家倍广告
         if (SaveData.Instance.SpeedUpTotalTime != 0)

@@ -20,7 +20,10 @@ public partial class TranslatedText
 		"Canvas/UI_MainGameView/btn_Share;分享;Share;シェア;Partager;공유;Teilen",
 		"Canvas/UI_MapView/btn_Shop;商店;Shop;ショップ;Boutique;상점;Laden",
 		"Canvas/UI_MapView/btn_CelebrationSelection;庆典;Celebration;お祭り;Fête;축제;Fest",
-		"Canvas/UI_MapView/text_Win;胜利;Victory;勝利;Victoire;승리;Sieg",
-		"Canvas/UI_MapView/text_Defeat;失败;Defeat;敗北;Défaite;패배;Niederlage",
+		"Prefabs/UI/UI_MapView+PKView/text_Win;胜利;Victory;勝利;Victoire;승리;Sieg",
+		"Prefabs/UI/UI_MapView+PKView/text_Defeat;失败;Defeat;敗北;Défaite;패배;Niederlage",
+		"Prefabs/UI/UI_CeleNotificationView+Panel_CelebrationNeedPop/Text;爱心不足;Not enough hearts;ハートが足りません;Pas assez de cœurs;하트가 부족합니다;Nicht genug Herzen",
+		"Prefabs/UI/UI_CeleNotificationView+Panel_NotReady/Text;庆典还不能开始;The celebration is not ready yet;お祭りはまだ始められません;La fête n'est pas encore prête;축제를 아직 시작할 수 없습니다;Das Fest ist noch nicht bereit",
+		"Prefabs/UI/UI_TopTenView+Leaderboard/Item/Btn_Challenge/Text;挑战;Challenge;挑戦;Défier;도전;Herausfordern",
 	};
 }
