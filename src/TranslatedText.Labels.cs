@@ -24,6 +24,5 @@ public partial class TranslatedText
 		"Prefabs/UI/UI_MapView+PKView/text_Defeat;失败;Defeat;敗北;Défaite;패배;Niederlage",
 		"Prefabs/UI/UI_CeleNotificationView+Panel_CelebrationNeedPop/Text;爱心不足;Not enough hearts;ハートが足りません;Pas assez de cœurs;하트가 부족합니다;Nicht genug Herzen",
 		"Prefabs/UI/UI_CeleNotificationView+Panel_NotReady/Text;庆典还不能开始;The celebration is not ready yet;お祭りはまだ始められません;La fête n'est pas encore prête;축제를 아직 시작할 수 없습니다;Das Fest ist noch nicht bereit",
-		"Prefabs/UI/UI_TopTenView+Leaderboard/Item/Btn_Challenge/Text;挑战;Challenge;挑戦;Défier;도전;Herausfordern",
 	};
 }
