@@ -47,7 +47,7 @@ public class GoldController : MonoBehaviour
             Number num;
             if (index < 9)
             {
-                num = SaveData.Instance.MoneyCollectionList[startIndex] / 2f;
+                num = SaveData.Instance.MoneyCollectionList[startIndex] - SaveData.Instance.MoneyCollectionList[startIndex] / 2f;
             }
             else
             {
