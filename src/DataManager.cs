@@ -264,7 +264,7 @@ public class DataManager: MonoSingleton<DataManager>
             // conversion.
             if (!string.IsNullOrEmpty(s) && s.Substring(0, 1).Equals("\""))
             {
-                s = s.Substring(1, s.Length - 1);
+                s = s.Substring(1, s.Length - 2);
             }
             if (s != null)
             {

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -9,6 +10,8 @@ public static class GameStart
 {
     public static void Main(string[] args)
     {
+        // LANG只决定游戏语言（Application.systemLanguage）；数字格式不随它变（否则法语、德语下1.12M显示成1.0,12M）
+        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
         SceneManager.RegisterScene("Loading", () =>
         {
             new GameObject("LoadScene").AddComponent<LoadScene>().obj_Point = new GameObject[3];

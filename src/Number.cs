@@ -329,24 +329,21 @@ public struct Number : IComparable
         Number c = new Number();
         int i = 0;
         int maxUnits = (int)a.units;
-        short overkill = 0;
+        int overkill = 0;
         if (b >= 1f)
         {
             for (; i <= maxUnits; i++)
             {
                 float num = a[(NumberUnits)i] * b + overkill;
-                c.AddUnits((ushort)((ushort)(num) % 1000));
-                overkill = (short)(num / 1000);
+                c.AddUnits((ushort)(num % 1000));
+                overkill = (int)(num / 1000);
             }
-            if (overkill != 0)
+            c.units = (NumberUnits)(maxUnits);
+            for (; overkill != 0; i++)
             {
-                c.AddUnits((ushort)overkill);
-                c[(NumberUnits)maxUnits] %= 1000;
+                c.AddUnits((ushort)(overkill % 1000));
+                overkill /= 1000;
                 c.units = (NumberUnits)i;
-            }
-            else
-            {
-                c.units = (NumberUnits)(maxUnits);
             }
             return c;
         }

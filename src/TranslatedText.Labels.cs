@@ -1,6 +1,7 @@
 // 界面上固定文字的翻译，Translate.translate按SaveData.Language套用
-// 每条："物体路径;中文;English;日本語;Français;한국어;Deutsch"，路径用GameObject.Find找（场景中已有且激活的物体，
-// 所以只放GameManager.Start翻译时开着的主界面和地图界面）
+// 每条："物体路径;中文;English;日本語;Français;한국어;Deutsch"
+// 场景路径用GameObject.Find找（翻译时开着的主界面和地图界面）；"Prefabs/预制体+子路径"改预制体资源，
+// 并改Canvas下同名的界面（设置界面关着也找得到；之后才生成的界面从改过的资源克隆）
 public partial class TranslatedText
 {
 	public static string[] translatedText =
@@ -18,9 +19,46 @@ public partial class TranslatedText
 		"Canvas/UI_MainGameView/btn_Profile;个人信息;Profile;プロフィール;Profil;프로필;Profil",
 		"Canvas/UI_MainGameView/btn_TopTen;排行榜;Leaderboard;ランキング;Classement;랭킹;Rangliste",
 		"Canvas/UI_MainGameView/btn_Share;分享;Share;シェア;Partager;공유;Teilen",
+		"Canvas/UI_MainGameView/btn_Buy;猫咪商店;Cat Shop;ネコショップ;Boutique des chats;고양이 상점;Katzenladen",
+		"Canvas/UI_MainGameView/btn_Ad;双倍金币;Double Coins;コイン2倍;Pièces doublées;코인 2배;Doppelte Münzen",
+		"Canvas/UI_MainGameView/btn_Automatic;自动雇佣;Auto Hire;自動雇用;Recrutement auto;자동 고용;Auto-Einstellung",
+		"Canvas/UI_MainGameView/btn_TopUp;商城;Store;ストア;Magasin;스토어;Store",
 		"Canvas/UI_MapView/btn_Shop;商店;Shop;ショップ;Boutique;상점;Laden",
 		"Canvas/UI_MapView/btn_CelebrationSelection;庆典;Celebration;お祭り;Fête;축제;Fest",
+		"Canvas/UI_MapView/btn_Staffonly;返回;Back;戻る;Retour;뒤로;Zurück",
+		"Canvas/UI_MapView/btn_Feeding;喂食;Feed;えさやり;Nourrir;먹이 주기;Füttern",
+		"Canvas/UI_MapView/btn_AdSpeed;加速;Speed Up;加速;Accélérer;가속;Beschleunigen",
 		"Canvas/UI_MapView/text_Win;胜利;Victory;勝利;Victoire;승리;Sieg",
 		"Canvas/UI_MapView/text_Defeat;失败;Defeat;敗北;Défaite;패배;Niederlage",
+		"Prefabs/UI/UI_SettingView+btn_Back;返回;Back;戻る;Retour;뒤로;Zurück",
+		"Prefabs/UI/UI_SettingView+btn_Sound;声音;Sound;サウンド;Son;소리;Ton",
+		"Prefabs/UI/UI_SettingView+btn_Shake;震动;Vibration;振動;Vibration;진동;Vibration",
+		"Prefabs/UI/UI_SettingView+btn_Task;任务;Tasks;タスク;Tâches;임무;Aufgaben",
+		"Prefabs/UI/UI_SettingView+btn_Archives;兑换码;Codes;コード;Codes;코드;Codes",
+		"Prefabs/UI/UI_SettingView+btn_Help;帮助;Help;ヘルプ;Aide;도움말;Hilfe",
+		"Prefabs/UI/UI_SettingView+btn_CloseHelp;关闭帮助;Close Help;ヘルプを閉じる;Fermer l'aide;도움말 닫기;Hilfe schließen",
+		"Prefabs/UI/UI_SettingView+btn_GoWeiBo;关注我们;Follow Us;フォローする;Suivez-nous;팔로우;Folge uns",
+		"Prefabs/UI/UI_SettingView+btn_Privacy;隐私政策;Privacy Policy;プライバシーポリシー;Politique de confidentialité;개인정보 처리방침;Datenschutzerklärung",
+		"Prefabs/UI/UI_SettingView+btn_Deal;用户协议;User Agreement;利用規約;Conditions d'utilisation;이용약관;Nutzungsbedingungen",
+		"Prefabs/UserAgreement_Panel+Btn1;用户协议;User Agreement;利用規約;Conditions d'utilisation;이용약관;Nutzungsbedingungen",
+		"Prefabs/UserAgreement_Panel+Btn2;隐私政策;Privacy Policy;プライバシーポリシー;Politique de confidentialité;개인정보 처리방침;Datenschutzerklärung",
+		"Prefabs/UserAgreement_Panel+Btn3;权限说明;Permissions;権限について;Autorisations;권한 안내;Berechtigungen",
+		"Prefabs/UserAgreement_Panel+YBtn;同意;Agree;同意する;Accepter;동의;Zustimmen",
+		"Prefabs/UserAgreement_Panel+NBtn;不同意;Disagree;同意しない;Refuser;동의 안 함;Ablehnen",
+		"Prefabs/UserAgreement_Panel+Content/Text1;欢迎来到猫咪公司！游戏仅供个人娱乐，游戏内的金币和道具没有现实价值。;Welcome to the cat company! The game is for personal entertainment only. Coins and items in the game have no real value.;ネコ会社へようこそ！本ゲームは個人の娯楽専用です。ゲーム内のコインとアイテムに現実の価値はありません。;Bienvenue dans l'entreprise des chats ! Le jeu est destiné au divertissement personnel. Les pièces et objets du jeu n'ont aucune valeur réelle.;고양이 회사에 오신 것을 환영합니다! 이 게임은 개인 오락용입니다. 게임 속 코인과 아이템은 현실 가치가 없습니다.;Willkommen in der Katzenfirma! Das Spiel dient nur der persönlichen Unterhaltung. Münzen und Gegenstände im Spiel haben keinen echten Wert.",
+		"Prefabs/UserAgreement_Panel+Content/Text2;游戏进度只保存在本设备上。广告服务可能使用设备的广告标识符。;Your progress is saved on this device only. The ad service may use the device's advertising ID.;進行状況はこの端末にのみ保存されます。広告サービスは端末の広告IDを使用する場合があります。;Votre progression est enregistrée uniquement sur cet appareil. Le service publicitaire peut utiliser l'identifiant publicitaire de l'appareil.;진행 상황은 이 기기에만 저장됩니다. 광고 서비스는 기기의 광고 ID를 사용할 수 있습니다.;Dein Fortschritt wird nur auf diesem Gerät gespeichert. Der Werbedienst kann die Werbe-ID des Geräts verwenden.",
+		"Prefabs/UserAgreement_Panel+Content/Text3;存储权限用于保存游戏进度，网络权限用于展示广告。;Storage access keeps your save, network access shows ads.;ストレージ権限はセーブデータの保存に、ネットワーク権限は広告の表示に使います。;L'accès au stockage conserve votre sauvegarde, l'accès au réseau affiche les publicités.;저장소 권한은 저장 데이터 보관에, 네트워크 권한은 광고 표시에 사용됩니다.;Der Speicherzugriff sichert deinen Spielstand, der Netzwerkzugriff zeigt Werbung.",
+		"Prefabs/UI/UI_MainGameView+LeadSteps_0/Panel/Tip;点击雇佣，进度条满了就会来一只猫咪。雇两只吧！;Tap Hire: a cat arrives when the bar is full. Hire two!;雇うをタップ：バーが満タンになるとネコが来ます。2匹雇いましょう！;Touchez Recruter : un chat arrive quand la barre est pleine. Recrutez-en deux !;고용을 누르세요. 막대가 가득 차면 고양이가 옵니다. 두 마리를 고용하세요!;Tippe auf Einstellen: Ist der Balken voll, kommt eine Katze. Stelle zwei ein!",
+		"Prefabs/UI/UI_MainGameView+LeadSteps_0/Panel/Hire/Button;雇佣;Hire;雇う;Recruter;고용;Einstellen",
+		"Prefabs/UI/UI_MainGameView+LeadSteps_1/Panel/Tip;很好！猫咪们需要一个工作的地方。;Well done! The cats need a place to work.;よくできました！ネコたちには働く場所が必要です。;Bravo ! Les chats ont besoin d'un lieu de travail.;잘했어요! 고양이들에게는 일할 곳이 필요해요.;Gut gemacht! Die Katzen brauchen einen Arbeitsplatz.",
+		"Prefabs/UI/UI_MainGameView+LeadSteps_1/Panel/Next/Button;下一步;Next;次へ;Suivant;다음;Weiter",
+		"Prefabs/UI/UI_MainGameView+LeadSteps_2/Panel/Tip;建造第一座建筑。;Build the first building.;最初の建物を建てましょう。;Construisez le premier bâtiment.;첫 번째 건물을 지으세요.;Baue das erste Gebäude.",
+		"Prefabs/UI/UI_MainGameView+LeadSteps_2/Panel/Button;建造;Build;建てる;Construire;건설;Bauen",
+		"Prefabs/UI/UI_MainGameView+LeadSteps_3/Panel/Tip;把一只猫咪拖到第一座建筑上，让它去工作。;Drag a cat onto the first building to put it to work.;ネコを最初の建物にドラッグして働かせましょう。;Faites glisser un chat sur le premier bâtiment pour le mettre au travail.;고양이를 첫 번째 건물로 끌어다 놓아 일하게 하세요.;Ziehe eine Katze auf das erste Gebäude, damit sie arbeitet.",
+		"Prefabs/UI/UI_NotificationView+Panel_OffLineReceive;离线收益;Off-line earnings;オフライン収益;Gains hors ligne;오프라인 수익;Offline-Einnahmen",
+		"Prefabs/UI/UI_NotificationView+Panel_OffLineReceive/btn_Receive_OffLineReceive;领取;Receive;受け取る;Recevoir;받기;Abholen",
+		"Prefabs/UI/UI_NotificationView+Panel_OffLineReceive/btn_Ad_OffLineReceive;看广告领5倍;Watch an ad for 5x;広告を見て5倍;Pub pour x5;광고 보고 5배;Werbung für 5x",
+		"Prefabs/UI/UI_NotificationView+Panel_WatchAdReceive;获得金币;Coins received;コインを獲得;Pièces reçues;코인 획득;Münzen erhalten",
+		"Prefabs/UI/UI_NotificationView+Panel_WatchAdReceive/btn_Close_WatchAdReceive;好的;OK;OK;OK;확인;OK",
 	};
 }

@@ -1,12 +1,105 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.RegularExpressions;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
+/// <summary>
+/// The game's start as a player meets it: first start (agreement, tutorial), later start (off-line
+/// coins), and the language picked from LANG.
+/// </summary>
 public class StartTests
 {
+    const string Main = "Canvas/UI_MainGameView";
+    const string Panel = "Canvas/UserAgreement_Panel(Clone)";
+    const string OffLine = "Canvas/UI_NotificationView/Panel_OffLineReceive";
+
     [Fact]
-    public void MainSceneShowsTheMoney()
+    public void FirstStartShowsAgreementAndTutorial()
     {
         var run = new GameRun();
-        string screen = run.Play("show Canvas/UI_MainGameView");
-        Assert.Equal("1.12M", GameRun.Shown(screen, "Canvas/UI_MainGameView/text_MoneyText_All"));
+        var commands = new List<string> { "show", "click " + Panel + "/Btn2", "show " + Panel, "click " + Panel + "/YBtn", "show " + Panel };
+        for (int i = 0; i < 10; i++)
+        {
+            commands.Add("click " + Main + "/LeadSteps_0/Panel/Hire/Button");
+        }
+        commands.AddRange(new[] { "show " + Main + "/LeadSteps_1", "click " + Main + "/LeadSteps_1/Panel/Next/Button", "show " + Main + "/LeadSteps_2" });
+        string screen = run.Play(commands.ToArray());
+        string tab = screen.Substring(screen.LastIndexOf(Panel + "/Btn1"));
+        string first = screen.Substring(0, screen.Length - tab.Length);
+
+        // 主界面：20000 + 教程给的 1100000；用户协议第一页和教程第一步
+        Assert.Equal("1.12M", GameRun.Shown(first, Main + "/text_MoneyText_All"));
+        Assert.Equal("Hire", GameRun.Shown(first, Main + "/btn_Hire"));
+        Assert.StartsWith("Welcome", GameRun.Shown(first, Panel + "/Content/Text1"));
+        Assert.Null(GameRun.Shown(first, Panel + "/Content/Text2"));
+        Assert.StartsWith("Tap Hire", GameRun.Shown(first, Main + "/LeadSteps_0/Panel/Tip"));
+        // 第二个页签只显示它的文字；同意后面板关上
+        Assert.StartsWith("Your progress", GameRun.Shown(tab, Panel + "/Content/Text2"));
+        Assert.Null(GameRun.Shown(tab, Panel + "/Content/Text1"));
+        Assert.Contains("inactive: " + Panel, screen);
+        // 教程：点满十次雇佣到第二步，"下一步"到第三步
+        Assert.Equal("Next", GameRun.Shown(screen, Main + "/LeadSteps_1/Panel/Next/Button"));
+        Assert.Equal("Build", GameRun.Shown(screen, Main + "/LeadSteps_2/Panel/Button"));
+
+        JObject save = run.Save;
+        Assert.True((bool)save["IsOne"]);
+        Assert.False((bool)save["FirstGame"]);
+        Assert.Equal(1, (int)save["Language"]);
+        Assert.Equal(new[] { 0, 120, 1 }, save["Money"]["numbers"].ToObject<int[]>());
+        Assert.True((bool)save["Employees"]["1"]["HasData"]);
+        Assert.Equal(0.05, (double)run.Prefs["level"], 3);
+        // 只有已知的一处：全新安装时 DataManager.Awake 在存档写出之前读 SaveData
+        Assert.All(Regex.Matches(run.Log, @"Exception: .*\n\s+at (\S+)"), m => Assert.Equal("DataManager.Awake()", m.Groups[1].Value));
+    }
+
+    [Fact]
+    public void LaterStartPaysTheOffLineCoins()
+    {
+        var run = new GameRun();
+        run.Play();
+
+        // 离开十小时：按封顶的 8 小时 × 3600 × MaxEmployeeLevel(1) × 2 = 57600
+        LeftHoursAgo(run, 10);
+        string screen = run.Play("show", "click " + OffLine + "/btn_Receive_OffLineReceive", "wait 1", "show " + Main + "/text_MoneyText_All");
+        Assert.Equal("Off-line earnings", GameRun.Shown(screen, OffLine));
+        Assert.Equal("57.6K", GameRun.Shown(screen, OffLine + "/text_GoldText_OffLineReceive"));
+        Assert.Null(GameRun.Shown(screen, Panel + "/YBtn"));
+        Assert.Null(GameRun.Shown(screen, Main + "/LeadSteps_0/Panel/Tip"));
+        Assert.Equal("1.177M", GameRun.Shown(screen.Substring(screen.LastIndexOf(Main + "/text_MoneyText_All")), Main + "/text_MoneyText_All"));
+        Assert.Equal(new[] { 600, 177, 1 }, run.Save["Money"]["numbers"].ToObject<int[]>());
+
+        // 看广告领五倍：再加 288000
+        LeftHoursAgo(run, 10);
+        run.Play("click " + OffLine + "/btn_Ad_OffLineReceive", "wait 1");
+        Assert.Equal(new[] { 600, 465, 1 }, run.Save["Money"]["numbers"].ToObject<int[]>());
+        Assert.True(DateTime.Now - (DateTime)run.Save["LeftTime"] < TimeSpan.FromMinutes(1));
+    }
+
+    [Fact]
+    public void LanguageComesFromLang()
+    {
+        var run = new GameRun { Lang = "zh_CN.UTF-8" };
+        string screen = run.Play("show");
+        Assert.Equal(0, (int)run.Save["Language"]);
+        Assert.Equal("雇佣", GameRun.Shown(screen, Main + "/btn_Hire"));
+        Assert.Equal("未建造", GameRun.Shown(screen, Main + "/text_MoneyTexts_0"));
+        Assert.Equal("同意", GameRun.Shown(screen, Panel + "/YBtn"));
+        Assert.StartsWith("点击雇佣", GameRun.Shown(screen, Main + "/LeadSteps_0/Panel/Tip"));
+
+        // 德语：数字格式不跟着变
+        run = new GameRun { Lang = "de_DE.UTF-8" };
+        screen = run.Play("show " + Main);
+        Assert.Equal(5, (int)run.Save["Language"]);
+        Assert.Equal("Einstellen", GameRun.Shown(screen, Main + "/btn_Hire"));
+        Assert.Equal("1.12M", GameRun.Shown(screen, Main + "/text_MoneyText_All"));
+    }
+
+    static void LeftHoursAgo(GameRun run, int hours)
+    {
+        JObject save = run.Save;
+        save["LeftTime"] = DateTime.Now.AddHours(-hours);
+        File.WriteAllText(Path.Combine(run.DataDir, "Data", "Save"), save.ToString());
     }
 }

@@ -121,13 +121,15 @@ namespace UnityEngine
             list.Insert(index < 0 ? 0 : index > list.Count ? list.Count : index, this);
         }
 
-        // 没有的子物体当场造出（以路径各段命名）
+        // 没有的子物体当场造出（以路径各段命名）；场景根物体（如 Canvas）的内容是写好的，缺了就与 Unity 相同返回 null
         public Transform Find(string n)
         {
             Transform t = this;
             foreach (string part in n.Split('/', System.StringSplitOptions.RemoveEmptyEntries))
             {
                 Transform next = t.children.Find(c => c.name == part && !c.destroyed);
+                if (next == null && t.parentT == null && !t.gameObject.asset)
+                    return null;
                 t = next != null ? next : GameObject.MakeChild(t, part).transform;
             }
             return t;
