@@ -1,4 +1,4 @@
-// Stand-in for Wind.Advertisements.IntersititialAd (Sigmob Wind ad SDK): loads at once; Show reports shown, completed, closed.
+// Stand-in for Wind.Advertisements.IntersititialAd (Sigmob Wind ad SDK): loads at once; Show reports shown, completed (skipped for placement "skip"), closed.
 using System;
 using UnityEngine;
 
@@ -48,7 +48,11 @@ namespace Wind.Advertisements
             ready = false;
             (EngineLoop.output ?? Console.Out).WriteLine("ad shown: " + request.PlacementId);
             listener?.OnAdShow(this);
-            listener?.OnVideoComplete(this);
+            // Placement "skip" stands for a player who skips the video.
+            if (request.PlacementId == "skip")
+                listener?.OnSkippedVideo(this);
+            else
+                listener?.OnVideoComplete(this);
             listener?.OnAdClose(this);
         }
     }
