@@ -1,18 +1,12 @@
 // Stand-in for Wind.Advertisements.IntersititialAd (Sigmob Wind ad SDK): loads at once; Show reports shown, completed (skipped for placement "skip"), closed.
-using System;
-using UnityEngine;
-
 namespace Wind.Advertisements
 {
-    public class IntersititialAd
+    public class IntersititialAd : PlacementAd
     {
-        readonly Request request;
         IIntersititialAdListener listener;
-        bool ready;
 
-        public IntersititialAd(Request request)
+        public IntersititialAd(Request request) : base(request)
         {
-            this.request = request;
         }
 
         public void SetIntersititialAdListener(IIntersititialAdListener listener)
@@ -20,33 +14,16 @@ namespace Wind.Advertisements
             this.listener = listener;
         }
 
-        // An empty placement id or "error" fails to load, so the error path can be seen.
         public void LoadIntersititialAd()
         {
-            string id = request?.PlacementId;
-            if (string.IsNullOrEmpty(id) || id == "error")
-            {
-                listener?.OnError(this, new Error(600, "no ad for placement '" + id + "'"));
-                return;
-            }
-            ready = true;
-            listener?.OnIntersititialAdLoad(this);
-        }
-
-        public bool Ready()
-        {
-            return ready;
+            if (TryLoad(error => listener?.OnError(this, error)))
+                listener?.OnIntersititialAdLoad(this);
         }
 
         public void ShowIntersititialAd()
         {
-            if (!ready)
-            {
-                listener?.OnVideoError(this, new Error(600, "ad not ready"));
+            if (!TryShow(error => listener?.OnVideoError(this, error)))
                 return;
-            }
-            ready = false;
-            (EngineLoop.output ?? Console.Out).WriteLine("ad shown: " + request.PlacementId);
             listener?.OnAdShow(this);
             // Placement "skip" stands for a player who skips the video.
             if (request.PlacementId == "skip")

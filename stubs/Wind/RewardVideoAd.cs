@@ -1,18 +1,12 @@
 // Stand-in for Wind.Advertisements.RewardVideoAd (Sigmob Wind ad SDK): loads at once; Show reports shown, completed, closed (rewarded). Ads only, no payment.
-using System;
-using UnityEngine;
-
 namespace Wind.Advertisements
 {
-    public class RewardVideoAd
+    public class RewardVideoAd : PlacementAd
     {
-        readonly Request request;
         IRewardVideoAdListener listener;
-        bool ready;
 
-        public RewardVideoAd(Request request)
+        public RewardVideoAd(Request request) : base(request)
         {
-            this.request = request;
         }
 
         public void SetRewardAdListener(IRewardVideoAdListener listener)
@@ -20,33 +14,16 @@ namespace Wind.Advertisements
             this.listener = listener;
         }
 
-        // An empty placement id or "error" fails to load, so the error path can be seen.
         public void LoadRewardVideoAd()
         {
-            string id = request?.PlacementId;
-            if (string.IsNullOrEmpty(id) || id == "error")
-            {
-                listener?.OnError(this, new Error(600, "no ad for placement '" + id + "'"));
-                return;
-            }
-            ready = true;
-            listener?.OnRewardVideoAdLoad(this);
-        }
-
-        public bool Ready()
-        {
-            return ready;
+            if (TryLoad(error => listener?.OnError(this, error)))
+                listener?.OnRewardVideoAdLoad(this);
         }
 
         public void ShowRewardVideoAd()
         {
-            if (!ready)
-            {
-                listener?.OnVideoError(this, new Error(600, "ad not ready"));
+            if (!TryShow(error => listener?.OnVideoError(this, error)))
                 return;
-            }
-            ready = false;
-            (EngineLoop.output ?? Console.Out).WriteLine("ad shown: " + request.PlacementId);
             listener?.OnAdShow(this);
             listener?.OnVideoComplete(this);
             listener?.OnAdClose(this, new RewardInfo { IsCompletedView = true, RewardId = "10", RewardName = "coin" });
