@@ -75,9 +75,9 @@ public class MapTests
         var run = Prepared(s => { s["Money"] = Num(15000000); s["MaxEmployeeLevel"] = 2; });
         string b1 = Office + "/buildingItem_01", b2 = Office + "/buildingItem_02";
         string[] p = Parts(run.Play("show " + Main, "click " + Main + "/btn_Office", "wait 1", "show " + b1, Mark,
-            "click " + b1 + "/Btn_Purchase", "wait 0.5", "show " + b1, "show " + Main, "show " + Map + "/GoldAllText", Mark,
-            "click " + b1 + "/Btn_Purchase", "wait 0.5", "click " + b1 + "/Btn_Purchase", "wait 0.5", "show " + Office + "/text_Time",
-            "click " + b2 + "/Btn_Purchase", Mark, "click " + Office + "/btn_Ad", "wait 0.5", "click " + b2 + "/Btn_Purchase", "wait 0.5",
+            "click " + Office + "/btn_BuildingLevelUP_01", "wait 0.5", "show " + b1, "show " + Main, "show " + Map + "/GoldAllText", Mark,
+            "click " + Office + "/btn_BuildingLevelUP_01", "wait 0.5", "click " + Office + "/btn_BuildingLevelUP_01", "wait 0.5", "show " + Office + "/text_Time",
+            "click " + Office + "/btn_BuildingLevelUP_02", Mark, "click " + Office + "/btn_Ad", "wait 0.5", "click " + Office + "/btn_BuildingLevelUP_02", "wait 0.5",
             "show " + b1, "show " + b2));
 
         Assert.Null(GameRun.Shown(p[0], Main + "/btn_Enter"));   // 地图要 5 级
@@ -95,7 +95,7 @@ public class MapTests
         Assert.Equal("13M", GameRun.Shown(p[1], Map + "/GoldAllText"));
         // 3 级起建造计时：所有升级按钮停用，广告减 600 秒
         Assert.StartsWith("00:09:5", GameRun.Shown(p[2], Office + "/text_Time"));
-        Assert.Contains("not interactable: " + b2 + "/Btn_Purchase", p[2]);
+        Assert.Contains("not interactable: " + Office + "/btn_BuildingLevelUP_02", p[2]);
         Assert.Contains("ad shown: reward", p[3]);
         Assert.Equal("8M", GameRun.Shown(p[3], b1 + "/Btn_Purchase/NeedMoneyLevelUP/LevelUpGoldText"));
         Assert.Equal("1", GameRun.Shown(p[3], b2 + "/LevelText1"));
