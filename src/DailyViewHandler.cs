@@ -12,6 +12,8 @@ public class DailyViewHandler : UIHandler
         View = component as UIDailyView;
         View.OnClickGet = OnClickGet;
         View.OnClickClose = OnClickClose;
+        // 开局即更新（GameManager.Start显示并关闭本界面），跨日、跨周后主界面的红点才对
+        UpdateAllDailyInfo();
     }
 
     Number DailyGold

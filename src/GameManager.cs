@@ -84,6 +84,9 @@ public class GameManager :
         MonoSingleton<UIManager>.Instance.ShowUI("PvpRankView");
         MonoSingleton<UIManager>.Instance.CloseUI("PvpRankView");
 
+        MonoSingleton<UIManager>.Instance.ShowUI("DailyView");
+        MonoSingleton<UIManager>.Instance.CloseUI("DailyView");
+
         mainGameViewHandler = MonoSingleton<UIManager>.Instance.GetHandler<MainGameViewHandler>();
         officeViewHandler = MonoSingleton<UIManager>.Instance.GetHandler<OfficeViewHandler>();
         mapViewHandler = MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>();

@@ -376,7 +376,7 @@ public class MainGameViewHandler : UIHandler
         {
             if (!string.IsNullOrEmpty(View.DouYinPanel.transform.Find("Panel").transform.Find("ScrollView").transform.Find("Viewport").transform.Find("Content").transform.Find("obj_douyin").transform.Find("InputField").GetComponent<InputField>().text))
             {
-                View.btn_CloseDouyin.interactable = false;
+                View.btn_ConversionDouyin.interactable = false;
                 MonoSingleton<UIManager>.Instance.GetHandler<MessageViewHandler>().ShowMessage(SaveData.Instance.CodeStringDatas[25].CodeString[SaveData.Instance.Language]);
                 View.time = 10800;
                 View.conin = true;
@@ -532,7 +532,7 @@ public class MainGameViewHandler : UIHandler
         {
             if (!string.IsNullOrEmpty(View.DouYinPanel.transform.Find("Panel").transform.Find("InputField").GetComponent<InputField>().text))
             {
-                View.btn_CloseDouyin.interactable = false;
+                View.btn_ConversionVideo.interactable = false;
                 MonoSingleton<UIManager>.Instance.GetHandler<MessageViewHandler>().ShowMessage(SaveData.Instance.CodeStringDatas[25].CodeString[SaveData.Instance.Language]);
                 View.time = 10800;
                 View.conin = true;
@@ -1288,6 +1288,7 @@ public class MainGameViewHandler : UIHandler
     {
         AudioController._instance.PlayMusic(5);
         View.ChangeUI("TopUpView", false);
+        MonoSingleton<UIManager>.Instance.GetHandler<TopUpViewHandler>().UpdateHeart(Number.Zero, OperationMode.Add);
     }
 
     private void OnClickCollect_01()

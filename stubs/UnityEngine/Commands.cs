@@ -95,7 +95,8 @@ namespace UnityEngine
             return null;
         }
 
-        // ---- 查找：与 GameObject.Find 相同（"/A/B" 从根开始，"A/B" 可从任意层开始），但也找到未激活的，并且从不创建子物体
+        // ---- 查找：与 GameObject.Find 相同（"/A/B" 从根开始，"A/B" 可从任意层开始），但也找到未激活的，并且从不创建子物体；
+        //      路径中的 "#N" 指上一级的第 N 个子物体（从 0 数，用于同名的克隆）
 
         private static List<Transform> Roots()
         {
@@ -126,15 +127,15 @@ namespace UnityEngine
             return found;
         }
 
-        private static GameObject Match(Transform t, string[] parts, int k)
+        private static GameObject Match(Transform t, string[] parts, int k, int index = -1)
         {
-            if (t.name != parts[k])
+            if (t.name != parts[k] && parts[k] != "#" + index)
                 return null;
             if (k == parts.Length - 1)
                 return t.gameObject;
             GameObject found = null;
             for (int i = 0; i < t.childCount; i++)
-                found = Best(found, Match(t.GetChild(i), parts, k + 1));
+                found = Best(found, Match(t.GetChild(i), parts, k + 1, i));
             return found;
         }
 
