@@ -20,10 +20,13 @@ public class UIProfileView: UIBase
     public Text deltaIncome;
     public Text speedUpSlot1;
     public Text speedUpSlot2;
-    void Start()
+    void OnEnable()
     {
         StartCoroutine(UpdateTotalIncome());
         StartCoroutine(UpdateDeltaIncome());
+    }
+    void Start()
+    {
         for (int i = 0; i < photoList.Count; i++)
         {
             GameObject obj =Instantiate(buttonTemplate, slideContent);
