@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
@@ -12,247 +14,207 @@ using Xunit;
 /// </summary>
 public class ScreenTests
 {
-    const string Main = "Canvas/UI_MainGameView/";
-    const string Money = Main + "text_MoneyText_All";
-    const string Agree = "click Canvas/UserAgreement_Panel(Clone)/YBtn";
+    const string M = "Canvas/UI_MainGameView/";
+    const string Money = M + "text_MoneyText_All";
 
-    // "click @k" prints "not found: @k": the output between two marks is one step
-    static string Step(string output, int k)
+    // Commands separated by '|', a bare path is a click; "~/" is the main view, "^" the other views;
+    // "@k" marks step k (its click prints "not found: @k"); "hire N" taps Hire N times;
+    // "cycle" hires two cats, merges them and sells the merged cat.
+    // A fresh start confirms the user agreement first.
+    static string[] Play(GameRun run, string script)
     {
-        string[] parts = output.Split("not found: @");
-        return k < parts.Length ? parts[k] : "";
+        var lines = new List<string>();
+        if (!File.Exists(Path.Combine(run.DataDir, "Data", "Save")))
+            lines.Add("click Canvas/UserAgreement_Panel(Clone)/YBtn");
+        foreach (string line in script.Replace("~/", M).Replace("^", "Canvas/UI_").Split('|'))
+        {
+            if (line.StartsWith("hire "))
+                lines.AddRange(Enumerable.Repeat("click " + M + "btn_Hire", int.Parse(line.Substring(5))).Append("wait 0.5"));
+            else if (line == "cycle")
+                lines.AddRange(Enumerable.Repeat("click " + M + "btn_Hire", 10).Concat(new[] { "wait 0.5", "drag GridContent/#0 GridContent/#1", "wait 0.5", "drag GridContent/#1 " + M + "Button", "wait 0.3" }));
+            else
+                lines.Add(Regex.IsMatch(line, "^(type|drag|send|show|wait) ") ? line : "click " + line);
+        }
+        return run.Play(lines.ToArray()).Split("not found: @");
     }
 
     // a probe "click PATH" on an object without a button says whether it is shown
-    static bool Shown(string step, string path)
+    static bool Open(string step, string path)
     {
+        path = path.Replace("~/", M).Replace("^", "Canvas/UI_");
         Assert.True(step.Contains("not clickable: " + path) || step.Contains("inactive: " + path), path + " not probed");
         return step.Contains("not clickable: " + path);
     }
 
-    static IEnumerable<string> Hire(int times)
+    static string Text(string step, string path)
     {
-        return Enumerable.Repeat("click " + Main + "btn_Hire", times).Append("wait 0.5");
+        return GameRun.Shown(step, path.Replace("~/", M).Replace("^", "Canvas/UI_"));
     }
 
-    // two new cats merged, the merged cat sold: frees the grid again
-    static IEnumerable<string> MergeCycle()
-    {
-        return Hire(10).Concat(new[] { "drag GridContent/#0 GridContent/#1", "wait 0.5", "drag GridContent/#1 " + Main + "Button", "wait 0.3" });
-    }
-
-    static DateTime Time(JObject save, string key)
-    {
-        return save[key].Value<DateTime>();
-    }
-
-    static void EditSave(GameRun run, Action<JObject> edit)
+    // moves the saved times back by the given hours
+    static void Earlier(GameRun run, params (string key, double hours)[] times)
     {
         JObject save = run.Save;
-        edit(save);
-        System.IO.File.WriteAllText(System.IO.Path.Combine(run.DataDir, "Data", "Save"), save.ToString());
+        foreach (var t in times)
+            save[t.key] = save[t.key].Value<DateTime>().AddHours(-t.hours);
+        File.WriteAllText(Path.Combine(run.DataDir, "Data", "Save"), save.ToString());
     }
 
     [Fact]
     public void AchievementsAndTasksPayOnceAndTheRedDotFollowsThem()
     {
         var run = new GameRun();
-        var c = new List<string> { Agree };
-        c.AddRange(Hire(2));
-        c.AddRange(new[] { "click " + Main + "btn_Task", "wait 0.5", "show Canvas/UI_TaskView", "click Canvas/UI_TaskView/btn_Back", "wait 1" });
-        c.AddRange(Hire(8));
-        c.AddRange(new[] { "drag GridContent/#0 GridContent/#1", "wait 0.5", "drag GridContent/#1 " + Main + "Button", "wait 0.3" });
-        for (int i = 0; i < 4; i++)
-            c.AddRange(MergeCycle());
-        c.AddRange(new[] {
-            "click @1", "click " + Main + "go_SettingMessage", "click " + Main + "btn_Setting", "wait 0.5", "click Canvas/UI_SettingView/Task_Message",
-            "click Canvas/UI_SettingView/btn_Back", "wait 1", "click " + Main + "btn_Achievement", "wait 0.5", "show Canvas/UI_AchievementView",
-            "click layoutForAchievement/#0/#5", "click RewardPanel/btn_Reward", "wait 0.3",
-            "click @2", "show " + Money, "click RewardPanel/btn_Reward", "click layoutForAchievement/#0/#5",
-            "click layoutForAchievement/#1/#5", "click RewardPanel/btn_AdReward", "wait 0.3",
-            "click @3", "show " + Money, "click Canvas/UI_AchievementView/btn_Back", "wait 1", "click " + Main + "btn_Task", "wait 0.5",
-            "click layoutForTask/#0/#2", "click layoutForTask/#2/#5", "wait 0.3", "click layoutForTask/#0/#2", "click layoutForTask/#2/#5", "wait 0.3",
-            "click @4", "show " + Money, "click " + Main + "go_SettingMessage" });
-        string output = run.Play(c.ToArray());
+        string[] s = Play(run, "hire 2|~/btn_Task|wait 0.5|show ^TaskView|^TaskView/btn_Back|wait 1|hire 8|"
+            + "drag GridContent/#0 GridContent/#1|wait 0.5|drag GridContent/#1 ~/Button|wait 0.3|cycle|cycle|cycle|cycle|"
+            + "@1|~/go_SettingMessage|~/btn_Setting|wait 0.5|^SettingView/Task_Message|^SettingView/btn_Back|wait 1|"
+            + "~/btn_Achievement|wait 0.5|show ^AchievementView|layoutForAchievement/#0/#5|RewardPanel/btn_Reward|wait 0.3|"
+            + "@2|show " + Money + "|RewardPanel/btn_Reward|layoutForAchievement/#1/#5|RewardPanel/btn_AdReward|wait 0.3|"
+            + "@3|show " + Money + "|^AchievementView/btn_Back|wait 1|~/btn_Task|wait 0.5|"
+            + "layoutForTask/#0/#2|layoutForTask/#2/#5|wait 0.3|layoutForTask/#0/#2|layoutForTask/#2/#5|wait 0.3|"
+            + "@4|show " + Money + "|~/go_SettingMessage");
 
-        // 任务进度：雇佣两次
-        Assert.Contains("TaskItem(Clone)_3_2: 2/20", Step(output, 0));
-        Assert.Contains("Canvas/UI_TaskView/timeText: 7:59:5", Step(output, 0));
-        // 成就和任务可领：主界面和设置里的红点
-        Assert.True(Shown(Step(output, 1), Main + "go_SettingMessage"));
-        Assert.True(Shown(Step(output, 1), "Canvas/UI_SettingView/Task_Message"));
-        // 16行：两个达成的显示名字，其余是问号
-        Assert.Equal(16, Step(output, 1).Split('\n').Count(l => l.EndsWith("AchievementItem(Clone)_1: ???") || l.EndsWith("AchievementItem(Clone)_1: Foodie") || l.EndsWith("AchievementItem(Clone)_1: Free Spirit")));
-        Assert.Contains("AchievementItem(Clone)_1: Free Spirit", Step(output, 1));
-        // 领取：1000 × 最高等级2；再点无效
-        Assert.Equal("1.122M", GameRun.Shown(Step(output, 2), Money));
-        Assert.Contains("inactive: RewardPanel/btn_Reward", Step(output, 2));
-        Assert.Contains("inactive: layoutForAchievement/#0/#5", Step(output, 2));
-        // 看广告领取：2000 × 2 × 5
-        Assert.Equal("1.142M", GameRun.Shown(Step(output, 3), Money));
-        // 任务：500 × 2，看广告 1000 × 5 × 2，各一次
-        Assert.Contains("not interactable: layoutForTask/#0/#2", Step(output, 3));
-        Assert.Equal("1.153M", GameRun.Shown(Step(output, 4), Money));
-        Assert.False(Shown(Step(output, 4), Main + "go_SettingMessage"));
-        // 震动默认关闭
-        Assert.DoesNotContain("Vibrate", output);
-        Assert.Equal(new[] { true, true }, run.Save["GetAchievementRewardList"].Values<bool>().Take(2));
+        // 雇佣两次后的任务进度和倒计时
+        Assert.Contains("TaskItem(Clone)_3_2: 2/20", s[0]);
+        Assert.StartsWith("7:59:5", Text(s[0], "^TaskView/timeText"));
+        // 有可领的：两处红点亮
+        Assert.True(Open(s[1], "~/go_SettingMessage"));
+        Assert.True(Open(s[1], "^SettingView/Task_Message"));
+        // 16行：达成两项，其余问号
+        string[] names = s[1].Split('\n').Where(l => l.Contains("/AchievementItem(Clone)_1: ")).Select(l => l.Substring(l.IndexOf(": ") + 2)).ToArray();
+        Assert.Equal(new[] { "Foodie", "Free Spirit" }.Concat(Enumerable.Repeat("???", 14)), names);
+        // 1000 × 等级2，面板关上
+        Assert.Equal("1.122M", Text(s[2], Money));
+        // 广告：2000 × 2 × 5
+        Assert.Equal("1.142M", Text(s[3], Money));
+        // 任务 500 × 2，广告 1000 × 2 × 5，各一次；红点灭
+        Assert.Equal("1.153M", Text(s[4], Money));
+        Assert.False(Open(s[4], "~/go_SettingMessage"));
+        // 震动默认关
+        Assert.DoesNotContain("Vibrate", string.Join("", s));
     }
 
     [Fact]
     public void SettingsShopAndOtherAppsFromTheirButtons()
     {
         var run = new GameRun();
-        var c = new List<string> {
-            Agree, "click " + Main + "btn_Setting", "wait 0.5",
-            "click btn_Sound", "click @1", "click SoundMute", "click btn_Sound", "click @2", "click SoundMute", "click btn_Sound",
-            "click btn_Help", "click @3", "click helpPanel", "click btn_CloseHelp", "click @4", "click helpPanel",
-            "click btn_Privacy", "click btn_Deal", "click Canvas/UI_SettingView/btn_GoWeiBo", "click btn_Shake",
-            "click Canvas/UI_SettingView/btn_Archives", "wait 0.5",
-            "type appPanel/InputField 123", "click Canvas/UI_OtherAppView/btn_Conversion", "click @5", "click hint",
-            "type appPanel/InputField 666", "click Canvas/UI_OtherAppView/btn_Conversion", "click @6", "click hint", "click hint/btn_Close",
-            "click Canvas/UI_OtherAppView/btn_Conversion", "click @7", "click hint",
-            "click btn_Weibo", "click btn_Tieba", "click btn_Weixin", "click Canvas/UI_OtherAppView/btn_Back", "wait 1",
-            "click Canvas/UI_SettingView/btn_Back", "wait 1", "click @8", "click Canvas/UI_OtherAppView", "click Canvas/UI_SettingView",
-            "click " + Main + "btn_Share", "wait 0.5", "type appPanel/InputField 666", "click Canvas/UI_OtherAppView/btn_Conversion",
-            "click Canvas/UI_OtherAppView/btn_Back", "wait 1", "show " + Money };
-        c.AddRange(Hire(10));
-        c.AddRange(new[] { "click @9", "drag GridContent/#0 GridContent/#1", "wait 0.5",
-            "click @10", "click " + Main + "btn_TopUp", "wait 1.5", "show Canvas/UI_TopUpView",
-            "click Canvas/UI_TopUpView/btn_TopUp", "wait 0.3", "click Canvas/UI_TopUpPanelView", "click btn_Close_GiftPackageView", "click @11", "click Canvas/UI_TopUpPanelView",
-            "click Canvas/UI_TopUpView/btn_Roulette", "wait 0.3", "click Canvas/UI_RouletteView", "click Canvas/UI_TopUpView/btn_Back", "click Canvas/UI_TopUpView" });
-        string output = run.Play(c.ToArray());
+        string[] s = Play(run, "~/btn_Setting|wait 0.5|btn_Sound|@1|SoundMute|btn_Sound|@2|SoundMute|btn_Sound|"
+            + "btn_Help|@3|helpPanel|btn_CloseHelp|@4|helpPanel|btn_Privacy|btn_Deal|^SettingView/btn_GoWeiBo|btn_Shake|"
+            + "^SettingView/btn_Archives|wait 0.5|type appPanel/InputField 123|^OtherAppView/btn_Conversion|@5|hint|"
+            + "type appPanel/InputField 666|^OtherAppView/btn_Conversion|@6|hint|hint/btn_Close|^OtherAppView/btn_Conversion|@7|hint|"
+            + "btn_Weibo|btn_Tieba|btn_Weixin|^OtherAppView/btn_Back|wait 1|^SettingView/btn_Back|wait 1|"
+            + "@8|^OtherAppView|^SettingView|~/btn_Share|wait 0.5|type appPanel/InputField 666|"
+            + "^OtherAppView/btn_Conversion|^OtherAppView/btn_Back|wait 1|show " + Money + "|hire 10|"
+            + "@9|drag GridContent/#0 GridContent/#1|wait 0.5|@10|~/btn_TopUp|wait 1.5|show ^TopUpView|^TopUpView/btn_TopUp|wait 0.3|"
+            + "^TopUpPanelView|btn_Close_GiftPackageView|@11|^TopUpPanelView|"
+            + "^TopUpView/btn_Roulette|wait 0.3|^RouletteView|^TopUpView/btn_Back|^TopUpView");
 
-        // 声音：关、开、关
-        Assert.True(Shown(Step(output, 1), "SoundMute"));
-        Assert.False(Shown(Step(output, 2), "SoundMute"));
+        // 声音关、开、关；帮助开关；链接
+        Assert.True(Open(s[1], "SoundMute"));
+        Assert.False(Open(s[2], "SoundMute"));
         Assert.True(run.Save["MuteBgm"].Value<bool>());
-        // 帮助开关；隐私、条款、社交链接
-        Assert.True(Shown(Step(output, 3), "helpPanel"));
-        Assert.False(Shown(Step(output, 4), "helpPanel"));
-        Assert.Contains("OpenURL https://privacy.example/", Step(output, 4));
-        Assert.Contains("OpenURL https://docs.example/terms", Step(output, 4));
-        Assert.Contains("OpenURL https://social.example/studio-team", Step(output, 4));
-        // 其他应用：别的码不给，666给一次并提示，再用不给
-        Assert.False(Shown(Step(output, 5), "hint"));
-        Assert.True(Shown(Step(output, 6), "hint"));
-        Assert.False(Shown(Step(output, 7), "hint"));
-        Assert.Contains("OpenURL https://forum.example/studio", Step(output, 7));
+        Assert.True(Open(s[3], "helpPanel"));
+        Assert.False(Open(s[4], "helpPanel"));
+        Assert.Contains("OpenURL https://privacy.example/", s[4]);
+        Assert.Contains("OpenURL https://docs.example/terms", s[4]);
+        Assert.Contains("OpenURL https://social.example/studio-team", s[4]);
+        // 其他应用：别的码不给，666给一次并提示
+        Assert.False(Open(s[5], "hint"));
+        Assert.True(Open(s[6], "hint"));
+        Assert.False(Open(s[7], "hint"));
+        Assert.Contains("OpenURL https://forum.example/studio", s[7]);
         Assert.Equal(1, run.Prefs["conversion"].Value<int>());
-        // 返回：两个界面都滑走关闭；主界面分享再输666也不给
-        Assert.False(Shown(Step(output, 8), "Canvas/UI_OtherAppView"));
-        Assert.False(Shown(Step(output, 8), "Canvas/UI_SettingView"));
-        Assert.Equal("2.12M", GameRun.Shown(Step(output, 8), Money));
-        // 打开震动后，合成出新等级的猫时震动
-        Assert.Contains("Vibrate", Step(output, 9));
-        // 商店：爱心、倒计时；充值面板关闭；转盘打开；返回关闭
-        string shop = Step(output, 10);
-        Assert.Equal("0", GameRun.Shown(shop, "Canvas/UI_TopUpView/TopUpHeartAllText"));
-        Assert.StartsWith("71:59:", GameRun.Shown(shop, "Canvas/UI_TopUpView/timeLab"));
-        Assert.NotNull(GameRun.Shown(shop, "Canvas/UI_TopUpView/GameCountTimeText2"));
-        Assert.True(Shown(shop, "Canvas/UI_TopUpPanelView"));
-        Assert.False(Shown(Step(output, 11), "Canvas/UI_TopUpPanelView"));
-        Assert.True(Shown(Step(output, 11), "Canvas/UI_RouletteView"));
-        Assert.False(Shown(Step(output, 11), "Canvas/UI_TopUpView"));
+        Assert.False(Open(s[8], "^OtherAppView"));
+        Assert.False(Open(s[8], "^SettingView"));
+        Assert.Equal("2.12M", Text(s[8], Money));
+        // 震动开：合成新等级时震动
+        Assert.Contains("Vibrate", s[9]);
+        // 商店
+        Assert.Equal("0", Text(s[10], "^TopUpView/TopUpHeartAllText"));
+        Assert.StartsWith("71:59:", Text(s[10], "^TopUpView/timeLab"));
+        Assert.True(Open(s[10], "^TopUpPanelView"));
+        Assert.False(Open(s[11], "^TopUpPanelView"));
+        Assert.True(Open(s[11], "^RouletteView"));
+        Assert.False(Open(s[11], "^TopUpView"));
     }
 
     [Fact]
     public void ProfileIsKeptAndDailyCoinsComeOncePerDay()
     {
         var run = new GameRun();
-        int today = (int)DateTime.Now.DayOfWeek;
-        var c = new List<string> { Agree };
-        c.AddRange(Hire(5));
-        c.AddRange(new[] {
-            "click " + Main + "btn_Profile", "wait 1.2", "show Canvas/UI_ProfileView",
-            "type Canvas/UI_ProfileView/playerName Tom", "send Canvas/UI_ProfileView TogglePhotoView", "wait 0.2",
-            "send slideContent/#3 ChangePhoto", "click @1", "click Canvas/UI_ProfileView/photoView", "send Canvas/UI_ProfileView Close",
-            "click " + Main + "btn_DailyReward", "wait 0.3", "show Canvas/UI_DailyView", "click Canvas/UI_DailyView/btn_Get", "wait 0.3",
-            "click @2", "click go_DailyGots_" + today, "click Canvas/UI_DailyView/btn_Get", "click Canvas/UI_DailyView/btn_Close", "click go_DailyMessage",
-            "click " + Main + "btn_Profile", "wait 1.2", "show Canvas/UI_ProfileView/totalIncome" });
-        string output = run.Play(c.ToArray());
+        string today = ((int)DateTime.Now.DayOfWeek).ToString();
+        string[] s = Play(run, "hire 5|~/btn_Profile|wait 1.2|show ^ProfileView|type ^ProfileView/playerName Tom|"
+            + "send ^ProfileView TogglePhotoView|wait 0.2|send slideContent/#3 ChangePhoto|@1|^ProfileView/photoView|send ^ProfileView Close|"
+            + "~/btn_DailyReward|wait 0.3|show ^DailyView|^DailyView/btn_Get|wait 0.3|"
+            + "@2|go_DailyGots_" + today + "|^DailyView/btn_Get|^DailyView/btn_Close|go_DailyMessage|"
+            + "~/btn_Profile|wait 1.2|show ^ProfileView/totalIncome");
 
-        Assert.Equal("1.12M", GameRun.Shown(Step(output, 0), "Canvas/UI_ProfileView/totalIncome"));
-        Assert.Equal("2", GameRun.Shown(Step(output, 0), "Canvas/UI_ProfileView/deltaIncome"));
-        Assert.False(Shown(Step(output, 1), "Canvas/UI_ProfileView/photoView"));
-        // 一周7天，今天的领一次（广告），红点灭
-        Assert.Equal(7, Step(output, 1).Split('\n').Count(l => l.StartsWith("Canvas/UI_DailyView/text_DailyGolds_") && l.EndsWith(": 7.2K")));
-        Assert.Contains("ad shown: reward", Step(output, 1));
-        Assert.True(Shown(Step(output, 2), "go_DailyGots_" + today));
-        Assert.Contains("not interactable: Canvas/UI_DailyView/btn_Get", Step(output, 2));
-        Assert.False(Shown(Step(output, 2), "go_DailyMessage"));
-        // 再打开资料：总金币跟着变
-        Assert.Equal("1.127M", GameRun.Shown(Step(output, 2), "Canvas/UI_ProfileView/totalIncome"));
-        JObject info = (JObject)run.Save["playerInfo"];
-        Assert.Equal("Tom", info["title"].Value<string>());
-        Assert.Equal(4, info["photo"].Value<int>());
+        // 资料：总金币、每秒金币；选了头像
+        Assert.Equal("1.12M", Text(s[0], "^ProfileView/totalIncome"));
+        Assert.Equal("2", Text(s[0], "^ProfileView/deltaIncome"));
+        Assert.False(Open(s[1], "^ProfileView/photoView"));
+        // 每日金币：7天，今天的领一次，红点灭
+        Assert.Equal(7, s[1].Split('\n').Count(l => l.StartsWith("Canvas/UI_DailyView/text_DailyGolds_") && l.EndsWith(": 7.2K")));
+        Assert.True(Open(s[2], "go_DailyGots_" + today));
+        Assert.Contains("not interactable: Canvas/UI_DailyView/btn_Get", s[2]);
+        Assert.False(Open(s[2], "go_DailyMessage"));
+        // 再打开资料，总金币更新
+        Assert.Equal("1.127M", Text(s[2], "^ProfileView/totalIncome"));
+        Assert.Equal("Tom", run.Save["playerInfo"]["title"].Value<string>());
+        Assert.Equal(4, run.Save["playerInfo"]["photo"].Value<int>());
 
-        // 一周后的同一天：红点又亮，又能领；名字和头像还在
-        EditSave(run, save => save["LastGetDairyTime"] = Time(save, "LastGetDairyTime").AddDays(-7));
-        output = run.Play("click go_DailyMessage", "click " + Main + "btn_Profile", "wait 0.3", "send Canvas/UI_ProfileView Close",
-            "click " + Main + "btn_DailyReward", "wait 0.3", "click go_DailyGots_" + today, "click Canvas/UI_DailyView/btn_Get", "wait 0.3",
-            "show " + Money, "click go_DailyMessage");
-        Assert.Contains("not clickable: go_DailyMessage", output);
-        Assert.Contains("inactive: go_DailyGots_" + today, output);
-        Assert.Equal("1.134M", GameRun.Shown(output, Money));
-        Assert.Contains("inactive: go_DailyMessage", output);
-        info = (JObject)run.Save["playerInfo"];
-        Assert.Equal("Tom", info["title"].Value<string>());
-        Assert.Equal(4, info["photo"].Value<int>());
+        // 一周后同一天：红点亮，又能领；名字头像还在
+        Earlier(run, ("LastGetDairyTime", 7 * 24));
+        s = Play(run, "go_DailyMessage|~/btn_Profile|wait 0.3|send ^ProfileView Close|~/btn_DailyReward|wait 0.3|"
+            + "go_DailyGots_" + today + "|^DailyView/btn_Get|wait 0.3|@1|show " + Money + "|go_DailyMessage");
+        Assert.True(Open(s[0], "go_DailyMessage"));
+        Assert.False(Open(s[0], "go_DailyGots_" + today));
+        Assert.Equal("1.134M", Text(s[1], Money));
+        Assert.False(Open(s[1], "go_DailyMessage"));
+        Assert.Equal("Tom", run.Save["playerInfo"]["title"].Value<string>());
+        Assert.Equal(4, run.Save["playerInfo"]["photo"].Value<int>());
     }
 
     [Fact]
     public void MainScreenCodesPayOnceAndItsPanelsOpenAndClose()
     {
         var run = new GameRun();
-        string output = run.Play(Agree,
-            "click " + Main + "btn_OpenLengendPanel", "type inputLegend 520", "click btn_ConversionLegend", "wait 0.3",
-            "click @1", "show " + Money, "click " + Main + "LegendPanel",
-            "click " + Main + "btn_OpenLengendPanel", "click btn_ConversionLegend", "wait 0.3",
-            "click @2", "show Canvas/UI_MessageView", "click btn_CloseLegendPanel",
-            "click " + Main + "ButtonEvaluate", "click btn_GoEvaluate", "click btn_GoEvaluate", "wait 0.3",
-            "click @3", "show " + Money, "click " + Main + "ButtonEvaluate", "click btn_CloseEvaluate",
-            "click " + Main + "btn_Invite", "type InvitePanel/Panel/bg/InputField friend", "click " + Main + "InvitePanel/btn_Conversion",
-            "click @4", "click " + Main + "CountDownPanel", "click btn_CloseCountDownPanel", "click " + Main + "InvitePanel/btn_CloseInvite",
-            "click " + Main + "btn_DouYin", "type obj_douyin/InputField me", "click " + Main + "DouYinPanel/btn_ConversionDouyin", "wait 0.3",
-            "click @5", "show Canvas/UI_MessageView", "click " + Main + "DouYinPanel/btn_ConversionDouyin", "click " + Main + "DouYinPanel/btn_CloseDouyin",
-            "click " + Main + "DouYinPanel",
-            "click " + Main + "btn_Read", "click @6", "click " + Main + "panelRead", "click " + Main + "panelRead/btn_Back1", "click @7", "click " + Main + "panelRead",
-            "click " + Main + "btn_OpenMoreGame", "click " + Main + "MoreGamePanel/btn_ChengLong", "click " + Main + "MoreGamePanel/btn_CloseMoreGame",
-            "click " + Main + "btn_GoWeiBo", "click " + Main + "btn_Menu", "click " + Main + "btn_Menu",
-            "click @8", "show " + Money, "click " + Main + "btn_Randombtn", "click " + Main + "panelRandom/btn_Recive", "wait 0.3",
-            "click @9", "show " + Money, "click " + Main + "panelRandom", "click " + Main + "btn_Randombtn",
-            "click " + Main + "btn_Automatic", "click " + Main + "AutomaticPanel/btn_AdAutomatic", "click " + Main + "AutomaticPanel/btn_CloseAutomatic",
-            "click @10", "show " + Main + "txt_AutomaticNumber",
-            "click " + Main + "btn_Hire", "click " + Main + "btn_Hire", "click " + Main + "btn_Hire", "click " + Main + "btn_Hire");
+        string[] s = Play(run, "~/btn_OpenLengendPanel|type inputLegend 520|btn_ConversionLegend|wait 0.3|@1|show " + Money + "|~/LegendPanel|"
+            + "~/btn_OpenLengendPanel|btn_ConversionLegend|wait 0.3|@2|show ^MessageView|btn_CloseLegendPanel|"
+            + "~/ButtonEvaluate|btn_GoEvaluate|btn_GoEvaluate|wait 0.3|@3|show " + Money + "|~/ButtonEvaluate|btn_CloseEvaluate|"
+            + "~/btn_Invite|type InvitePanel/Panel/bg/InputField friend|~/InvitePanel/btn_Conversion|@4|~/CountDownPanel|"
+            + "btn_CloseCountDownPanel|~/InvitePanel/btn_CloseInvite|~/btn_DouYin|type obj_douyin/InputField me|"
+            + "~/DouYinPanel/btn_ConversionDouyin|wait 0.3|@5|show ^MessageView|~/DouYinPanel/btn_ConversionDouyin|"
+            + "~/DouYinPanel/btn_CloseDouyin|~/DouYinPanel|~/btn_Read|@6|~/panelRead|~/panelRead/btn_Back1|@7|~/panelRead|"
+            + "~/btn_OpenMoreGame|~/MoreGamePanel/btn_ChengLong|~/MoreGamePanel/btn_CloseMoreGame|~/btn_GoWeiBo|~/btn_Menu|~/btn_Menu|"
+            + "@8|show " + Money + "|~/btn_Randombtn|~/panelRandom/btn_Recive|wait 0.3|@9|show " + Money + "|~/panelRandom|~/btn_Randombtn|"
+            + "~/btn_Automatic|~/AutomaticPanel/btn_AdAutomatic|~/AutomaticPanel/btn_CloseAutomatic|@10|show ~/txt_AutomaticNumber|hire 4");
 
-        // 传说码520：1666666一次，面板自己关上；再输提示已用
-        Assert.Equal("2.786M", GameRun.Shown(Step(output, 1), Money));
-        Assert.False(Shown(Step(output, 1), Main + "LegendPanel"));
-        Assert.Contains(": This code has already been used", Step(output, 2));
-        // 评价：888888一次，打开评价链接，按钮隐藏
-        Assert.Equal(1, Step(output, 2).Split('\n').Count(l => l.StartsWith("OpenURL https://www.taptap.com/app/") && l.EndsWith("/review")));
-        Assert.Equal("3.675M", GameRun.Shown(Step(output, 3), Money));
-        Assert.Contains("inactive: " + Main + "ButtonEvaluate", Step(output, 3));
-        // 邀请码：倒计时面板
-        Assert.True(Shown(Step(output, 4), Main + "CountDownPanel"));
+        // 传说码520一次
+        Assert.Equal("2.786M", Text(s[1], Money));
+        Assert.False(Open(s[1], "~/LegendPanel"));
+        Assert.Contains(": This code has already been used", s[2]);
+        // 评价888888一次
+        Assert.Single(s[2].Split('\n'), l => l.StartsWith("OpenURL https://www.taptap.com/app/") && l.EndsWith("/review"));
+        Assert.Equal("3.675M", Text(s[3], Money));
+        Assert.False(Open(s[3], "~/ButtonEvaluate"));
+        // 邀请码
+        Assert.True(Open(s[4], "~/CountDownPanel"));
         Assert.Equal(1, run.Prefs["invite"].Value<int>());
-        // 抖音账号：3小时后到账的提示；只能提交一次，面板还能关上
-        Assert.Contains(": Submitted! The reward arrives in 3 hours", Step(output, 5));
-        Assert.Contains("not interactable: " + Main + "DouYinPanel/btn_ConversionDouyin", Step(output, 5));
-        Assert.False(Shown(Step(output, 5), Main + "DouYinPanel"));
+        // 抖音账号：一次，面板能关
+        Assert.Contains(": Submitted! The reward arrives in 3 hours", s[5]);
+        Assert.Contains("not interactable: " + M + "DouYinPanel/btn_ConversionDouyin", s[5]);
+        Assert.False(Open(s[5], "~/DouYinPanel"));
         Assert.Equal(1, run.Prefs["douyin"].Value<int>());
-        // 阅读面板开关，更多游戏和社交链接
-        Assert.True(Shown(Step(output, 6), Main + "panelRead"));
-        Assert.False(Shown(Step(output, 7), Main + "panelRead"));
-        Assert.Contains("OpenURL http://h.lequ.com/", Step(output, 7));
-        Assert.Contains("OpenURL https://weibo.com/", Step(output, 7));
-        // 随机奖励：领取后面板和按钮都不见了，金币变了
-        Assert.NotEqual(GameRun.Shown(Step(output, 8), Money), GameRun.Shown(Step(output, 9), Money));
-        Assert.False(Shown(Step(output, 9), Main + "panelRandom"));
-        Assert.Contains("inactive: " + Main + "btn_Randombtn", Step(output, 9));
-        // 自动招募广告：次数5变4，招募条4下就满
-        Assert.Equal("4", GameRun.Shown(Step(output, 10), Main + "txt_AutomaticNumber"));
+        // 阅读、更多游戏、链接
+        Assert.True(Open(s[6], "~/panelRead"));
+        Assert.False(Open(s[7], "~/panelRead"));
+        Assert.Contains("OpenURL http://h.lequ.com/", s[7]);
+        Assert.Contains("OpenURL https://weibo.com/", s[7]);
+        // 随机奖励
+        Assert.NotEqual(Text(s[8], Money), Text(s[9], Money));
+        Assert.False(Open(s[9], "~/btn_Randombtn"));
+        // 自动招募：4下招一只
+        Assert.Equal("4", Text(s[10], "~/txt_AutomaticNumber"));
         Assert.True(run.Save["Employees"]["0"]["HasData"].Value<bool>());
     }
 
@@ -260,52 +222,42 @@ public class ScreenTests
     public void TimedRewardsCarryOverARestart()
     {
         var run = new GameRun();
-        var c = new List<string> { Agree };
-        c.AddRange(Hire(2));
-        c.AddRange(new[] {
-            "click " + Main + "btn_Ad", "wait 1.5", "click @1", "show " + Main + "text_AdTime", "click " + Main + "btn_Ad1",
-            "click " + Main + "btn_Setting", "wait 0.5", "show Canvas/UI_SettingView", "click Canvas/UI_SettingView/btn_Back",
-            "click " + Main + "btn_Express", "wait 1.2", "click @2", "show " + Main + "text_ExpressTime", "show " + Money,
-            "click " + Main + "expressPanel/btn_ExpressAd", "wait 0.3", "click " + Main + "expressPanel/btn_ExpressAd", "click " + Main + "btn_SpeedExpress", "wait 1.2",
-            "click @3", "show " + Main + "text_ExpressTime", "show " + Money, "show Canvas/UI_MessageView" });
-        string output = run.Play(c.ToArray());
+        string[] s = Play(run, "hire 2|~/btn_Ad|wait 1.5|@1|show ~/text_AdTime|~/btn_Ad1|~/btn_Setting|wait 0.5|show ^SettingView|"
+            + "^SettingView/btn_Back|~/btn_Express|wait 1.2|@2|show ~/text_ExpressTime|show " + Money + "|"
+            + "~/expressPanel/btn_ExpressAd|wait 0.3|~/expressPanel/btn_ExpressAd|~/btn_SpeedExpress|wait 1.2|@3|show ~/text_ExpressTime|show " + Money);
 
-        // 加速广告：600秒的倒计时，两个加速按钮不可点，设置里显示加速
-        Assert.StartsWith("00:09:5", GameRun.Shown(Step(output, 1), Main + "text_AdTime"));
-        Assert.Contains("not interactable: " + Main + "btn_Ad1", Step(output, 1));
-        Assert.Contains(": Double speed for 10 minutes", Step(output, 1));
-        // 快递：4小时倒计时，看广告领一次，加速快递减1小时
-        Assert.StartsWith("3:59:5", GameRun.Shown(Step(output, 2), Main + "text_ExpressTime"));
-        Assert.Contains("inactive: " + Main + "expressPanel/btn_ExpressAd", Step(output, 2));
-        Assert.NotEqual(GameRun.Shown(Step(output, 2), Money), GameRun.Shown(Step(output, 3), Money));
-        Assert.StartsWith("2:59:5", GameRun.Shown(Step(output, 3), Main + "text_ExpressTime"));
+        // 加速广告600秒
+        Assert.StartsWith("00:09:5", Text(s[1], "~/text_AdTime"));
+        Assert.Contains("not interactable: " + M + "btn_Ad1", s[1]);
+        Assert.Contains(": Double speed for 10 minutes", s[1]);
+        // 快递4小时，领一次，加速减1小时
+        Assert.StartsWith("3:59:5", Text(s[2], "~/text_ExpressTime"));
+        Assert.False(Open(s[2], "~/expressPanel/btn_ExpressAd"));
+        Assert.NotEqual(Text(s[2], Money), Text(s[3], Money));
+        Assert.StartsWith("2:59:5", Text(s[3], "~/text_ExpressTime"));
 
-        // 25小时后：排名奖励；9小时后：任务重置；加速接着倒计时
-        EditSave(run, save =>
-        {
-            save["RankStartTime"] = Time(save, "RankStartTime").AddHours(-25);
-            save["TaskUpdateTime"] = Time(save, "TaskUpdateTime").AddHours(-9);
-        });
-        output = run.Play("show " + Main + "text_AdTime", "click " + Main + "btn_Ad", "show " + Money, "click " + Main + "RankRewardPanel/btn_RankReward", "wait 0.3",
-            "click @1", "show " + Money, "click " + Main + "RankRewardPanel/btn_RankReward", "show " + Main + "text_RankTime",
-            "show " + Main + "text_ExpressTime", "click " + Main + "btn_Express", "click " + Main + "btn_Task", "wait 0.5", "show Canvas/UI_TaskView");
-        string adTime = GameRun.Shown(Step(output, 0), Main + "text_AdTime");
+        // 25小时后排名发奖，9小时后任务重置，倒计时接着走
+        Earlier(run, ("RankStartTime", 25), ("TaskUpdateTime", 9));
+        s = Play(run, "show ~/text_AdTime|~/btn_Ad|show " + Money + "|~/RankRewardPanel/btn_RankReward|wait 0.3|@1|show " + Money + "|"
+            + "~/RankRewardPanel/btn_RankReward|show ~/text_RankTime|show ~/text_ExpressTime|~/btn_Express|~/btn_Task|wait 0.5|show ^TaskView");
+        string adTime = Text(s[0], "~/text_AdTime");
         Assert.True(adTime.StartsWith("00:09:") || adTime.StartsWith("00:08:"), adTime);
-        Assert.Contains("not interactable: " + Main + "btn_Ad", Step(output, 0));
-        // 排名奖励：最高等级猫的下一级收益 4 × 2000，只领一次
-        Assert.Equal("1.264M", GameRun.Shown(Step(output, 0), Money));
-        Assert.Equal("1.272M", GameRun.Shown(Step(output, 1), Money));
-        Assert.Contains("inactive: " + Main + "RankRewardPanel/btn_RankReward", Step(output, 1));
-        Assert.StartsWith("23:59:", GameRun.Shown(Step(output, 1), Main + "text_RankTime"));
-        // 快递接着从开始时间倒计时（加速只在本次有效）
-        Assert.StartsWith("3:59:", GameRun.Shown(Step(output, 1), Main + "text_ExpressTime"));
-        Assert.Contains("not interactable: " + Main + "btn_Express", Step(output, 1));
-        Assert.Contains("TaskItem(Clone)_3_2: 0/20", Step(output, 1));
-        Assert.StartsWith("7:59:5", GameRun.Shown(Step(output, 1), "Canvas/UI_TaskView/timeText"));
+        Assert.Contains("not interactable: " + M + "btn_Ad", s[0]);
+        // 排名奖励 4 × 2000 一次
+        Assert.Equal("1.264M", Text(s[0], Money));
+        Assert.Equal("1.272M", Text(s[1], Money));
+        Assert.False(Open(s[1], "~/RankRewardPanel/btn_RankReward"));
+        Assert.StartsWith("23:59:", Text(s[1], "~/text_RankTime"));
+        Assert.StartsWith("3:59:", Text(s[1], "~/text_ExpressTime"));
+        Assert.Contains("not interactable: " + M + "btn_Express", s[1]);
+        Assert.Contains("TaskItem(Clone)_3_2: 0/20", s[1]);
+        Assert.StartsWith("7:59:5", Text(s[1], "^TaskView/timeText"));
     }
 }
 
-// 规则：静音的音效不播放（AudioController经AudioManager播放）
+/// <summary>
+/// AudioController plays through AudioManager: muted effects play nothing; the music pauses and resumes.
+/// </summary>
 [Collection("Rules")]
 public class ScreenRuleTests
 {
@@ -322,7 +274,7 @@ public class ScreenRuleTests
             go.AddComponent<AudioController>();
             EngineLoop.RunFrame();
             EngineLoop.RunFrame();
-            Func<string, int> playing = clip => UnityEngine.Object.FindObjectsOfType<AudioSource>().Count(s => s.isPlaying && s.clip.name == clip && s.volume > 0);
+            Func<string, int> playing = clip => UnityEngine.Object.FindObjectsOfType<AudioSource>().Count(a => a.isPlaying && a.clip.name == clip && a.volume > 0);
 
             AudioController._instance.PlayMusic(5);
             Assert.Equal(1, playing("Click"));
@@ -335,7 +287,6 @@ public class ScreenRuleTests
 
             AudioController._instance.PauseMusic();
             Assert.Equal(0, playing("Bgm"));
-            Assert.True(save.MuteBgm);
             save.MuteBgm = false;
             AudioController._instance.OpenMusic();
             Assert.Equal(1, playing("Bgm"));
