@@ -64,7 +64,7 @@ public class TimeManager : MonoBehaviour
         if (Month > 12)
         {
             IncreaseYear();
-            Month = 0;
+            Month = 1;
 
 
         }

@@ -237,6 +237,7 @@ namespace UnityEngine
 
         private static PointerEventData Press(GameObject go)
         {
+            Input.downFrame = Time.frameCount + 1;
             PointerEventData e = new PointerEventData();
             e.position = e.pressPosition = Pos(go);
             e.eligibleForClick = true;
@@ -258,6 +259,7 @@ namespace UnityEngine
         // 抬起：先 PointerUp，再在同一物体上 Click 或在 over 上 Drop，触摸离开屏幕时再发 PointerExit
         private static void Release(PointerEventData e, GameObject over)
         {
+            Input.upFrame = Time.frameCount + 1;
             Send<IPointerUpHandler>(e.pointerPress, e, (h, d) => h.OnPointerUp(d));
             if (e.pointerPress != null && e.pointerPress == Handler<IPointerClickHandler>(over) && e.eligibleForClick)
                 Send<IPointerClickHandler>(e.pointerPress, e, (h, d) => h.OnPointerClick(d));
