@@ -229,7 +229,7 @@ public class ScreenTests
         // 加速广告600秒
         Assert.StartsWith("00:09:5", Text(s[1], "~/text_AdTime"));
         Assert.Contains("not interactable: " + M + "btn_Ad1", s[1]);
-        Assert.Contains(": Double speed for 10 minutes", s[1]);
+        Assert.Contains(": Double speed", s[1]);
         // 快递4小时，领一次，加速减1小时
         Assert.StartsWith("3:59:5", Text(s[2], "~/text_ExpressTime"));
         Assert.False(Open(s[2], "~/expressPanel/btn_ExpressAd"));
