@@ -54,7 +54,7 @@ namespace UnityEngine
 
         public static void OpenURL(string url)
         {
-            (EngineLoop.output ?? Console.Out).WriteLine("OpenURL " + url);
+            EngineLoop.Print("OpenURL " + url);
         }
     }
 
@@ -70,7 +70,7 @@ namespace UnityEngine
     {
         public static void Vibrate()
         {
-            (EngineLoop.output ?? Console.Out).WriteLine("Vibrate");
+            EngineLoop.Print("Vibrate");
         }
     }
 }

@@ -54,7 +54,7 @@ namespace UnityEngine
                 case "show":
                     if (path.Length == 0)
                     {
-                        foreach (Transform root in Roots())
+                        foreach (Transform root in Transform.roots.ToArray())
                             Show(root, output);
                     }
                     else if ((go = Target(path, output)) != null)
@@ -98,22 +98,13 @@ namespace UnityEngine
         // ---- 查找：与 GameObject.Find 相同（"/A/B" 从根开始，"A/B" 可从任意层开始），但也找到未激活的，并且从不创建子物体；
         //      路径中的 "#N" 指上一级的第 N 个子物体（从 0 数，用于同名的克隆）
 
-        private static List<Transform> Roots()
-        {
-            List<Transform> roots = new List<Transform>();
-            foreach (Transform t in Object.FindObjectsOfType<Transform>(true))
-                if (t.parent == null)
-                    roots.Add(t);
-            return roots;
-        }
-
         private static GameObject Find(string path)
         {
             if (path.Trim('/').Length == 0)
                 return null;
             string[] parts = path.Trim('/').Split('/');
             GameObject found = null;
-            foreach (Transform root in Roots())
+            foreach (Transform root in Transform.roots.ToArray())
                 found = Best(found, Search(root, parts, !path.StartsWith('/')));
             return found;
         }
@@ -196,10 +187,7 @@ namespace UnityEngine
         // 从 go 沿父链向上第一个有 T 的物体
         private static GameObject Handler<T>(GameObject go) where T : class
         {
-            for (Transform t = go == null ? null : go.transform; t != null; t = t.parent)
-                if (Handlers<T>(t.gameObject).Count > 0)
-                    return t.gameObject;
-            return null;
+            return Chain(go).Find(g => Handlers<T>(g).Count > 0);
         }
 
         private static GameObject SendUp<T>(GameObject go, PointerEventData e, Action<T, PointerEventData> call) where T : class
@@ -240,7 +228,7 @@ namespace UnityEngine
         {
             Input.downFrame = Time.frameCount + 1;
             PointerEventData e = new PointerEventData();
-            e.position = e.pressPosition = Pos(go);
+            e.position = Pos(go);
             e.eligibleForClick = true;
             Hover(e, go);
             GameObject pressed = SendUp<IPointerDownHandler>(go, e, (h, d) => h.OnPointerDown(d));
@@ -251,7 +239,6 @@ namespace UnityEngine
 
         private static void Move(PointerEventData e, Vector2 p)
         {
-            e.delta = new Vector2(p.x - e.position.x, p.y - e.position.y);
             e.position = p;
             if (e.dragging)
                 Send<IDragHandler>(e.pointerDrag, e, (h, d) => h.OnDrag(d));

@@ -1,6 +1,4 @@
 // Stand-in for UnityEngine.Camera, Canvas, CanvasGroup, Animator, AudioSource and Collider2D (Unity engine): nothing is drawn or heard; state is kept.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class Camera : Behaviour
@@ -26,20 +24,11 @@ namespace UnityEngine
         }
     }
 
-    // 记住参数（没有动画）
+    // 没有动画：参数无处可用
     public class Animator : Behaviour
     {
-        private readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-
         public void SetBool(string name, bool value)
         {
-            bools[name] = value;
-        }
-
-        public bool GetBool(string name)
-        {
-            bool v;
-            return bools.TryGetValue(name, out v) && v;
         }
     }
 

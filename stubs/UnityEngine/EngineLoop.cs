@@ -15,8 +15,13 @@ namespace UnityEngine
         // 每帧在 Update 和协程之后、帧末销毁之前调用（DOTween 替身在这里推进补间）
         public static event Action OnFrame;
 
-        // Application.OpenURL 和 Handheld.Vibrate 写到这里
+        // Application.OpenURL、Handheld.Vibrate 和广告替身用 Print 写到这里
         internal static TextWriter output;
+
+        internal static void Print(string line)
+        {
+            (output ?? Console.Out).WriteLine(line);
+        }
 
         public static void RunFrame()
         {
@@ -34,14 +39,6 @@ namespace UnityEngine
                 Lifecycle.LogException(e);
             }
             Lifecycle.FlushDestroy();
-        }
-
-        public static void RunFor(float seconds)
-        {
-            double end = Time.realtimeSinceStartup + seconds;
-            do
-                PacedFrame();
-            while (Time.realtimeSinceStartup < end);
         }
 
         // 一帧，然后睡到约 60 帧每秒

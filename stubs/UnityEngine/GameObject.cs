@@ -160,24 +160,19 @@ namespace UnityEngine
         // 名字或路径（"A/B" 可从任意层开始，"/A/B" 从根开始），只找激活的，从不创建
         public static GameObject Find(string name)
         {
-            return FindPath(name, true);
-        }
-
-        internal static GameObject FindPath(string path, bool activeOnly)
-        {
-            string[] parts = path.Trim('/').Split('/');
+            string[] parts = name.Trim('/').Split('/');
             foreach (Transform root in Transform.roots)
             {
-                GameObject found = Search(root, parts, path.StartsWith("/"), activeOnly);
+                GameObject found = Search(root, parts, name.StartsWith("/"));
                 if (found != null)
                     return found;
             }
             return null;
         }
 
-        private static GameObject Search(Transform t, string[] parts, bool rooted, bool activeOnly)
+        private static GameObject Search(Transform t, string[] parts, bool rooted)
         {
-            if (activeOnly && !t.gameObject.activeSelf)
+            if (!t.gameObject.activeSelf)
                 return null;
             Transform p = t;
             int i = parts.Length - 1;
@@ -190,7 +185,7 @@ namespace UnityEngine
                 return t.gameObject;
             foreach (Transform child in t.children)
             {
-                GameObject found = Search(child, parts, rooted, activeOnly);
+                GameObject found = Search(child, parts, rooted);
                 if (found != null)
                     return found;
             }

@@ -166,12 +166,9 @@ namespace UnityEngine
         {
             if (!mb.awoken || mb.destroyed || !mb.gameObject.activeInHierarchy)
                 return;
-            if (mb.enabled && !mb.enableSent)
-            {
-                mb.enableSent = true;
-                Send(mb, "OnEnable");
-            }
-            else if (!mb.enabled && mb.enableSent)
+            if (mb.enabled)
+                Wake(mb);
+            else if (mb.enableSent)
             {
                 mb.enableSent = false;
                 Send(mb, "OnDisable");

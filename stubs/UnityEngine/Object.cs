@@ -89,24 +89,19 @@ namespace UnityEngine
             return all.Length > 0 ? all[0] : null;
         }
 
+        // 场景中激活的对象（不含预制体资源）
         public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            return FindObjectsOfType<T>(false);
-        }
-
-        // 场景中的对象（不含预制体资源），默认只找激活的
-        public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object
         {
             List<T> found = new List<T>();
             foreach (Transform root in Transform.roots.ToArray())
-                Collect(root, includeInactive, found);
+                Collect(root, found);
             return found.ToArray();
         }
 
-        private static void Collect<T>(Transform t, bool includeInactive, List<T> found) where T : Object
+        private static void Collect<T>(Transform t, List<T> found) where T : Object
         {
             GameObject go = t.gameObject;
-            if (!includeInactive && !go.activeSelf)
+            if (!go.activeSelf)
                 return;
             if (go is T self)
                 found.Add(self);
@@ -114,7 +109,7 @@ namespace UnityEngine
                 if (c is T tc)
                     found.Add(tc);
             foreach (Transform child in t.children)
-                Collect(child, includeInactive, found);
+                Collect(child, found);
         }
     }
 }

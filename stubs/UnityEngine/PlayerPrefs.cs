@@ -32,22 +32,22 @@ namespace UnityEngine
         }
 
         // 类型不符时与 Unity 一样返回默认值
-        public static int GetInt(string key, int defaultValue = 0)
+        public static int GetInt(string key)
         {
             object v;
-            return Data.TryGetValue(key, out v) && (v is long || v is int) ? System.Convert.ToInt32(v) : defaultValue;
+            return Data.TryGetValue(key, out v) && (v is long || v is int) ? System.Convert.ToInt32(v) : 0;
         }
 
-        public static float GetFloat(string key, float defaultValue = 0f)
+        public static float GetFloat(string key)
         {
             object v;
-            return Data.TryGetValue(key, out v) && (v is double || v is float) ? System.Convert.ToSingle(v) : defaultValue;
+            return Data.TryGetValue(key, out v) && (v is double || v is float) ? System.Convert.ToSingle(v) : 0f;
         }
 
-        public static string GetString(string key, string defaultValue = "")
+        public static string GetString(string key)
         {
             object v;
-            return Data.TryGetValue(key, out v) && v is string s ? s : defaultValue;
+            return Data.TryGetValue(key, out v) && v is string s ? s : "";
         }
 
         public static void SetInt(string key, int value)

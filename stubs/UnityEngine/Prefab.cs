@@ -21,12 +21,6 @@ namespace UnityEngine
             return root;
         }
 
-        // 找不到预制体文件时的空白资源
-        internal static GameObject Blank(string name)
-        {
-            return GameObject.NewAsset(name);
-        }
-
         private static GameObject Node(JObject j, Transform parent, List<KeyValuePair<Component, JObject>> values)
         {
             string name = (string)j["name"] ?? "GameObject";

@@ -52,7 +52,7 @@ namespace UnityEngine
             if (type == typeof(GameObject))
             {
                 Debug.LogWarning("Resources.Load: no prefab " + path + ", using a blank one");
-                return Prefab.Blank(name);
+                return GameObject.NewAsset(name);
             }
             Object placeholder = (Object)Activator.CreateInstance(type, true);
             placeholder.name = name;

@@ -26,7 +26,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentT; }
-            set { SetParent(value); }
         }
 
         public int childCount
@@ -84,12 +83,8 @@ namespace UnityEngine
             position = position + (relativeTo == Space.World ? translation : rotation * translation);
         }
 
+        // 世界位置不变
         public void SetParent(Transform p)
-        {
-            SetParent(p, true);
-        }
-
-        public void SetParent(Transform p, bool worldPositionStays)
         {
             GameObject go = gameObject;
             bool was = go.activeInHierarchy;
@@ -99,8 +94,7 @@ namespace UnityEngine
             if (p == null)
                 go.asset = false;
             Siblings().Add(this);
-            if (worldPositionStays)
-                position = world;
+            position = world;
             Lifecycle.ActiveChanged(go, was);
         }
 

@@ -32,7 +32,7 @@ namespace Wind.Advertisements
 
         public void RenderAdToScene(float x, float y)
         {
-            (EngineLoop.output ?? Console.Out).WriteLine("ad shown: " + request?.PlacementId);
+            EngineLoop.Print("ad shown: " + request?.PlacementId);
         }
 
         public void SetLoadListener(INativeAdLoadListener listener) { }

@@ -41,7 +41,7 @@ namespace Wind.Advertisements
                 return false;
             }
             ready = false;
-            (EngineLoop.output ?? Console.Out).WriteLine("ad shown: " + request.PlacementId);
+            EngineLoop.Print("ad shown: " + request.PlacementId);
             return true;
         }
     }

@@ -1,6 +1,4 @@
 // Stand-in for UnityEngine.AndroidJavaObject (Unity's Android JNI bridge): answers the Java classes that src/Wind names (Sigmob bidding ads, their requests, errors and reward info, UnityPlayer.currentActivity) as the ad service does; ads only, no payment.
-using System;
-
 namespace UnityEngine
 {
     public class AndroidJavaObject
@@ -77,7 +75,7 @@ namespace UnityEngine
                         return false;
                     }
                     ready = false;
-                    (EngineLoop.output ?? Console.Out).WriteLine("ad shown: " + placementId);
+                    EngineLoop.Print("ad shown: " + placementId);
                     listener?.Invoke(on + "PlayStart", placementId);
                     listener?.Invoke(on + "PlayEnd", placementId);
                     if (rewarded)

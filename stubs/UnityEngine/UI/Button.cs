@@ -18,19 +18,13 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick
         {
             get { return m_OnClick ?? (m_OnClick = new ButtonClickedEvent()); }
-            set { m_OnClick = value; }
-        }
-
-        private void Press()
-        {
-            if (!IsActive() || !IsInteractable())
-                return;
-            onClick.Invoke();
         }
 
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            Press();
+            if (!IsActive() || !IsInteractable())
+                return;
+            onClick.Invoke();
         }
     }
 }

@@ -17,21 +17,13 @@ namespace UnityEngine.UI
                 m_Text = text;
                 m_Image = image;
             }
-
-            public string text { get { return m_Text; } }
-            public Sprite image { get { return m_Image; } }
         }
 
         [SerializeField] private List<OptionData> m_Options = new List<OptionData>();
 
-        public List<OptionData> options
-        {
-            get { return m_Options ?? (m_Options = new List<OptionData>()); }
-        }
-
         public void AddOptions(List<OptionData> options)
         {
-            this.options.AddRange(options);
+            m_Options.AddRange(options);
         }
 
         public void ClearOptions()

@@ -8,7 +8,7 @@ namespace UnityEngine.UI
         public float value
         {
             get { return m_Value; }
-            set { m_Value = value < 0f ? 0f : value > 1f ? 1f : value; }
+            set { m_Value = Mathf.Clamp01(value); }
         }
     }
 }
