@@ -135,6 +135,9 @@ public class UIMapView : UIBase
         btn_CelebrationSelection_Start.onClick.AddListener(CelebrationSelection);
         btn_AdSpeed.onClick.AddListener(AdSpeed);
         btn_Feeding.onClick.AddListener(Feeding);
+        btn_Scratch.onClick.AddListener(Attack_Player);
+        btn_Bite.onClick.AddListener(Attack_Player);
+        btn_snap.onClick.AddListener(Attack_Player);
         StartCoroutine(UpdateTaskAsync());
     }
     public void Hint()

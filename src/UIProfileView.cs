@@ -32,8 +32,11 @@ public class UIProfileView: UIBase
             GameObject obj =Instantiate(buttonTemplate, slideContent);
             obj.GetComponent<Image>().sprite = photoList[i];
             Button button = obj.GetComponent<Button>();
+            button.onClick.AddListener(obj.GetComponent<MiscPlayerPhoto>().ChangePhoto);
 
         }
+        btn_Close.onClick.AddListener(Close);
+        btm_ChangePhoto.onClick.AddListener(TogglePhotoView);
         playerName.text = SaveData.Instance.playerInfo.title;
         photoDisplay.sprite = Resources.Load<Sprite>("Sprites/CatProfilePhoto/图层 " + SaveData.Instance.playerInfo.photo);
         if(SaveData.Instance.SpeedUpTotalTime > 0)

@@ -45,6 +45,8 @@ public class UIPvpRankView : UIBase
 			this.PlayerName[m].text = DataManager.PvpNameDatas[UnityEngine.Random.Range(0, 124)].Name;
 		}
 		this.btn_CloseMap.onClick.AddListener(new UnityAction(this.CloseMap));
+		this.btn_Map.onClick.AddListener(new UnityAction(this.OpenMap));
+		this.Btn_Close.onClick.AddListener(new UnityAction(this.Close));
 		this.UpdatePVPRank();
 		this.IsJiLu = PlayerPrefs.GetString("IsJiLu");
 	}

@@ -1,14 +1,16 @@
 /*
- * A UIBase view with empty Start and Update, adding no behaviour.
+ * A UIBase view whose Start wires its close button.
  */
 using UnityEngine;
 using UnityEngine.UI;
 
 public class UITopTenView : UIBase
 {
+    public Button btn_Close;
+
     void Start()
     {
-      
+        btn_Close.onClick.AddListener(Close);
     }
 
   

@@ -180,12 +180,12 @@ public class MapTests
     {
         // 已赢 7 场：第 1 个段位奖励（要 >6）可领，第 2 个（要 >12）不行
         var run = Prepared(s => { }, pp => pp["rankNumber"] = 7);
-        string pvp = "Canvas/UI_PvpRankView", reward = "click " + pvp + "/rankItemTransform/#", pk = S(Map + "/PKView");
-        var commands = new List<string> { C(Main + "/btn_Pvp"), W, S(pvp), "send " + pvp + " OpenMap", "wait 0.5",
-            reward + "1/#0", reward + "0/#0", W, reward + "0/#0", pk, Mark };
+        string pvp = "Canvas/UI_PvpRankView", reward = "click " + pvp + "/obj_Map/rankItemTransform/#", pk = S(Map + "/PKView");
+        var commands = new List<string> { C(Main + "/btn_Pvp"), W, S(pvp), C(pvp + "/btn_Map"), "wait 0.5",
+            reward + "1/#0", reward + "0/#0", W, reward + "0/#0", pk, C(pvp + "/Btn_Close"), C(pvp), Mark, C(Main + "/btn_Pvp"), W };
         // 点第一个在线的对手（离线的不能点；PK 后排行界面关上）
         commands.AddRange(Enumerable.Range(0, 21).Select(i => C(pvp + "/PlayerPK_" + i)));
-        commands.AddRange(new[] { W, Mark, pk, "send " + Map + " Attack_Player", "wait 7", Mark, pk });
+        commands.AddRange(new[] { W, Mark, pk, C(Map + "/PKView/btn_Scratch"), "wait 7", Mark, pk });
         string[] p = Parts(run.Play(commands.ToArray()));
 
         var names = Table("PvpNameData").Select(l => l.Split(',')[1]).ToList();
@@ -197,7 +197,8 @@ public class MapTests
         Assert.InRange(int.Parse(V(p[0], pvp + "/DefeatNumber_0")), 370, 389);
         Assert.Matches(@"^47:\d+:\d+$", V(p[0], pvp + "/text_CountDown"));
         // 奖励只领一次：领过的按钮收起
-        Assert.Contains("inactive: " + pvp + "/rankItemTransform/#0/#0", p[0]);
+        Assert.Contains("inactive: " + pvp + "/obj_Map/rankItemTransform/#0/#0", p[0]);
+        Assert.Contains("inactive: " + pvp, p[0].Split('\n').Last(l => l.Length > 0));
         // PK：地图的 PK 界面打开，攻击看广告，3 + 3 秒后分出胜负并关上
         Assert.DoesNotContain("inactive: " + Map + "/PKView", p[2]);
         Assert.Contains("ad shown: reward", p[2]);
@@ -215,7 +216,8 @@ public class MapTests
         var run = Prepared(s => { });
         // 排行榜物体会被 Random_Name_English 里的 name 改名，按下标找
         string top = "Canvas/UI_TopTenView/#0/ScrollView/Viewport/GeneratePos/#0";
-        string first = run.Play(C(Main + "/btn_TopTen"), W, S("Canvas/UI_TopTenView"), C(top + "/Btn_Challenge"), "send " + top + " Challenge", W);
+        string first = run.Play(C(Main + "/btn_TopTen"), W, S("Canvas/UI_TopTenView"), C(top + "/Btn_Challenge"), "send " + top + " Challenge", W,
+            C("Canvas/UI_TopTenView/btn_Close"), C("Canvas/UI_TopTenView"));
         JObject prefs = run.Prefs;
         string second = run.Play(C(Main + "/btn_TopTen"), W, S("Canvas/UI_TopTenView"));
 
@@ -237,6 +239,7 @@ public class MapTests
         Assert.Contains("not interactable: " + top + "/Btn_Challenge", first);
         Assert.Equal("已收购", (string)prefs[rivals.OrderByDescending(x => x.Value).First().Key]);
         Assert.Equal(new[] { "已收购" }, All(second, @"Btn_Challenge/Text: (.*)"));
+        Assert.Contains("inactive: Canvas/UI_TopTenView\n", first);
     }
 }
 

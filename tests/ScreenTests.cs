@@ -143,7 +143,7 @@ public class ScreenTests
         var run = new GameRun();
         string today = ((int)DateTime.Now.DayOfWeek).ToString();
         string[] s = Play(run, "hire 5|~/btn_Profile|wait 1.2|show ^ProfileView|type ^ProfileView/playerName Tom|"
-            + "send ^ProfileView TogglePhotoView|wait 0.2|send slideContent/#3 ChangePhoto|@1|^ProfileView/photoView|send ^ProfileView Close|"
+            + "^ProfileView/btm_ChangePhoto|wait 0.2|slideContent/#3|@1|^ProfileView/photoView|^ProfileView/btn_Close|"
             + "~/btn_DailyReward|wait 0.3|show ^DailyView|^DailyView/btn_Get|wait 0.3|"
             + "@2|go_DailyGots_" + today + "|^DailyView/btn_Get|^DailyView/btn_Close|go_DailyMessage|"
             + "~/btn_Profile|wait 1.2|show ^ProfileView/totalIncome");
@@ -164,7 +164,7 @@ public class ScreenTests
 
         // 一周后同一天：红点亮，又能领；名字头像还在
         Earlier(run, ("LastGetDairyTime", 7 * 24));
-        s = Play(run, "go_DailyMessage|~/btn_Profile|wait 0.3|send ^ProfileView Close|~/btn_DailyReward|wait 0.3|"
+        s = Play(run, "go_DailyMessage|~/btn_Profile|wait 0.3|^ProfileView/btn_Close|~/btn_DailyReward|wait 0.3|"
             + "go_DailyGots_" + today + "|^DailyView/btn_Get|wait 0.3|@1|show " + Money + "|go_DailyMessage");
         Assert.True(Open(s[0], "go_DailyMessage"));
         Assert.False(Open(s[0], "go_DailyGots_" + today));
