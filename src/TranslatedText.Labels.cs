@@ -38,7 +38,7 @@ public partial class TranslatedText
 		"Prefabs/UI/UI_SettingView+btn_Task;任务;Tasks;タスク;Tâches;임무;Aufgaben",
 		"Prefabs/UI/UI_SettingView+btn_Archives;兑换码;Codes;コード;Codes;코드;Codes",
 		"Prefabs/UI/UI_SettingView+btn_Help;帮助;Help;ヘルプ;Aide;도움말;Hilfe",
-		"Prefabs/UI/UI_SettingView+btn_CloseHelp;关闭帮助;Close Help;ヘルプを閉じる;Fermer l'aide;도움말 닫기;Hilfe schließen",
+		"Prefabs/UI/UI_SettingView+helpPanel/btn_CloseHelp;关闭帮助;Close Help;ヘルプを閉じる;Fermer l'aide;도움말 닫기;Hilfe schließen",
 		"Prefabs/UI/UI_SettingView+btn_GoWeiBo;关注我们;Follow Us;フォローする;Suivez-nous;팔로우;Folge uns",
 		"Prefabs/UI/UI_SettingView+btn_Privacy;隐私政策;Privacy Policy;プライバシーポリシー;Politique de confidentialité;개인정보 처리방침;Datenschutzerklärung",
 		"Prefabs/UI/UI_SettingView+btn_Deal;用户协议;User Agreement;利用規約;Conditions d'utilisation;이용약관;Nutzungsbedingungen",

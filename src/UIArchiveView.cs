@@ -24,6 +24,7 @@ public class UIArchiveView : UIBase
 
     public void OnEnable()
     {
+        text_CatNumber.text = SaveData.Instance.MaxEmployeeLevel.ToString();
         Bg.DOColor(Color.white, 0.4f).ChangeStartValue(Color.clear);
         ArchivePanel.DOLocalMoveY(0, 0.4f).SetEase(Ease.OutBack).ChangeStartValue(new Vector3(0, 2000, 0));
         btn_Back.transform.DOLocalMoveY(-720, 0.4f).SetEase(Ease.OutBack).ChangeStartValue(new Vector3(0, -1600, 0));

@@ -88,6 +88,10 @@ public class CatTests
         commands.Add("click " + M + "/Btn_Building_02");                // not built: the office opens
         commands.Add("show UI_OfficeView/buildingItem_02/LevelText1");
         commands.Add("show " + Grids + "0/img_GiftBox");
+        commands.Add("click " + M + "/btn_Archives");                   // 2 cats reached: the gift needs 7
+        commands.Add("wait 0.5");
+        commands.Add("click UI_ArchiveView/btn_Gift");
+        commands.Add("show " + Message);
         string screen = run.Play(commands.ToArray());
 
         Assert.Contains("inactive: " + Grids + "0/Cat", screen);
@@ -97,7 +101,7 @@ public class CatTests
         Assert.Contains("not clickable: UI_GiftBoxView/BackButton", screen);
         Assert.Equal("Cat 2", GameRun.Shown(screen, "Canvas/UI_NotificationView/text_EmployeeName_GetNewEmployee"));
         Assert.DoesNotContain("inactive: " + M + "/Btn_Building_01/WorkPeople1", screen);
-        Assert.Equal(new[] { "This building is full", "Double speed is on for 10 minutes!", "Cat sold for gold: 0" }, messages.Skip(1));
+        Assert.Equal(new[] { "This building is full", "Double speed is on for 10 minutes!", "Cat sold for gold: 0", "Collect 7 cats to claim this gift" }, messages.Skip(1));
 
         long shown = long.Parse(GameRun.Shown(screen, M + "/go_Mask_01/text_MoneyText_Gather_01"));
         string[] money = Lines(screen, M + "/text_MoneyText_All: ");
@@ -117,6 +121,28 @@ public class CatTests
         Assert.Equal(new[] { 15, 1, 1, 1 }, save["TaskList"].Select(t => (int)t));
         Assert.Equal(new[] { 1, 1 }, save["AchievementList"].Take(2).Select(t => (int)t));
         Assert.Equal(1, (int)save["Buildings"]["0"]["buildingLv"]);
+    }
+
+    [Fact]
+    public void AWalkingCatCarriesBuildingOnesCoinsToTheMoney()
+    {
+        // 2 级猫在建筑1工作，建筑1里攒了 500K
+        var run = MapTests.Prepared(s =>
+        {
+            s["Employees"]["0"]["EpyData"] = s["EmployeeDatas"][1];
+            s["Employees"]["0"]["IsWorking"] = true;
+            foreach (string k in new[] { "buildingLv", "EmployeeMaxCount", "EmployeeCount" })
+                s["Buildings"]["0"][k] = 1;
+            s["MoneyCollectionList"][0] = MapTests.Num(500000);
+        });
+        string[] shows = { "show " + M + "/text_MoneyTexts_0", "show " + M + "/text_MoneyText_All" };
+        string screen = run.Play(shows.Append("wait 15").Concat(shows).ToArray());
+
+        // 走到路上的触发器：金币动画把建筑1的钱全部搬进总金币
+        string[] building = Lines(screen, M + "/text_MoneyTexts_0: ");
+        Assert.StartsWith("500", building[0]);
+        Assert.InRange(long.Parse(building[1]), 0, 20);
+        Assert.Equal(new[] { "1.12M", "1.62M" }, Lines(screen, M + "/text_MoneyText_All: "));
     }
 
     [Fact]
@@ -229,8 +255,8 @@ public class CatTests
         Assert.Equal(new[]
         {
             "LevelText: 1", "Btn_Purchase/CanLevelUP/CanLevelUP_1: 110", "EmployeeName: Cat 1",  // level 1 <= 7 - 4: on sale
-            "EmployeeName: Cat 4",                                                             // reached, not yet on sale
-            "EmployeeName: ???",                                                               // not reached
+            "Btn_Purchase: [button]", "EmployeeName: Cat 4",                                   // reached, not yet on sale
+            "Btn_Purchase: [button]", "EmployeeName: ???",                                     // not reached
             "Btn_Purchase/CanLevelUP/CanLevelUP_1: 140",                                       // dearer after two tries
             "Btn_Purchase/NeedMoneyLevelUP/NeedMoneyLevelUP_1: 210",                           // 199 gold is too little
         }, rows);

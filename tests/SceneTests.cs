@@ -147,6 +147,32 @@ public class SceneTests
         }
     }
 
+    [Fact]
+    public void PeopleOfACelebrationWalkFromMapPointToMapPoint()
+    {
+        // 地图界面的预制体：16 个地图点和 CreateActors；来的人先走向点 9，到了再走向相邻的点
+        GameObject map = Object.Instantiate(Resources.Load<GameObject>("Prefabs/UI/UI_MapView"));
+        try
+        {
+            EngineLoop.RunFrame();
+            map.GetComponentInChildren<CreateActors>().PeopleComing();
+            Transform person = map.GetComponent<UIMapView>().Create_Point.GetChild(0);
+            var positions = new List<Vector3>();
+            for (int i = 0; i < 30; i++)
+            {
+                EngineLoop.RunFrame();
+                positions.Add(person.position);
+            }
+            Assert.Equal(30, positions.Distinct().Count());
+        }
+        finally
+        {
+            Object.Destroy(map);
+            Object.Destroy(UIManager.Instance.gameObject);
+            EngineLoop.RunFrame();
+        }
+    }
+
     static GameObject Child(GameObject parent, string name, Vector3 local)
     {
         var go = new GameObject(name);

@@ -24,7 +24,9 @@ public class StartTests
         {
             commands.Add("click " + Main + "/LeadSteps_0/Panel/Hire/Button");
         }
-        commands.AddRange(new[] { "show " + Main + "/LeadSteps_1", "click " + Main + "/LeadSteps_1/Panel/Next/Button", "show " + Main + "/LeadSteps_2" });
+        commands.AddRange(new[] { "show " + Main + "/LeadSteps_1", "click " + Main + "/LeadSteps_1/Panel/Next/Button", "show " + Main + "/LeadSteps_2",
+            "click " + Main + "/LeadSteps_2/Panel/Button", "wait 1", "drag " + Main + "/GridContent/#0 " + Main + "/Btn_Building_01", "wait 0.5",
+            "show " + Main + "/LeadSteps_4", "click " + Main + "/LeadSteps_4/LeadSteps_4_0/LeadSteps_4_0_3", "show " + Main + "/LeadSteps_5" });
         string screen = run.Play(commands.ToArray());
         string tab = screen.Substring(screen.LastIndexOf(Panel + "/Btn1"));
         string first = screen.Substring(0, screen.Length - tab.Length);
@@ -42,12 +44,15 @@ public class StartTests
         // 教程：点满十次雇佣到第二步，"下一步"到第三步
         Assert.Equal("Next", GameRun.Shown(screen, Main + "/LeadSteps_1/Panel/Next/Button"));
         Assert.Equal("Build", GameRun.Shown(screen, Main + "/LeadSteps_2/Panel/Button"));
+        // 猫去工作后第四步只有一个没有文字的按钮，点它到第五步
+        Assert.Equal("[button]", GameRun.Shown(screen, Main + "/LeadSteps_4/LeadSteps_4_0/LeadSteps_4_0_3"));
+        Assert.Equal("[button]", GameRun.Shown(screen, Main + "/LeadSteps_5/LeadSteps_5_0/LeadSteps_5_0_3"));
 
         JObject save = run.Save;
         Assert.True((bool)save["IsOne"]);
         Assert.False((bool)save["FirstGame"]);
         Assert.Equal(1, (int)save["Language"]);
-        Assert.Equal(new[] { 0, 120, 1 }, save["Money"]["numbers"].ToObject<int[]>());
+        Assert.Equal(new[] { 120, 0 }, save["Money"]["numbers"].ToObject<int[]>()[1..]);   // 第三步花 1M 建好建筑1
         Assert.True((bool)save["Employees"]["1"]["HasData"]);
         Assert.Equal(0.05, (double)run.Prefs["level"], 3);
         // 只有已知的一处：全新安装时 DataManager.Awake 在存档写出之前读 SaveData

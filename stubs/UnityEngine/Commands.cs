@@ -148,8 +148,21 @@ namespace UnityEngine
             foreach (Text text in Handlers<Text>(t.gameObject))
                 if (!string.IsNullOrEmpty(text.text))
                     output.WriteLine(PathOf(t) + ": " + text.text.Replace("\r", "").Replace("\n", "\\n"));
+            if (Handlers<Button>(t.gameObject).Count > 0 && !Labelled(t))
+                output.WriteLine(PathOf(t) + ": [button]");
             for (int i = 0; i < t.childCount; i++)
                 Show(t.GetChild(i), output);
+        }
+
+        // 物体或其子物体上有显示出来的文字
+        private static bool Labelled(Transform t)
+        {
+            if (Handlers<Text>(t.gameObject).Exists(text => !string.IsNullOrEmpty(text.text)))
+                return true;
+            for (int i = 0; i < t.childCount; i++)
+                if (Labelled(t.GetChild(i)))
+                    return true;
+            return false;
         }
 
         // ---- 事件：与 Unity 的 ExecuteEvents 和触摸输入模块的顺序相同

@@ -28,6 +28,7 @@ namespace UnityEngine
             Time.Tick();
             SceneManager.Tick();
             Lifecycle.StartAndUpdate();
+            Collider2D.CheckTriggers();
             Coroutine.RunAll();
             MonoBehaviour.RunInvokes();
             try
