@@ -129,10 +129,7 @@ public class CatTests
         // 2 级猫在建筑1工作，建筑1里攒了 500K
         var run = MapTests.Prepared(s =>
         {
-            s["Employees"]["0"]["EpyData"] = s["EmployeeDatas"][1];
-            s["Employees"]["0"]["IsWorking"] = true;
-            foreach (string k in new[] { "buildingLv", "EmployeeMaxCount", "EmployeeCount" })
-                s["Buildings"]["0"][k] = 1;
+            MapTests.WorksInBuildingOne(s, 1);
             s["MoneyCollectionList"][0] = MapTests.Num(500000);
         });
         string[] shows = { "show " + M + "/text_MoneyTexts_0", "show " + M + "/text_MoneyText_All" };

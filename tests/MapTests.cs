@@ -45,6 +45,15 @@ public class MapTests
         save["FirstGoInside"] = false;
     }
 
+    // 格子 0 的猫（EmployeeDatas[data]）在建好的 1 号建筑工作
+    internal static void WorksInBuildingOne(JObject save, int data)
+    {
+        save["Employees"]["0"]["EpyData"] = save["EmployeeDatas"][data];
+        save["Employees"]["0"]["IsWorking"] = true;
+        foreach (string k in new[] { "buildingLv", "EmployeeMaxCount", "EmployeeCount" })
+            save["Buildings"]["0"][k] = 1;
+    }
+
     internal static JObject Num(long v)
     {
         var numbers = new JArray();
@@ -104,10 +113,7 @@ public class MapTests
         {
             AtMap(s);
             s["Heart"] = Num(40);
-            s["Employees"]["0"]["EpyData"] = s["EmployeeDatas"][9];
-            s["Employees"]["0"]["IsWorking"] = true;
-            foreach (string k in new[] { "buildingLv", "EmployeeMaxCount", "EmployeeCount" })
-                s["Buildings"]["0"][k] = 1;
+            WorksInBuildingOne(s, 9);
         });
         string earned = S(Main + "/text_MoneyTexts_0"), close = C(Note + "/btn_Close"), buff = "click " + Shop + "/layoutForBuff/#";
         string[] p = Parts(run.Play(S(Main), C(Main + "/btn_Enter"), W, S(Map), C(Map + "/btn_Shop"), W, S(Shop), Mark,
