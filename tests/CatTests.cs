@@ -115,7 +115,7 @@ public class CatTests
 
         JObject save = run.Save;
         Assert.Equal(2, (int)save["MaxEmployeeLevel"]);
-        Assert.Equal(20, (int)save["Exp"]);
+        Assert.Equal(new[] { 2, 0 }, new[] { (int)save["Level"], (int)save["Exp"] });
         Assert.Equal(new[] { 2, 0 }, new[] { Level(save, 0), Level(save, 1) });
         // 15 hire taps count (not the one on a full grid); one build, one merge, one collect
         Assert.Equal(new[] { 15, 1, 1, 1 }, save["TaskList"].Select(t => (int)t));
@@ -151,15 +151,7 @@ public class CatTests
         commands.AddRange(BuildFirstBuilding);
         commands.Add("drag " + Grids + "0 " + Grids + "1");
         commands.AddRange(OpenGiftBox);
-        for (int i = 0; i < 4; i++)
-        {
-            // 卖掉2级猫腾出格子，再合成两只1级猫：每次20经验，共100升到2级
-            commands.AddRange(Hire(5));
-            commands.Add("drag " + Grids + "1 " + M + "/Button");
-            commands.AddRange(Hire(5));
-            commands.Add("drag " + Grids + "0 " + Grids + "1");
-        }
-        commands.Add("show " + M + "/Text_Lv");
+        commands.Add("show " + M + "/Text_Lv");                         // 合成两只1级猫得20经验，升到2级
         commands.AddRange(Hire(10));                                    // the new third slot and the freed one
         commands.Add("drag " + Grids + "0 " + Grids + "2");
         commands.Add("drag " + Grids + "1 " + M + "/Btn_Building_01");
@@ -193,7 +185,7 @@ public class CatTests
         Assert.Equal(3, (int)save["MaxEmployeeLevel"]);
         Assert.Equal(0, (int)save["StoryIdx"]);
         Assert.Equal(new[] { 0, 3, 0 }, new[] { Level(save, 0), Level(save, 1), Level(save, 2) });
-        Assert.Equal(new[] { 2, 5 }, save["AchievementList"].Take(2).Select(t => (int)t));
+        Assert.Equal(new[] { 2, 3 }, save["AchievementList"].Take(2).Select(t => (int)t));
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -14,6 +15,12 @@ public class StartTests
     const string Main = "Canvas/UI_MainGameView";
     const string Panel = "Canvas/UserAgreement_Panel(Clone)";
     const string OffLine = "Canvas/UI_NotificationView/Panel_OffLineReceive";
+    const string Grid = Main + "/GridContent/#";
+    // 合成出新的最高等级：礼盒两秒后才能关，再关新猫通知
+    static readonly string[] NewCatPanelClosed =
+    {
+        "wait 2.2", "click UI_GiftBoxView/BackButton", "wait 0.5", "click UI_NotificationView/btn_Close_GetNewEmployee", "wait 0.5",
+    };
 
     [Fact]
     public void FirstStartShowsAgreementAndTutorial()
@@ -25,8 +32,19 @@ public class StartTests
             commands.Add("click " + Main + "/LeadSteps_0/Panel/Hire/Button");
         }
         commands.AddRange(new[] { "show " + Main + "/LeadSteps_1", "click " + Main + "/LeadSteps_1/Panel/Next/Button", "show " + Main + "/LeadSteps_2",
-            "click " + Main + "/LeadSteps_2/Panel/Button", "wait 1", "drag " + Main + "/GridContent/#0 " + Main + "/Btn_Building_01", "wait 0.5",
-            "show " + Main + "/LeadSteps_4", "click " + Main + "/LeadSteps_4/LeadSteps_4_0/LeadSteps_4_0_3", "show " + Main + "/LeadSteps_5" });
+            "click " + Main + "/LeadSteps_2/Panel/Button", "wait 1", "drag " + Grid + "0 " + Grid + "1", "wait 0.5" });
+        commands.AddRange(NewCatPanelClosed);
+        commands.AddRange(new[] { "drag " + Grid + "1 " + Main + "/Btn_Building_01", "wait 0.5",
+            "show " + Main + "/LeadSteps_4", "click " + Main + "/LeadSteps_4/LeadSteps_4_0/LeadSteps_4_0_3", "show " + Main + "/LeadSteps_5",
+            "click " + Main + "/LeadSteps_5/LeadSteps_5_0/LeadSteps_5_0_3", "wait 0.5", "click " + Main + "/LeadSteps_6/LeadSteps_6_0/LeadSteps_6_0_2/LeadSteps_6_0_2_0",
+            "wait 0.5", "click " + Main + "/LeadSteps_7/LeadSteps_7_0/LeadSteps_7_0_2", "wait 0.5", "click " + Grid + "1", "wait 0.5", "show " + Main + "/LeadSteps_8" });
+        // 第九步：雇一只猫，1级+1级，再2级+2级合成新猫
+        commands.AddRange(Enumerable.Repeat("click " + Main + "/btn_Hire", 5));
+        commands.AddRange(new[] { "wait 0.5", "drag " + Grid + "2 " + Grid + "0", "wait 0.5", "show " + Main + "/LeadSteps_9", "drag " + Grid + "0 " + Grid + "1", "wait 0.5" });
+        commands.AddRange(NewCatPanelClosed.Take(3));
+        commands.AddRange(new[] { "show " + Main + "/LeadSteps_9", "click " + Main + "/LeadSteps_10/LeadSteps_10_1", "wait 0.5",
+            "click " + Main + "/LeadSteps_11/LeadSteps_11_0", "wait 0.5", "click " + Main + "/LeadSteps_12/LeadSteps_12_0/LeadSteps_12_0_1", "wait 0.5" });
+        commands.AddRange(Enumerable.Range(0, 25).Select(i => "show " + Main + "/LeadSteps_" + i));
         string screen = run.Play(commands.ToArray());
         string tab = screen.Substring(screen.LastIndexOf(Panel + "/Btn1"));
         string first = screen.Substring(0, screen.Length - tab.Length);
@@ -44,16 +62,23 @@ public class StartTests
         // 教程：点满十次雇佣到第二步，"下一步"到第三步
         Assert.Equal("Next", GameRun.Shown(screen, Main + "/LeadSteps_1/Panel/Next/Button"));
         Assert.Equal("Build", GameRun.Shown(screen, Main + "/LeadSteps_2/Panel/Button"));
-        // 猫去工作后第四步只有一个没有文字的按钮，点它到第五步
+        // 第三步合成两只1级猫再派去工作；第四步只有一个没有文字的按钮，点它到第五步
         Assert.Equal("[button]", GameRun.Shown(screen, Main + "/LeadSteps_4/LeadSteps_4_0/LeadSteps_4_0_3"));
         Assert.Equal("[button]", GameRun.Shown(screen, Main + "/LeadSteps_5/LeadSteps_5_0/LeadSteps_5_0_3"));
+        // 点回工作的猫结束第八步；第九步留到新猫的通知出来（之前的 show 什么都不印）；最后没有引导留下
+        Assert.Contains("inactive: " + Main + "/LeadSteps_8", screen);
+        string[] lines = screen.TrimEnd().Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
+        Assert.Equal(2, lines.Count(l => l == "inactive: " + Main + "/LeadSteps_9"));
+        Assert.Equal(Enumerable.Range(0, 25).Select(i => "inactive: " + Main + "/LeadSteps_" + i), lines[^25..]);
 
         JObject save = run.Save;
         Assert.True((bool)save["IsOne"]);
         Assert.False((bool)save["FirstGame"]);
         Assert.Equal(1, (int)save["Language"]);
-        Assert.Equal(new[] { 120, 0 }, save["Money"]["numbers"].ToObject<int[]>()[1..]);   // 第三步花 1M 建好建筑1
-        Assert.True((bool)save["Employees"]["1"]["HasData"]);
+        Assert.Equal(1, (int)save["Buildings"]["0"]["buildingLv"]);
+        // 第三步的合成升到2级（第三格）；第九步两次合成共 20 + 30 经验，得到3级猫
+        Assert.Equal(new[] { 2, 50, 3 }, new[] { (int)save["Level"], (int)save["Exp"], (int)save["MaxEmployeeLevel"] });
+        Assert.Equal(3, (int)save["Employees"]["1"]["EpyData"]["Level"]);
         Assert.Equal(0.05, (double)run.Prefs["level"], 3);
         // 只有已知的一处：全新安装时 DataManager.Awake 在存档写出之前读 SaveData
         Assert.All(Regex.Matches(run.Log, @"Exception: .*\n\s+at (\S+)"), m => Assert.Equal("DataManager.Awake()", m.Groups[1].Value));

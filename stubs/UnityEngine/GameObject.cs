@@ -69,7 +69,7 @@ namespace UnityEngine
         [Obsolete("GameObject.active is obsolete. Use GameObject.SetActive(), GameObject.activeSelf or GameObject.activeInHierarchy.")]
         public bool active
         {
-            get { return activeSelf; }
+            get { return activeInHierarchy; }
             set { SetActive(value); }
         }
 
