@@ -14,13 +14,13 @@ public class CatTests
     const string Message = "Canvas/UI_MessageView/MessagePanel/MessagePanel_0";
     const string Shop = "Canvas/UI_BuyView/layoutForEmployeeItem/employeeItem(Clone)";
 
-    static IEnumerable<string> Hire(int clicks)
+    internal static IEnumerable<string> Hire(int clicks)
     {
         return Enumerable.Repeat("click " + M + "/btn_Hire", clicks);
     }
 
     // 合成出新的最高等级后：礼盒两秒后才能关，关掉后通知新猫
-    static readonly string[] OpenGiftBox =
+    internal static readonly string[] OpenGiftBox =
     {
         "click UI_GiftBoxView/BackButton", "wait 2.2", "click UI_GiftBoxView/BackButton", "wait 0.5",
         "show UI_NotificationView", "click UI_NotificationView/btn_Close_GetNewEmployee", "wait 0.5",

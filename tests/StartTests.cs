@@ -16,11 +16,6 @@ public class StartTests
     const string Panel = "Canvas/UserAgreement_Panel(Clone)";
     const string OffLine = "Canvas/UI_NotificationView/Panel_OffLineReceive";
     const string Grid = Main + "/GridContent/#";
-    // 合成出新的最高等级：礼盒两秒后才能关，再关新猫通知
-    static readonly string[] NewCatPanelClosed =
-    {
-        "wait 2.2", "click UI_GiftBoxView/BackButton", "wait 0.5", "click UI_NotificationView/btn_Close_GetNewEmployee", "wait 0.5",
-    };
 
     [Fact]
     public void FirstStartShowsAgreementAndTutorial()
@@ -33,15 +28,15 @@ public class StartTests
         }
         commands.AddRange(new[] { "show " + Main + "/LeadSteps_1", "click " + Main + "/LeadSteps_1/Panel/Next/Button", "show " + Main + "/LeadSteps_2",
             "click " + Main + "/LeadSteps_2/Panel/Button", "wait 1", "drag " + Grid + "0 " + Grid + "1", "wait 0.5" });
-        commands.AddRange(NewCatPanelClosed);
+        commands.AddRange(CatTests.OpenGiftBox);
         commands.AddRange(new[] { "drag " + Grid + "1 " + Main + "/Btn_Building_01", "wait 0.5",
             "show " + Main + "/LeadSteps_4", "click " + Main + "/LeadSteps_4/LeadSteps_4_0/LeadSteps_4_0_3", "show " + Main + "/LeadSteps_5",
             "click " + Main + "/LeadSteps_5/LeadSteps_5_0/LeadSteps_5_0_3", "wait 0.5", "click " + Main + "/LeadSteps_6/LeadSteps_6_0/LeadSteps_6_0_2/LeadSteps_6_0_2_0",
             "wait 0.5", "click " + Main + "/LeadSteps_7/LeadSteps_7_0/LeadSteps_7_0_2", "wait 0.5", "click " + Grid + "1", "wait 0.5", "show " + Main + "/LeadSteps_8" });
         // 第九步：雇一只猫，1级+1级，再2级+2级合成新猫
-        commands.AddRange(Enumerable.Repeat("click " + Main + "/btn_Hire", 5));
+        commands.AddRange(CatTests.Hire(5));
         commands.AddRange(new[] { "wait 0.5", "drag " + Grid + "2 " + Grid + "0", "wait 0.5", "show " + Main + "/LeadSteps_9", "drag " + Grid + "0 " + Grid + "1", "wait 0.5" });
-        commands.AddRange(NewCatPanelClosed.Take(3));
+        commands.AddRange(CatTests.OpenGiftBox.Take(4));                   // 新猫的通知留着
         commands.AddRange(new[] { "show " + Main + "/LeadSteps_9", "click " + Main + "/LeadSteps_10/LeadSteps_10_1", "wait 0.5",
             "click " + Main + "/LeadSteps_11/LeadSteps_11_0", "wait 0.5", "click " + Main + "/LeadSteps_12/LeadSteps_12_0/LeadSteps_12_0_1", "wait 0.5" });
         commands.AddRange(Enumerable.Range(0, 25).Select(i => "show " + Main + "/LeadSteps_" + i));
