@@ -222,11 +222,12 @@ public class AdsManager
 
         public void OnAdClose(RewardVideoAd ad, RewardInfo info)
         {
-            //奖励领取
-            if (Instance.RewardFinishAction != null)
+            //奖励领取（看完才给，用过即清）
+            if (Instance.RewardFinishAction != null && info.IsCompletedView)
             {
                 Instance.RewardFinishAction();
             }
+            Instance.RewardFinishAction = null;
             Instance.RefreshReward();
         }
         public void OnAdShow(RewardVideoAd ad)
@@ -361,6 +362,8 @@ public class AdsManager
                     Instance.IntersititialFinishAction();
                 }
             }
+            Instance.IntersititialFinishAction = null;
+            Instance.IsIntersFinish = true;
             Instance.RefreshIntersititialdict();
         }
         public void OnAdShow(IntersititialAd ad)

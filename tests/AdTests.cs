@@ -67,6 +67,9 @@ public class AdTests
         Assert.Equal(1, paid);
         AdsManager.Instance.ShowAD(6, () => paid++);
         Assert.Equal(2, paid);
+        // A later ad shown without a callback does not pay the earlier one again.
+        AdsManager.Instance.ShowAD(7);
+        Assert.Equal(2, paid);
 
         // Ads that never load never show, so never close: no reward.
         FreshAds(new AdsData { RewardVideoAdId = { "error" } }).InitReward();
