@@ -59,6 +59,7 @@ namespace Wind.Advertisements
             interstitialVideoAd?.Call("setWindInterstitialAdListener", null);
 
             interstitialVideoAd?.Call("destroy");
+            interstitialVideoAd?.Dispose();
             interstitialVideoAd = null;
         }
 
@@ -76,8 +77,18 @@ namespace Wind.Advertisements
             var currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 
             // The Java constructor receives the placement id, the user id and the options object,
-            // in that order.
-            AndroidJavaObject windRequest = new AndroidJavaObject("com.sigmob.windad.interstitial.WindInterstitialAdRequest", request.PlacementId, request.UserId, request.options);
+            // in that order; the options go as a java.util.HashMap, since the bridge cannot pass a
+            // C# dictionary.
+            AndroidJavaObject optionsMap = null;
+            if (request.options != null)
+            {
+                optionsMap = new AndroidJavaObject("java.util.HashMap");
+                foreach (var option in request.options)
+                {
+                    optionsMap.Call<AndroidJavaObject>("put", option.Key, option.Value);
+                }
+            }
+            AndroidJavaObject windRequest = new AndroidJavaObject("com.sigmob.windad.interstitial.WindInterstitialAdRequest", request.PlacementId, request.UserId, optionsMap);
             // Reuses the existing Java ad, so later loads keep the activity and request from the
             // first load; only the listener and bid token change.
             if (interstitialVideoAd == null)
@@ -161,7 +172,7 @@ namespace Wind.Advertisements
                 Debug.Log($"dll--onBidInterstitialAdLoadError {errorMessage}: code{errorCode} :{placementId}");
                 Error error = new Error(errorCode, errorMessage);
                 // A load failure is forwarded as OnError together with the owning ad.
-                intersitialAd?.adInteractionListener.OnError(intersitialAd, error);
+                intersitialAd?.adInteractionListener?.OnError(intersitialAd, error);
             }
 
             /// <summary>
@@ -173,7 +184,7 @@ namespace Wind.Advertisements
                 Debug.Log($"dll--onBidInterstitialAdLoadSuccess {placementId}");
                 // Load success is forwarded, but the preload success and failure callbacks below
                 // are only logged.
-                intersitialAd?.adInteractionListener.OnIntersititialAdLoad(intersitialAd);
+                intersitialAd?.adInteractionListener?.OnIntersititialAdLoad(intersitialAd);
             }
 
             /// <summary>

@@ -51,6 +51,7 @@ namespace Wind.Advertisements
             windRewardedVideoAd?.Call("setWindRewardedVideoAdListener", null);
             windRewardedVideoAd?.Call("destroy");
             // https://docs.unity3d.com/ScriptReference/AndroidJavaObject.Dispose.html
+            windRewardedVideoAd?.Dispose();
             windRewardedVideoAd = null;
         }
         
@@ -59,14 +60,23 @@ namespace Wind.Advertisements
             // A new proxy is made on each load; it holds this instance, not the listener itself.
             RewardAdInteractionListener _rewardAdInteractionListener = new RewardAdInteractionListener(this);
 
-            // This JSON is only logged; the Java request below receives the options dictionary
-            // directly.
+            // This JSON is only logged; the Java request below receives the options as a
+            // java.util.HashMap, since the bridge cannot pass a C# dictionary.
             string loadConfig = JsonUtility.ToJson(request.options, false);
             Debug.Log("req.options.toJson = " + loadConfig);
 
 
             AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-            AndroidJavaObject options = new AndroidJavaObject("com.sigmob.windad.rewardedVideo.WindRewardAdRequest", request.PlacementId, request.UserId, request.options);
+            AndroidJavaObject optionsMap = null;
+            if (request.options != null)
+            {
+                optionsMap = new AndroidJavaObject("java.util.HashMap");
+                foreach (KeyValuePair<string, string> option in request.options)
+                {
+                    optionsMap.Call<AndroidJavaObject>("put", option.Key, option.Value);
+                }
+            }
+            AndroidJavaObject options = new AndroidJavaObject("com.sigmob.windad.rewardedVideo.WindRewardAdRequest", request.PlacementId, request.UserId, optionsMap);
 
             // The Java ad is built only once, with the activity and request of the first load;
             // later loads just swap in a new proxy and pass the new bid token.
@@ -269,9 +279,9 @@ namespace Wind.Advertisements
 
         public override string ToString()
         {
-            // Inserts the message as is, for example code 600 with message x gives
-            // {"code":600,"message":x}.
-            return "{\"code\":" + Code + ",\"message\":" + Message + "}";
+            // The message goes in as a quoted JSON string, for example code 600 with message x
+            // gives {"code":600,"message":"x"}.
+            return "{\"code\":" + Code + ",\"message\":" + Newtonsoft.Json.JsonConvert.ToString(Message) + "}";
         }
     }
 

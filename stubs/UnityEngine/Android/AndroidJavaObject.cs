@@ -24,6 +24,11 @@ namespace UnityEngine
             return Answer(methodName, args ?? new object[1]) is T result ? result : default(T);
         }
 
+        // Releases the Java reference; the stand-in holds none.
+        public void Dispose()
+        {
+        }
+
         public T GetStatic<T>(string fieldName)
         {
             object value = className == "com.unity3d.player.UnityPlayer" && fieldName == "currentActivity" ? new AndroidJavaObject("android.app.Activity") : null;
