@@ -103,14 +103,14 @@ public class DataManager: MonoSingleton<DataManager>
                     }
                     else if (prop.PropertyType == typeof(string[]))
                     {
-                        // A cell "a;b;c" becomes {"a","b","c"}, and an empty string gives one
-                        // empty element.
-                        prop.SetValue(data, Convert.ChangeType(item[prop.Name].Split(';'), prop.PropertyType), null);
+                        // A cell "a;b;c" becomes {"a","b","c"}, and an empty cell (null from the
+                        // splitter) gives one empty element.
+                        prop.SetValue(data, Convert.ChangeType((item[prop.Name] ?? "").Split(';'), prop.PropertyType), null);
                     }
                     else if (prop.PropertyType == typeof(string[][]))
                     {
                         // Two levels: "a|b;c" becomes {{"a","b"},{"c"}}.
-                        var aArr = item[prop.Name].Split(';');
+                        var aArr = (item[prop.Name] ?? "").Split(';');
                         string[][] arr2 = new string[aArr.Length][];
                         for (int i = 0; i < aArr.Length; ++i)
                         {
@@ -202,8 +202,7 @@ public class DataManager: MonoSingleton<DataManager>
             }
 
 
-            // A row is emitted only when a newline ends it, so text after the last newline is not
-            // returned.
+            // A row is emitted when a newline ends it; text after the last newline is the last row.
             if (s.Equals("\n") && cnt % 2 == 0)
             {
                 temp.Add(sTemp);
@@ -213,6 +212,10 @@ public class DataManager: MonoSingleton<DataManager>
             {
                 sTemp += s;
             }
+        }
+        if (sTemp != "")
+        {
+            temp.Add(sTemp);
         }
 
         string[] sArr = new string[temp.Count];

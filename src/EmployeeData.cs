@@ -36,7 +36,8 @@ public class EmployeeData : DataModel
 
     public override T Copy<T>()
     {
-        return new EmployeeData { Level = this.Level, Price = new Number(this.Price.ToString()), Reward = new Number(this.Reward.ToString()), sprite_body = this.sprite_body, sprite_head = this.sprite_head } as T;
+        // + Zero 得到数字的新副本（ToString 是显示用的 "50K"，不能再解析）
+        return new EmployeeData { Level = this.Level, Price = this.Price + Number.Zero, Reward = this.Reward + Number.Zero, sprite_body = this.sprite_body, sprite_head = this.sprite_head, Name = this.Name } as T;
     }
     // Simple::End
 }

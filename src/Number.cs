@@ -334,7 +334,8 @@ public struct Number : IComparable
         {
             for (; i <= maxUnits; i++)
             {
-                float num = a[(NumberUnits)i] * b + overkill;
+                // 上一组乘出的小数部分落到这一组（7000 * 1.5 = 10500）
+                float num = a[(NumberUnits)i] * b + overkill + (i < maxUnits ? (int)((decimal)(a[(NumberUnits)(i + 1)] * b) % 1 * 1000) : 0);
                 c.AddUnits((ushort)(num % 1000));
                 overkill = (int)(num / 1000);
             }
@@ -363,7 +364,8 @@ public struct Number : IComparable
                 overkill = (short)((num - (short)(num)) * 1000);
             }
             c.numbers.Reverse();
-            c.units = (NumberUnits)(c[(NumberUnits)(maxUnits)] == 0 && maxUnits != 0 ? maxUnits - 1 : maxUnits);
+            c.units = (NumberUnits)(maxUnits);
+            while (c.units > 0 && c[c.units] == 0) { c.units--; }
             return c;
         }
     }

@@ -34,6 +34,9 @@ public class RuleTests
         Assert.Equal("3.599B", (new Number("999999") * 3600).ToString());
         Assert.Equal("1.799K", (new Number("1999") * 0.9f).ToString());
         Assert.Equal("250", (new Number("1000") / 4).ToString());
+        // 乘小数：高组的小数部分落到低一组；除得高几组为 0 时单位跟着降
+        Assert.Equal("7.5K", (new Number("5000") * 1.5f).ToString());
+        Assert.True(new Number("1000000") / 10000000 == Number.Zero);
         // 比较：先比单位再逐组比
         Assert.True(new Number("1000") > new Number("999"));
         Assert.True(new Number("1001") >= new Number("1000"));
@@ -49,6 +52,29 @@ public class RuleTests
         string[] rows = data.CsvSplit("h,t\na,\"x\ny\"\nb,c\n");
         Assert.Equal(new[] { "h,t", "a,\"x\ny\"", "b,c" }, rows);
         Assert.Equal(new[] { "a", "x\ny" }, data.CsvSplit(rows[1], 2));
+        // 最后一行没有换行也读；字符串数组列的空格子是一个空元素
+        string table = Path.Combine(AppContext.BaseDirectory, "Resources", "Datas", "Textual", nameof(CsvRow) + ".csv");
+        File.WriteAllText(table, "Id,Name\na,\nb,x;y");
+        var list = new List<CsvRow>();
+        data.CreateData(list);
+        File.Delete(table);
+        Assert.Equal(new[] { new[] { "" }, new[] { "x", "y" } }, list.Select(r => r.Name));
+    }
+
+    public class CsvRow : DataModel
+    {
+        public string Id { get; set; }
+        public string[] Name { get; set; }
+        public override T Copy<T>() { return null; }
+    }
+
+    [Fact]
+    public void CopiedCatKeepsItsNumbersAndNames()
+    {
+        var cat = new EmployeeData { Name = new[] { "Cat 2" } };
+        var copy = cat.Copy<EmployeeData>();
+        Assert.True(copy.Price == new Number("50000"));
+        Assert.Equal(cat.Name, copy.Name);
     }
 
     [Fact]
