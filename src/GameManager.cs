@@ -43,8 +43,6 @@ public class GameManager :
             Automatic = PlayerPrefs.GetInt("automatic");
         }
         pkNumber = PlayerPrefs.GetInt("rankNumber");
-        SaveData.Instance.SpeedUpTotalTime = 0;
-        SaveData.Instance.SpeedBuildTime = 0;
         view.slider_Level.value = PlayerPrefs.GetFloat("level");
         view.slider_Invite.value = PlayerPrefs.GetFloat("invite");
         view.text_InviteNumber.text = PlayerPrefs.GetInt("numinvite").ToString();

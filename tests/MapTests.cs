@@ -147,9 +147,10 @@ public class MapTests
     [Fact]
     public void CelebrationUnlocksStartsPaysAndCoolsDownToReady()
     {
-        var run = Prepared(AtMap);
+        // 退出时双倍速度还剩 15 秒：接着倒计时，到时 buff 收起
+        var run = Prepared(s => { AtMap(s); s["SpeedUpTotalTime"] = 15; s["GetBuffList"][4] = true; });
         string close = C(Note + "/btn_Close"), row = "click " + Cele + "/layoutForCelebration/#", pick = C(Map + "/btn_CelebrationSelection");
-        string[] p = Parts(run.Play(C(Main + "/btn_Enter"), W, pick, W, S(Cele), row + "1/#8", W, S(Note), close, W, Mark,
+        string[] p = Parts(run.Play(S(Main + "/text_AdTime"), C(Main + "/btn_Enter"), W, pick, W, S(Cele), row + "1/#8", W, S(Note), close, W, Mark,
             row + "0/#8", W, S(Note), close, W, Mark, row + "0/#7", W, S(Note), C(Panel + "Start/btn_AdStart_CelebrationStart"),
             "wait 1.5", S(Map), Mark, pick, W, row + "0/#7", W, S(Note), close, W, Mark,
             C(Cele + "/btn_WatchAdReduceTime"), "wait 2", S(Map), S(Note), Mark, "wait 10", S(Map)));
@@ -177,6 +178,8 @@ public class MapTests
         JObject save = run.Save;
         Assert.Equal(4, (int)save["CurrentCelebrationType"]);
         Assert.Equal(new[] { true, false, false, false }, save["UnlockCelebrationList"].ToObject<bool[]>());
+        Assert.StartsWith("00:00:", V(p[0], Main + "/text_AdTime"));
+        Assert.False((bool)save["GetBuffList"][4]);
         Assert.Equal(hearts, Val(save["Heart"]));
         Assert.Equal(1120000 + gold, Val(save["Money"]));
     }
