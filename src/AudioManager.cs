@@ -83,8 +83,9 @@ public class AudioManager : MonoSingleton<AudioManager>
     public void ChangeBgmVolume(float vol)
     {
         saveData.BgmVolume = vol;
-        // bgm is set only in ChangeBgm, so this and MuteBgm need ChangeBgm to have run first.
-        bgm.volume = vol;
+        // bgm is set only in ChangeBgm, which applies the saved volume when it creates it; muted
+        // music stays at zero.
+        if (bgm) { bgm.volume = saveData.MuteBgm ? 0 : vol; }
     }
 
     public void MuteEffect(bool mute)
@@ -100,6 +101,8 @@ public class AudioManager : MonoSingleton<AudioManager>
     public void MuteBgm(bool mute)
     {
         saveData.MuteBgm = mute;
+        // Muted at startup, ChangeBgm made no source: unmuting starts the music.
+        if (!bgm) { ChangeBgm(AudioType.Bgm); return; }
         bgm.volume = mute ? 0 : saveData.BgmVolume;
 
     }

@@ -62,7 +62,8 @@ public class BuildingData : DataModel
 
     public override T Copy<T>()
     {
-        return new BuildingData { IsWork = this.IsWork, IsFinishWork = this.IsFinishWork, EmployeeCount = this.EmployeeCount,employeeInBuildingList = this.employeeInBuildingList, buildingLv = this.buildingLv } as T;
+        return new BuildingData { IsWork = this.IsWork, IsFinishWork = this.IsFinishWork, EmployeeCount = this.EmployeeCount,employeeInBuildingList = new List<EmployeeData>(this.employeeInBuildingList), buildingLv = this.buildingLv,
+            indexList = new List<int>(this.indexList), idList = new List<string>(this.idList), index = this.index, buildingSprite = this.buildingSprite, buildingName = this.buildingName, maxGoldNum = this.maxGoldNum + Number.Zero, EmployeeMaxCount = this.EmployeeMaxCount } as T;
     }
     // Simple::End
 }

@@ -56,7 +56,7 @@ public class BuildingListener : MonoBehaviour, IDropHandler, IPointerEnterHandle
         {
             if (eventData.pointerDrag != null)
 
-                if (eventData.pointerPress.GetComponent<Grid>().Container.HasData)
+                if (eventData.pointerPress != null && eventData.pointerPress.GetComponent<Grid>() != null && eventData.pointerPress.GetComponent<Grid>().Container.HasData)
                 {
                     GetComponent<UnityEngine.UI.Button>().interactable = true;
                     transform.DOScale(1.3f, 0.1f);
@@ -222,6 +222,8 @@ public class BuildingListener : MonoBehaviour, IDropHandler, IPointerEnterHandle
         SaveData.Instance.Buildings[index].idList.Add(id);
         grid.Container.index = grid.Container.EpyData.Level;
         grid.Container.id = id;
+        // 每栋一个进度协程：再放进一只猫不另开
+        StopCoroutine("Count");
         StartCoroutine("Count");
         view.progressBars[index].transform.parent.gameObject.SetActive(true);
         for (int i = 0; i < 5; i++)

@@ -343,7 +343,8 @@ public class Grid : MonoBehaviour, IPointerDownHandler, IDragHandler, IDropHandl
             if (eventData.pointerPress == null)
                 return;
             Grid target = eventData.pointerPress.GetComponent<Grid>();
-            if (target == null)
+            // 放回自己的格子：不是合成
+            if (target == null || target == this)
                 return;
 
             if (Container.IsWorking)

@@ -2,7 +2,8 @@ using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class Translate : MonoBehaviour {
+// 普通类：Instance用new创建（MonoBehaviour不能new）
+public class Translate {
     public static Translate Instance = new Translate();
 
     private string csvpath;
@@ -14,12 +15,13 @@ public class Translate : MonoBehaviour {
 
     public Translate()
     {
-        root = GameObject.Find("Canvas");
         csvpath = Application.dataPath + "/StreamingAssets/ViewData.txt";
     }
 
     public void translate(int index)
     {
+        // 每次按当前场景找Canvas（场景换过后旧的已销毁）
+        root = GameObject.Find("Canvas");
 
         for (int j = 0; j < TranslatedText.translatedText.Length; j++)
         {
