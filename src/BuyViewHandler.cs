@@ -16,7 +16,6 @@ public class BuyViewHandler : UIHandler
     public void OnClickBack()
     {
         AudioController._instance.PlayMusic(5);
-        AudioController._instance.PlayMusic(5);
         View.Bg.DOColor(Color.clear, 0.4f);
         View.btn_Back.transform.DOLocalMoveY(-1600, 0.4f).SetEase(Ease.InBack);
         View.BuyPanel.DOLocalMoveY(2000, 0.4f).SetEase(Ease.InBack).OnComplete(() =>
@@ -75,7 +74,7 @@ public class BuyViewHandler : UIHandler
             Btn_Ad.gameObject.SetActive(false);
             EmployeeName.text = "???";
         }
-        else if (data.Price > SaveData.Instance.Money)
+        else if (UIManager.Instance.GetHandler<MainGameViewHandler>().PurchasePrice(data) > SaveData.Instance.Money)
         {
             if (data.Level <= SaveData.Instance.MaxEmployeeLevel - 4)
             {
@@ -83,7 +82,7 @@ public class BuyViewHandler : UIHandler
                 Lock.SetActive(false);
                 CanLevelUP.SetActive(false);
                 NeedMoneyLevelUP.SetActive(true);
-                NeedMoneyLevelUP_Text.text = data.Price.ToString();
+                NeedMoneyLevelUP_Text.text = UIManager.Instance.GetHandler<MainGameViewHandler>().PurchasePrice(data).ToString();
                 Purchase_Btn.onClick.AddListener(() =>
                 {
                     OnClickPurchase(index);
@@ -121,11 +120,7 @@ public class BuyViewHandler : UIHandler
                 CanLevelUP.SetActive(true);
                 NeedMoneyLevelUP.SetActive(false);
                 Btn_Ad.gameObject.SetActive(false);
-                if (i == 0) CanLevelUP_Text.text = (data.Price * 1.1f).ToString();
-                else if (i == 1) CanLevelUP_Text.text = (data.Price * 1.1f * 1.1f).ToString();
-                else if (i == 2) CanLevelUP_Text.text = (data.Price * 1.1f * 1.1f * 1.1f).ToString();
-                else if (i == 3) CanLevelUP_Text.text = (data.Price * 1.1f * 1.1f * 1.1f * 1.1f).ToString();
-                else CanLevelUP_Text.text = (data.Price * 1.1f * 1.1f * 1.1f * 1.1f * 1.1f).ToString();
+                CanLevelUP_Text.text = UIManager.Instance.GetHandler<MainGameViewHandler>().PurchasePrice(data).ToString();
                 Purchase_Btn.onClick.AddListener(() =>
                 {
                     OnClickPurchase(index);
@@ -133,11 +128,9 @@ public class BuyViewHandler : UIHandler
             }
         }
     }
-    int i = 0;
 
     public void OnClickPurchase(int index)
     {
-        i++;
         AudioController._instance.PlayMusic(5);
         UIManager.Instance.GetHandler<MainGameViewHandler>().BuyEmployee(SaveData.Instance.EmployeeDatas[index]);
         this.UpdateAllEmployeeInfo();

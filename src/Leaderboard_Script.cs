@@ -92,7 +92,7 @@ public class InformtionScript : MonoBehaviour
         if (ThisGold >= _Money)
         {
             Btn_Challenge.interactable = false;
-            Btn_Challenge.transform.GetChild(0).GetComponent<Text>().color = new Color(118, 113, 113, 255);
+            Btn_Challenge.transform.GetChild(0).GetComponent<Text>().color = new Color(118 / 255f, 113 / 255f, 113 / 255f);
         }
         else
         {
@@ -304,9 +304,10 @@ public class Leaderboard_Script : MonoBehaviour
                     // Random.Range with int bounds excludes the upper one, so points fall in 1000
                     // to 99999; a new value is drawn on each attempt.
                     int _GoldNumber = Random.Range(1000, 100000);
-                    // RandomName_Gold already holds 我, so no rival can take the player's name; a
-                    // clash draws a fresh name of the same nationality and retries.
-                    if (!RandomName_Gold.ContainsKey(_RandomString))
+                    // RandomName_Gold already holds 我 with 1000, so no rival can take the player's
+                    // name or points; a clash of name or points draws a fresh name of the same
+                    // nationality and retries, so each points value maps back to one name.
+                    if (!RandomName_Gold.ContainsKey(_RandomString) && !RandomName_Gold.ContainsValue(_GoldNumber))
                     {
                         Name_National_flagNumber.Add(_RandomString, national_flag[PlayerPrefs.GetInt("National_flagCount_" + i)]);
                         RandomName_Gold.Add(_RandomString, _GoldNumber);
@@ -366,11 +367,11 @@ public class Leaderboard_Script : MonoBehaviour
         int usernameLen = Random.Range(2, 4);  //假如Random.Range 的参数都为int 则产生的随机数为int 不包括参数2的。
         if (usernameLen == 2)
         {
-            name = surenames[Random.Range(0, surenames.Length - 1)] + names[Random.Range(0, names.Length - 1)];
+            name = surenames[Random.Range(0, surenames.Length)] + names[Random.Range(0, names.Length)];
         }
         else if (usernameLen == 3)
         {
-            name = surenames[Random.Range(0, surenames.Length - 1)] + names[Random.Range(0, names.Length - 1)] + names[Random.Range(0, names.Length - 1)];
+            name = surenames[Random.Range(0, surenames.Length)] + names[Random.Range(0, names.Length)] + names[Random.Range(0, names.Length)];
         }
 
         return name;
@@ -387,16 +388,17 @@ public class Leaderboard_Script : MonoBehaviour
         string[] names ={"carl","jim","long","mak","dick","chris","four","three","two","one","nelson","Ru"," Le","gabrielle","hillary","conner","brooke","jordon"," brianna"," jodie"," trudy"," jordana","julian","clarence","carter","hayden"," lockie","aubrey","leo","kaleb","leroy","bryce","emmanuel","cliff","umbrella","leonel","jonathon"
         };
 
+        string name ="";
         // Same length rule: a surname followed by one or two given names, joined with no
         // separator.
         int usernameLen = Random.Range(2, 4);  //假如Random.Range 的参数都为int 则产生的随机数为int 不包括参数2的。
         if (usernameLen == 2)
         {
-            name = surenames[Random.Range(0, surenames.Length - 1)]+ names[Random.Range(0, names.Length - 1)];
+            name = surenames[Random.Range(0, surenames.Length)]+ names[Random.Range(0, names.Length)];
         }
         else if (usernameLen == 3)
         {
-            name = surenames[Random.Range(0, surenames.Length - 1)] + names[Random.Range(0, names.Length - 1)] + names[Random.Range(0, names.Length - 1)];
+            name = surenames[Random.Range(0, surenames.Length)] + names[Random.Range(0, names.Length)] + names[Random.Range(0, names.Length)];
         }
 
         return name;
@@ -412,14 +414,15 @@ public class Leaderboard_Script : MonoBehaviour
         };
         string[] names ={"一郎","二郎","三郎","四郎","松上","士郎","五郎","三田","本田","金田"," 河上","川下"," 龟田","三本","渡边","高桥","小林","中村"," 坊子","键一"
         };
+        string name ="";
         int usernameLen = Random.Range(2, 4);  //假如Random.Range 的参数都为int 则产生的随机数为int 不包括参数2的。
         if (usernameLen == 2)
         {
-            name = surenames[Random.Range(0, surenames.Length - 1)]+ names[Random.Range(0, names.Length - 1)];
+            name = surenames[Random.Range(0, surenames.Length)]+ names[Random.Range(0, names.Length)];
         }
         else if (usernameLen == 3)
         {
-            name = surenames[Random.Range(0, surenames.Length - 1)] + names[Random.Range(0, names.Length - 1)] + names[Random.Range(0, names.Length - 1)];
+            name = surenames[Random.Range(0, surenames.Length)] + names[Random.Range(0, names.Length)] + names[Random.Range(0, names.Length)];
         }
 
         return name;

@@ -152,6 +152,7 @@ public class MainGameViewHandler : UIHandler
 
         text_Invite.text = (index + 1).ToString();
         text_InviteMoney.text = (SaveData.Instance.EmployeeDatas[SaveData.Instance.MaxEmployeeLevel].Reward * 100).ToString();
+        btn_Get.interactable = PlayerPrefs.GetInt("inviteGet" + index) == 0;//已领取的不能再领
         btn_Get.onClick.AddListener(() =>
         {
             if (View.text_InviteNumber.text == (index + 1).ToString() || index + 1 < int.Parse(View.text_InviteNumber.text))
@@ -160,6 +161,7 @@ public class MainGameViewHandler : UIHandler
                 UpdateMoney(SaveData.Instance.EmployeeDatas[SaveData.Instance.MaxEmployeeLevel].Reward * 100, OperationMode.Add, -1);
                 MonoSingleton<UIManager>.Instance.GetHandler<MessageViewHandler>().ShowMessage(SaveData.Instance.CodeStringDatas[19].CodeString[SaveData.Instance.Language] + (SaveData.Instance.EmployeeDatas[SaveData.Instance.MaxEmployeeLevel].Reward * 100));
                 btn_Get.interactable = false;
+                PlayerPrefs.SetInt("inviteGet" + index, 1);
             }
 
 
@@ -530,7 +532,7 @@ public class MainGameViewHandler : UIHandler
         GetBool22(nn);
         if (video == true)
         {
-            if (!string.IsNullOrEmpty(View.DouYinPanel.transform.Find("Panel").transform.Find("InputField").GetComponent<InputField>().text))
+            if (!string.IsNullOrEmpty(View.VideoPanel.transform.Find("Panel").transform.Find("InputField").GetComponent<InputField>().text))
             {
                 View.btn_ConversionVideo.interactable = false;
                 MonoSingleton<UIManager>.Instance.GetHandler<MessageViewHandler>().ShowMessage(SaveData.Instance.CodeStringDatas[25].CodeString[SaveData.Instance.Language]);
@@ -1667,13 +1669,22 @@ public class MainGameViewHandler : UIHandler
     }
 
     /// <summary>
+    /// 员工的售价：表里的价格乘上这种猫买下后的花费系数（每买一次涨一次），商店显示、判断和扣钱都用它
+    /// </summary>
+    public Number PurchasePrice(EmployeeData data)
+    {
+        float rate = SaveData.Instance.catPurchasePrice.ContainsKey(data.Level) ? SaveData.Instance.catPurchasePrice[data.Level] : 1f;
+        return data.Price * (rate + SaveData.Instance.purchasePriceIncrement);
+    }
+
+    /// <summary>
     /// 花钱购买员工
     /// </summary>
     /// <param name="data"></param>
     public void BuyEmployee(EmployeeData data)
     {
         float pricearmis = 1;
-        if (SaveData.Instance.Money < data.Price)
+        if (SaveData.Instance.Money < PurchasePrice(data))
         {
             MonoSingleton<UIManager>.Instance.GetHandler<MessageViewHandler>().ShowMessage(SaveData.Instance.CodeStringDatas[22].CodeString[SaveData.Instance.Language]);
             return;
@@ -1695,7 +1706,6 @@ public class MainGameViewHandler : UIHandler
                     SaveData.Instance.catPurchasePrice[data.Level] = 1f + SaveData.Instance.purchasePriceIncrement;
                 }
                 pricearmis = SaveData.Instance.catPurchasePrice[data.Level];//每种猫的花费
-                data.Price = data.Price * SaveData.Instance.catPurchasePrice[data.Level];
                 Debug.Log(pricearmis);
                 Debug.LogWarning(data.Price);
 
@@ -1703,27 +1713,7 @@ public class MainGameViewHandler : UIHandler
 
                 pair.Value.Grid.img_GiftBox.gameObject.SetActive(true);
                 pair.Value.Grid.CloseGiftBox();
-                i++;
-                if (i == 0)
-                {
-                    MonoSingleton<UIManager>.Instance.GetHandler<MainGameViewHandler>().UpdateMoney(data.Price* pricearmis, OperationMode.Subtract, -1);
-                }
-                else if (i == 1)
-                {
-                    MonoSingleton<UIManager>.Instance.GetHandler<MainGameViewHandler>().UpdateMoney(data.Price * 1.1f * pricearmis, OperationMode.Subtract, -1);
-                }
-                else if (i == 2)
-                {
-                    MonoSingleton<UIManager>.Instance.GetHandler<MainGameViewHandler>().UpdateMoney(data.Price * 1.1f * 1.1f * pricearmis, OperationMode.Subtract, -1);
-                }
-                else if (i == 3)
-                {
-                    MonoSingleton<UIManager>.Instance.GetHandler<MainGameViewHandler>().UpdateMoney(data.Price * 1.1f * 1.1f * 1.1f * pricearmis, OperationMode.Subtract, -1);
-                }
-                else
-                {
-                    MonoSingleton<UIManager>.Instance.GetHandler<MainGameViewHandler>().UpdateMoney(data.Price * 1.1f * 1.1f * 1.1f * 1.1f * pricearmis, OperationMode.Subtract, -1);
-                }
+                MonoSingleton<UIManager>.Instance.GetHandler<MainGameViewHandler>().UpdateMoney(data.Price* pricearmis, OperationMode.Subtract, -1);
                 pair.Value.SetData(data);
                 pair.Value.Grid.InitState();
                 MonoSingleton<UIManager>.Instance.GetHandler<MessageViewHandler>().ShowMessage(SaveData.Instance.CodeStringDatas[23].CodeString[SaveData.Instance.Language] + data.Name[SaveData.Instance.Language]);
@@ -1799,7 +1789,7 @@ public class MainGameViewHandler : UIHandler
         {
             if (pair.Value.HasData == false)
             {
-                View.arrow_Hire.SetActive(false);
+                View.arrow_Hire.SetActive(true);
                 return true;
             }
         }

@@ -59,9 +59,9 @@ public class MapViewHandler : UIHandler
         int a = PlayerPrefs.GetInt("douyin");
 
         GetBool(a);
-        if (douyin && View.DouYinPanel.transform.Find("Panel").transform.Find("InputField").GetComponent<InputField>().text != null)
+        if (douyin && !string.IsNullOrEmpty(View.DouYinPanel.transform.Find("Panel").transform.Find("InputField").GetComponent<InputField>().text))
         {
-            View.btn_CloseDouyin.interactable = false;
+            View.btn_ConversionDouyin.interactable = false;
             UIManager.Instance.GetHandler<MessageViewHandler>().ShowMessage(SaveData.Instance.CodeStringDatas[25].CodeString[SaveData.Instance.Language]);
             View.time = 3 * 3600;
             View.conin = true;
@@ -90,11 +90,11 @@ public class MapViewHandler : UIHandler
         int a = PlayerPrefs.GetInt("video");
 
         GetBool1(a);
-        if (video&& View.DouYinPanel.transform.Find("Panel").transform.Find("InputField").GetComponent<InputField>().text != null)
+        if (video&& !string.IsNullOrEmpty(View.VideoPanel.transform.Find("Panel").transform.Find("InputField").GetComponent<InputField>().text))
         {
 
           
-            View.btn_CloseDouyin.interactable = false;
+            View.btn_ConversionVideo.interactable = false;
             UIManager.Instance.GetHandler<MessageViewHandler>().ShowMessage(SaveData.Instance.CodeStringDatas[25].CodeString[SaveData.Instance.Language]);
             View.time = 3 * 3600;
             View.conin = true;

@@ -33,7 +33,7 @@ public class NotificationViewHandler : UIHandler
     {
         AudioController._instance.PlayMusic(5);
 
-        UIManager.Instance.GetHandler<MainGameViewHandler>().UpdateMoney(SaveData.Instance.EmployeeDatas[SaveData.Instance.MaxEmployeeLevel].Reward * 710, OperationMode.Add, -1);
+        UIManager.Instance.GetHandler<MainGameViewHandler>().UpdateMoney(SaveData.Instance.EmployeeDatas[SaveData.Instance.MaxEmployeeLevel].Reward * 3555, OperationMode.Add, -1);
 
         OnClickClose();
     }
@@ -106,11 +106,11 @@ public class NotificationViewHandler : UIHandler
 
         hour = (float)OffLineDistance.TotalHours;
         hour = (int)(hour * 10000000) / 10000000.0f;
-        if (hour >= 8 || hour < -8)
+        if (hour >= 8)
         {
             hour = 8;
         }
-        if (hour > -8 && hour < 0)
+        if (hour < 0)
         {
             hour = 0;
         }
@@ -122,7 +122,7 @@ public class NotificationViewHandler : UIHandler
         {
             case NotificationType.GameReceive:
                 View.Panel_GameReceive.SetActive(true);
-                View.text_GoldText_GameReceive.text = new Number((SaveData.Instance.MaxEmployeeLevel * 5000).ToString()).ToString();
+                View.text_GoldText_GameReceive.text = (SaveData.Instance.EmployeeDatas[SaveData.Instance.MaxEmployeeLevel].Reward * 3555).ToString();
                 break;
             case NotificationType.OffLineReceive:
                 View.Panel_OffLineReceive.SetActive(true);
@@ -130,11 +130,11 @@ public class NotificationViewHandler : UIHandler
                 break;
             case NotificationType.OffLineWatchAdReceive:
                 View.Panel_WatchAdReceive.SetActive(true);
-                View.text_GoldText_WatchAdReceive.text = (offLineGold * 2).ToString();
+                View.text_GoldText_WatchAdReceive.text = (offLineGold * 5).ToString();
                 break;
             case NotificationType.WatchAdReceive:
                 View.Panel_WatchAdReceive.SetActive(true);
-                View.text_GoldText_WatchAdReceive.text = (SaveData.Instance.EmployeeDatas[SaveData.Instance.MaxEmployeeLevel].Reward * 3555).ToString();
+                View.text_GoldText_WatchAdReceive.text = (SaveData.Instance.EmployeeDatas[SaveData.Instance.MaxEmployeeLevel].Reward * 88875).ToString();
                 break;
             case NotificationType.WatchAdDoubleReceive:
                 View.Panel_WatchAdDoubleReceive.SetActive(true);

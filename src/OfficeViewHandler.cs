@@ -216,7 +216,6 @@ public class OfficeViewHandler : UIHandler
     /// </summary>
     public void OnClickLevelUP(int index)
     {
-        AudioController._instance.PlayMusic(5);
         int lv = SaveData.Instance.Buildings[index].buildingLv + 1;
         int ems = SaveData.Instance.Buildings[index].EmployeeMaxCount;
         SaveData.Instance.Buildings[index].buildingLv++;

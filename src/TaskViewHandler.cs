@@ -99,7 +99,7 @@ public class TaskViewHandler : UIHandler
             if (SaveData.Instance.GetTaskRewardList[index])
             {
                 btn_GetR.interactable = false;
-                getAdReward.interactable = true;
+                getAdReward.interactable = false;
                 btngetRewoardBG.SetActive(false);
                 finished.SetActive(false);
             }

@@ -213,7 +213,7 @@ public class UIMapView : UIBase
                 img_Computer.transform.DOScale(Vector3.one * 0.1f, 1);
                 img_Computer.transform.Rotate(new Vector3(0, 0, -9f));
                 text_Win.gameObject.SetActive(true);
-                img_Defeat.gameObject.SetActive(true);
+                img_Victory.gameObject.SetActive(true);
                 Invoke("Victory", 3f);
                 MonoSingleton<GameManager>.Instance.pkNumber += 1;
                 PlayerPrefs.SetInt("rankNumber", MonoSingleton<GameManager>.Instance.pkNumber);
@@ -223,8 +223,8 @@ public class UIMapView : UIBase
                 
                 img_Player.transform.DOLocalMove(new Vector3(-1000, 1000, 0), 1f);
                 img_Player.transform.DOScale(Vector3.one * 0.1f, 1);
-                img_Computer.transform.Rotate(new Vector3(0, 0, -9f));
-                img_Victory.gameObject.SetActive(true);
+                img_Player.transform.Rotate(new Vector3(0, 0, -9f));
+                img_Defeat.gameObject.SetActive(true);
                 Invoke("Defeat", 3f);
             }
         }
@@ -235,7 +235,7 @@ public class UIMapView : UIBase
                 img_Computer.transform.DOLocalMove(new Vector3(1000, 1000, 0), 1f);
                 img_Computer.transform.DOScale(Vector3.one * 0.1f, 1);
                 img_Computer.transform.Rotate(new Vector3(0, 0, -9f));
-                img_Defeat.gameObject.SetActive(true);
+                img_Victory.gameObject.SetActive(true);
                 Invoke("Victory", 3f);
                 MonoSingleton<GameManager>.Instance.pkNumber += 1;
                 PlayerPrefs.SetInt("rankNumber", MonoSingleton<GameManager>.Instance.pkNumber);
@@ -244,8 +244,8 @@ public class UIMapView : UIBase
             {
                 img_Player.transform.DOLocalMove(new Vector3(-1000, 1000, 0), 1f);
                 img_Player.transform.DOScale(Vector3.one * 0.1f, 1);
-                img_Computer.transform.Rotate(new Vector3(0, 0, -9f));
-                img_Victory.gameObject.SetActive(true);
+                img_Player.transform.Rotate(new Vector3(0, 0, -9f));
+                img_Defeat.gameObject.SetActive(true);
                 Invoke("Defeat", 3f);
             }
         }
@@ -256,7 +256,7 @@ public class UIMapView : UIBase
                 img_Computer.transform.DOLocalMove(new Vector3(1000, 1000, 0), 1f);
                 img_Computer.transform.DOScale(Vector3.one * 0.1f, 1);
                 img_Computer.transform.Rotate(new Vector3(0, 0, -9f));
-                img_Defeat.gameObject.SetActive(true);
+                img_Victory.gameObject.SetActive(true);
                 Invoke("Victory", 3f);
                 MonoSingleton<GameManager>.Instance.pkNumber += 1;
                 PlayerPrefs.SetInt("rankNumber", MonoSingleton<GameManager>.Instance.pkNumber);
@@ -265,8 +265,8 @@ public class UIMapView : UIBase
             {
                 img_Player.transform.DOLocalMove(new Vector3(-1000, 1000, 0), 1f);
                 img_Player.transform.DOScale(Vector3.one * 0.1f, 1);
-                img_Computer.transform.Rotate(new Vector3(0, 0, -9f));
-                img_Victory.gameObject.SetActive(true);
+                img_Player.transform.Rotate(new Vector3(0, 0, -9f));
+                img_Defeat.gameObject.SetActive(true);
                 Invoke("Defeat", 3f);
             }
         }
@@ -277,7 +277,7 @@ public class UIMapView : UIBase
                 img_Computer.transform.DOLocalMove(new Vector3(1000, 1000, 0), 1f);
                 img_Computer.transform.DOScale(Vector3.one * 0.1f, 1);
                 img_Computer.transform.DOLocalRotate(new Vector3(9f, 0, -9f), 1f);
-                img_Defeat.gameObject.SetActive(true);
+                img_Victory.gameObject.SetActive(true);
                 Invoke("Victory", 3f);
                 MonoSingleton<GameManager>.Instance.pkNumber += 1;
                 PlayerPrefs.SetInt("rankNumber", MonoSingleton<GameManager>.Instance.pkNumber);

@@ -93,153 +93,153 @@ public class UIPvpRankView : UIBase
 		{
 			this.Crown[index].gameObject.SetActive(true);
 			this.Rank_Image[index].gameObject.SetActive(true);
-			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + PlayerPrefs.GetInt("img0"));
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img0").ToString("00"));
 		}
 		if (index == 1)
 		{
 			this.Crown[index].gameObject.SetActive(true);
 			this.Rank_Image[index].gameObject.SetActive(true);
-			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + PlayerPrefs.GetInt("img1"));
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img1").ToString("00"));
 		}
 		if (index == 2)
 		{
 			this.Crown[index].gameObject.SetActive(true);
 			this.Rank_Image[index].gameObject.SetActive(true);
-			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + PlayerPrefs.GetInt("img2"));
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img2").ToString("00"));
 			Debug.Log(PlayerPrefs.GetInt("img2"));
 		}
 		if (index == 3)
 		{
 			this.Crown[index].gameObject.SetActive(true);
 			this.Rank_Image[index].gameObject.SetActive(true);
-			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + PlayerPrefs.GetInt("img3"));
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img3").ToString("00"));
 			Debug.Log(PlayerPrefs.GetInt("img3"));
 		}
 		if (index == 4)
 		{
 			this.Crown[index].gameObject.SetActive(true);
 			this.Rank_Image[index].gameObject.SetActive(true);
-			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + PlayerPrefs.GetInt("img4"));
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img4").ToString("00"));
 		}
 		if (index == 5)
 		{
 			this.Crown[index].gameObject.SetActive(true);
 			this.Rank_Image[index].gameObject.SetActive(true);
-			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + PlayerPrefs.GetInt("img5"));
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img5").ToString("00"));
 		}
 		if (index == 6)
 		{
 			this.Crown[index].gameObject.SetActive(true);
 			this.Rank_Image[index].gameObject.SetActive(true);
-			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + PlayerPrefs.GetInt("img6"));
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img6").ToString("00"));
 		}
 		if (index == 7)
 		{
 			this.Crown[index].gameObject.SetActive(true);
 			this.Rank_Image[index].gameObject.SetActive(true);
-			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + PlayerPrefs.GetInt("img7"));
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img7").ToString("00"));
 		}
 		if (index == 8)
 		{
 			this.Crown[index].gameObject.SetActive(true);
 			this.Rank_Image[index].gameObject.SetActive(true);
-			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + PlayerPrefs.GetInt("img8"));
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img8").ToString("00"));
 		}
 		if (index == 9)
 		{
 			this.Crown[index].gameObject.SetActive(true);
 			this.Rank_Image[index].gameObject.SetActive(true);
-			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + PlayerPrefs.GetInt("img9"));
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img9").ToString("00"));
 		}
 		if (index == 10)
 		{
 			this.Crown[index].gameObject.SetActive(true);
 			this.Rank_Image[index].gameObject.SetActive(true);
-			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img10"));
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img10").ToString("00"));
 		}
 		if (index == 11)
 		{
 			this.Crown[index].gameObject.SetActive(true);
 			this.Rank_Image[index].gameObject.SetActive(true);
-			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img11"));
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img11").ToString("00"));
 		}
 		if (index == 12)
 		{
 			this.Crown[index].gameObject.SetActive(true);
 			this.Rank_Image[index].gameObject.SetActive(true);
-			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img12"));
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img12").ToString("00"));
 		}
 		if (index == 13)
 		{
 			this.Crown[index].gameObject.SetActive(true);
 			this.Rank_Image[index].gameObject.SetActive(true);
-			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img13"));
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img13").ToString("00"));
 		}
 		if (index == 14)
 		{
 			this.Crown[index].gameObject.SetActive(true);
 			this.Rank_Image[index].gameObject.SetActive(true);
-			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img14"));
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img14").ToString("00"));
 		}
 		if (index == 15)
 		{
 			this.Crown[index].gameObject.SetActive(true);
 			this.Rank_Image[index].gameObject.SetActive(true);
-			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img15"));
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img15").ToString("00"));
 		}
 		if (index == 16)
 		{
 			this.Crown[index].gameObject.SetActive(true);
 			this.Rank_Image[index].gameObject.SetActive(true);
-			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img16"));
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img16").ToString("00"));
 		}
 		if (index == 17)
 		{
 			this.Crown[index].gameObject.SetActive(true);
 			this.Rank_Image[index].gameObject.SetActive(true);
-			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img17"));
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img17").ToString("00"));
 		}
 		if (index == 18)
 		{
 			this.Crown[index].gameObject.SetActive(true);
 			this.Rank_Image[index].gameObject.SetActive(true);
-			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img18"));
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img18").ToString("00"));
 		}
 		if (index == 19)
 		{
 			this.Crown[index].gameObject.SetActive(true);
 			this.Rank_Image[index].gameObject.SetActive(true);
-			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img19"));
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img19").ToString("00"));
 		}
 		if (index == 20)
 		{
 			this.Crown[index].gameObject.SetActive(true);
 			this.Rank_Image[index].gameObject.SetActive(true);
-			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img20"));
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img20").ToString("00"));
 		}
 		if (index == 21)
 		{
 			this.Crown[index].gameObject.SetActive(true);
 			this.Rank_Image[index].gameObject.SetActive(true);
-			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img21"));
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img21").ToString("00"));
 		}
 		if (index == 22)
 		{
 			this.Crown[index].gameObject.SetActive(true);
 			this.Rank_Image[index].gameObject.SetActive(true);
-			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img22"));
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img22").ToString("00"));
 		}
 		if (index == 23)
 		{
 			this.Crown[index].gameObject.SetActive(true);
 			this.Rank_Image[index].gameObject.SetActive(true);
-			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img23"));
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img23").ToString("00"));
 		}
 		if (index == 24)
 		{
 			this.Crown[index].gameObject.SetActive(true);
 			this.Rank_Image[index].gameObject.SetActive(true);
-			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img24"));
+			this.Rank_Image[index].sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + PlayerPrefs.GetInt("img24").ToString("00"));
 		}
 	}
 
@@ -389,7 +389,7 @@ public class UIPvpRankView : UIBase
 		else if (SaveData.Instance.MaxEmployeeLevel >= 10 && SaveData.Instance.MaxEmployeeLevel <= 124)
 		{
 			MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().View.img_Player.sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + SaveData.Instance.MaxEmployeeLevel.ToString());
-			MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().View.img_Computer.sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + UnityEngine.Random.Range(SaveData.Instance.MaxEmployeeLevel - 2, SaveData.Instance.MaxEmployeeLevel + 2).ToString());
+			MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().View.img_Computer.sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + UnityEngine.Random.Range(SaveData.Instance.MaxEmployeeLevel - 2, SaveData.Instance.MaxEmployeeLevel + 2).ToString("00"));
 		}
 		MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().View.PkView();
 		MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().View.img_Defeat.gameObject.SetActive(false);

@@ -89,19 +89,16 @@ public class UITopUpView : UIBase
         // Time.realtimeSinceStartup counts from application launch, so the remaining time keeps
         // falling while this view is closed and does not restart when it reopens.
         timeLab.text =  ConverToTimeStr(nowSeconds);
-        //整数型倒计时。用于界面显示~
-         var  sec_1 = (int)(sec / 60);
-         float sec_2 = sec % 60;
-        
         sec_timer += Time.deltaTime;
         // sec_timer collects frame time and is set back to zero on each tick, so any fraction over
         // one second is dropped.
-        if ((int)sec_timer >= 1)
+        if ((int)sec_timer >= 1 && sec > 0)
         {
             sec_timer = 0;
             sec--;
             
-            GameCountTimeText.text = sec_1 + "：" + string.Format("{0:00}", sec_2);
+            //整数型倒计时。用于界面显示~
+            GameCountTimeText.text = (int)(sec / 60) + "：" + string.Format("{0:00}", sec % 60);
             // The check follows the decrement, so Unlock_10Min appears on the tick that takes sec
             // from 1 to 0.
             if (sec == 0)
@@ -114,31 +111,25 @@ public class UITopUpView : UIBase
         }
     
         
-        //整数型倒计时。用于界面显示~
-         var sec1_1 = (int)(sec1 / 60);
-         float sec1_2 = sec1 % 60;
-        
         sec_timer1 += Time.deltaTime;
-        if ((int)sec_timer1 >= 1)
+        if ((int)sec_timer1 >= 1 && sec1 > 0)
         {
             sec_timer1 = 0;
             sec1--;
         
-            GameCountTimeText1.text = sec1_1+ "：" + string.Format("{0:00}", sec1_2);
+            //整数型倒计时。用于界面显示~
+            GameCountTimeText1.text = (int)(sec1 / 60) + "：" + string.Format("{0:00}", sec1 % 60);
         }
         
         
-        //整数型倒计时。用于界面显示~
-        var sec2_1 = (int)(sec2 / 60);
-        float sec2_2 = sec2 % 60;
-        
         sec_timer2 += Time.deltaTime;
-        if ((int)sec_timer2 >= 1)
+        if ((int)sec_timer2 >= 1 && sec2 > 0)
         {
             sec_timer2 = 0;
             sec2--;
         
-            GameCountTimeText2.text = sec2_1+ "：" + string.Format("{0:00}", sec2_2);
+            //整数型倒计时。用于界面显示~
+            GameCountTimeText2.text = (int)(sec2 / 60) + "：" + string.Format("{0:00}", sec2 % 60);
         }
     }
     

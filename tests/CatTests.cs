@@ -193,11 +193,11 @@ public class CatTests
     {
         var run = new GameRun();
         run.Play();
-        // 已合成到7级猫、只剩700金币的存档
+        // 已合成到7级猫、只剩600金币的存档
         string path = Path.Combine(run.DataDir, "Data", "Save");
         JObject save = run.Save;
         save["MaxEmployeeLevel"] = 7;
-        save["Money"] = JObject.Parse("{'units':0,'numbers':[700]}");
+        save["Money"] = JObject.Parse("{'units':0,'numbers':[600]}");
         File.WriteAllText(path, save.ToString());
 
         var commands = new List<string>(Hire(5));                      // above level 5 hiring costs the level-2 cat's 210
@@ -239,15 +239,16 @@ public class CatTests
         commands.Add("show " + M + "/text_MoneyText_All");
         string screen = run.Play(commands.ToArray());
 
-        Assert.Equal(new[] { "490", "365", "199", "8.888B" }, Lines(screen, M + "/text_MoneyText_All: "));
+        // 每种猫按自己的系数涨价（买一次 +0.07），显示的价格就是扣的钱
+        Assert.Equal(new[] { "390", "283", "169", "8.888B" }, Lines(screen, M + "/text_MoneyText_All: "));
         string[] rows = Lines(screen, Shop + "/");
         Assert.Equal(new[]
         {
-            "LevelText: 1", "Btn_Purchase/CanLevelUP/CanLevelUP_1: 110", "EmployeeName: Cat 1",  // level 1 <= 7 - 4: on sale
+            "LevelText: 1", "Btn_Purchase/CanLevelUP/CanLevelUP_1: 107", "EmployeeName: Cat 1",  // level 1 <= 7 - 4: on sale
             "Btn_Purchase: [button]", "EmployeeName: Cat 4",                                   // reached, not yet on sale
             "Btn_Purchase: [button]", "EmployeeName: ???",                                     // not reached
-            "Btn_Purchase/CanLevelUP/CanLevelUP_1: 140",                                       // dearer after two tries
-            "Btn_Purchase/NeedMoneyLevelUP/NeedMoneyLevelUP_1: 210",                           // 199 gold is too little
+            "Btn_Purchase/CanLevelUP/CanLevelUP_1: 114",                                       // dearer after one purchase
+            "Btn_Purchase/NeedMoneyLevelUP/NeedMoneyLevelUP_1: 224",                           // Cat 2 only at its own 1.07: 169 gold is too little
         }, rows);
         Assert.Equal(new[] { "Bought: Cat 1", "No free space. Merge some cats first", "Not enough gold", "Not enough gold", "Ad reward cat: Cat 2", "Gold received ：8.888B" },
             Lines(screen, Message + ": "));
@@ -257,6 +258,7 @@ public class CatTests
 
         save = run.Save;
         Assert.Equal(1.14, (double)save["catPurchasePrice"]["1"], 3);
+        Assert.Equal(100, MapTests.Val(save["EmployeeDatas"][0]["Price"]));      // the table price stays
         Assert.Equal(new[] { 2, 2 }, new[] { Level(save, 0), Level(save, 1) });
     }
 }

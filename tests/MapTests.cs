@@ -116,13 +116,20 @@ public class MapTests
             WorksInBuildingOne(s, 9);
         });
         string earned = S(Main + "/text_MoneyTexts_0"), close = C(Note + "/btn_Close"), buff = "click " + Shop + "/layoutForBuff/#";
-        string[] p = Parts(run.Play(S(Main), C(Main + "/btn_Enter"), W, S(Map), C(Map + "/btn_Shop"), W, S(Shop), Mark,
+        string video = C(Map + "/btn_ConversionVideo"), message = S("Canvas/UI_MessageView");
+        string[] p = Parts(run.Play(S(Main), C(Main + "/btn_Enter"), W, S(Map), C(Map + "/btn_Video"), video, "wait 0.3", message,
+            "type " + Map + "/VideoPanel/Panel/InputField me", video, "wait 0.3", message, video, C(Map + "/btn_CloseDouyin"), C(Map + "/btn_CloseVideo"),
+            C(Map + "/btn_Shop"), W, S(Shop), Mark,
             buff + "4/#2", W, S(Note), S(Main + "/text_AdTime"), close, W, buff + "0/#2", "wait 1.5", earned, Mark, "wait 3", earned, Mark,
             close, W, buff + "3/#2", W, S(Note), Mark, C(Shop + "/btn_Back"), W, C(Map + "/btn_Staffonly"), C(Main + "/btn_Setting"), W, S("Canvas/UI_SettingView")));
 
         Assert.Equal("Map", V(p[0], Main + "/btn_Enter"));
         Assert.Equal("40", V(p[0], Map + "/heartAllText"));
         Assert.Equal("1.12M", V(p[0], Map + "/GoldAllText"));
+        // 视频账号：空的不收，填了视频面板自己的输入框才收一次，停用的是视频的转换按钮
+        Assert.Single(p[0].Split('\n'), l => l.EndsWith(": Submitted! The reward arrives in 3 hours"));
+        Assert.Contains("not interactable: " + Map + "/btn_ConversionVideo", p[0]);
+        Assert.DoesNotContain("not interactable: " + Map + "/btn_CloseDouyin", p[0]);
         // 商店：表里的 5 个 buff 和价格
         string[] table = Table("BuffData").Select(l => l.Split(',')[1].Split(';')[1]).ToArray();
         Assert.Equal(table, All(p[0], @"BuffItem\(Clone\)_1: (.*)"));
@@ -142,6 +149,7 @@ public class MapTests
         JObject save = run.Save;
         Assert.Equal(5, Val(save["Heart"]));
         Assert.Equal(new[] { true, false, false, false, true }, save["GetBuffList"].ToObject<bool[]>());
+        Assert.Equal(1, (int)run.Prefs["video"]);
     }
 
     [Fact]
@@ -191,7 +199,7 @@ public class MapTests
             reward + "1/#0", reward + "0/#0", W, reward + "0/#0", pk, C(pvp + "/Btn_Close"), C(pvp), Mark, C(Main + "/btn_Pvp"), W };
         // 点第一个在线的对手（离线的不能点；PK 后排行界面关上）
         commands.AddRange(Enumerable.Range(0, 21).Select(i => C(pvp + "/PlayerPK_" + i)));
-        commands.AddRange(new[] { W, Mark, pk, C(Map + "/PKView/btn_Scratch"), "wait 7", Mark, pk });
+        commands.AddRange(new[] { W, Mark, pk, C(Map + "/PKView/btn_Scratch"), "wait 4.5", C(Map + "/PKView/img_Victory"), C(Map + "/PKView/img_Defeat"), "wait 2.5", Mark, pk });
         string[] p = Parts(run.Play(commands.ToArray()));
 
         var names = Table("PvpNameData").Select(l => l.Split(',')[1]).ToList();
@@ -205,9 +213,12 @@ public class MapTests
         // 奖励只领一次：领过的按钮收起
         Assert.Contains("inactive: " + pvp + "/obj_Map/rankItemTransform/#0/#0", p[0]);
         Assert.Contains("inactive: " + pvp, p[0].Split('\n').Last(l => l.Length > 0));
-        // PK：地图的 PK 界面打开，攻击看广告，3 + 3 秒后分出胜负并关上
-        Assert.DoesNotContain("inactive: " + Map + "/PKView", p[2]);
+        // PK：地图的 PK 界面打开，攻击看广告，3 秒后分出胜负（赢了是胜利图，输了是失败图），再 3 秒关上
+        Assert.DoesNotContain("inactive: " + Map + "/PKView\n", p[2]);
         Assert.Contains("ad shown: reward", p[2]);
+        bool won = (int)run.Prefs["rankNumber"] == 8;
+        Assert.Contains((won ? "not clickable: " : "inactive: ") + Map + "/PKView/img_Victory", p[2]);
+        Assert.Contains((won ? "inactive: " : "not clickable: ") + Map + "/PKView/img_Defeat", p[2]);
         Assert.Contains("inactive: " + Map + "/PKView", p[3]);
 
         JObject save = run.Save;
@@ -220,7 +231,7 @@ public class MapTests
     public void LeaderboardMakesFortyRivalsOnceAndRemembersABuyOut()
     {
         var run = Prepared(s => { });
-        // 排行榜物体会被 Random_Name_English 里的 name 改名，按下标找
+        // 排行榜里排第一的对手
         string top = "Canvas/UI_TopTenView/#0/ScrollView/Viewport/GeneratePos/#0";
         string first = run.Play(C(Main + "/btn_TopTen"), W, S("Canvas/UI_TopTenView"), C(top + "/Btn_Challenge"), "send " + top + " Challenge", W,
             C("Canvas/UI_TopTenView/btn_Close"), C("Canvas/UI_TopTenView"));
@@ -249,6 +260,46 @@ public class MapTests
     }
 }
 
+/// <summary>The PvP rank map's portraits, called directly: the sprite path is not on the screen.</summary>
+[Collection("Rules")]
+public class MapRuleTests
+{
+    [Fact]
+    public void RankPortraitPathFollowsTheSavedLevel()
+    {
+        var go = new UnityEngine.GameObject("PvpRank");
+        go.SetActive(false);
+        var view = go.AddComponent<UIPvpRankView>();
+        view.ViewName = "PvpRankTest";
+        view.Crown = new List<UnityEngine.UI.Image>(new UnityEngine.UI.Image[25]);
+        view.Rank_Image = new List<UnityEngine.UI.Image>(new UnityEngine.UI.Image[25]);
+        go.SetActive(true);
+        UnityEngine.GameObject[] singletons = { UIManager.Instance.gameObject, GameManager.Instance.gameObject };
+        try
+        {
+            // 领奖时存下的最高等级：两位数等级在前 10 格，一位数等级在后面的格
+            GameManager.Instance.pkNumber = 200;
+            UnityEngine.PlayerPrefs.SetInt("img3", 12);
+            UnityEngine.PlayerPrefs.SetInt("img10", 5);
+            view.Map(3);
+            view.Map(10);
+            Assert.Equal("full12", view.Rank_Image[3].sprite.name);
+            Assert.Equal("full05", view.Rank_Image[10].sprite.name);
+        }
+        finally
+        {
+            UnityEngine.PlayerPrefs.SetInt("img3", 0);
+            UnityEngine.PlayerPrefs.SetInt("img10", 0);
+            foreach (UnityEngine.GameObject g in singletons.Append(go))
+            {
+                g.SetActive(false);
+                UnityEngine.Object.Destroy(g);
+            }
+            UnityEngine.EngineLoop.RunFrame();
+        }
+    }
+}
+
 /// <summary>The tourist needs 120 s of play, so it runs in its own class, beside the others.</summary>
 public class MapTouristTests
 {
@@ -271,7 +322,8 @@ public class MapTouristTests
             "wait 11", C(Map + "/btn_CelebrationSelection"), W, C("Canvas/UI_CelebrationView/layoutForCelebration/#0/#7"), "wait 1",
             C(Panel + "Start/btn_Start_CelebrationStart"), "wait 4", C(Map + "/Create_Point/#6"), C(Map + "/Create_Point/#7"),
             S(Tourist), Mark, "wait 80", S(Tourist), C(Tourist + "/go_Tourist"), W, S(receive),
-            C(receive + "/btn_Receive_TouristReceive"), W));
+            C(receive + "/btn_Receive_TouristReceive"), W, C(Tourist + "/go_Tourist"), W, C(receive + "/btn_Ad_TouristReceive"), W,
+            S("Canvas/UI_NotificationView/Panel_WatchAdReceive")));
 
         Assert.Equal("Cat Party", V(p[0], Map + "/celebrationStart/celebration_Name"));
         Assert.StartsWith("0:0:", V(p[0], Map + "/celebrationStart/celebration_Time"));
@@ -283,13 +335,14 @@ public class MapTouristTests
         Assert.Contains("not clickable: " + Map + "/Create_Point/#6", p[2]);
         Assert.Contains("not found: " + Map + "/Create_Point/#7", p[2]);
         Assert.Contains("not found: " + Tourist, p[2]);
-        // 两分钟后游客来了；点它是游客奖励通知，领取付 Reward × 710
+        // 两分钟后游客来了；点它是游客奖励通知，领取付显示的 Reward × 3555；再点游客看广告付 Reward × 88875，通知也是它
         Assert.DoesNotContain(": " + Tourist, p[3]);
         Assert.Equal("14.22K", V(p[3], receive + "/text_GoldText_TouristReceive"));
+        Assert.Equal("355.5K", V(p[3], "Canvas/UI_NotificationView/Panel_WatchAdReceive/text_GoldText_WatchAdReceive"));
 
         JObject save = run.Save;
         Assert.Equal(6, Val(save["Heart"]));
-        Assert.Equal(1120000 + 1000 + 4 * 710, Val(save["Money"]));
+        Assert.Equal(1120000 + 1000 + 4 * 3555 + 4 * 88875, Val(save["Money"]));
         Assert.Equal(0, (int)save["CurrentCelebrationType"]);
     }
 }

@@ -178,13 +178,16 @@ public class ScreenTests
     public void MainScreenCodesPayOnceAndItsPanelsOpenAndClose()
     {
         var run = new GameRun();
+        Directory.CreateDirectory(run.DataDir);
+        File.WriteAllText(Path.Combine(run.DataDir, "PlayerPrefs.json"), "{\"numinvite\":1}");   // 已邀请一人
         string[] s = Play(run, "~/btn_OpenLengendPanel|type inputLegend 520|btn_ConversionLegend|wait 0.3|@1|show " + Money + "|~/LegendPanel|"
             + "~/btn_OpenLengendPanel|btn_ConversionLegend|wait 0.3|@2|show ^MessageView|btn_CloseLegendPanel|"
             + "~/ButtonEvaluate|btn_GoEvaluate|btn_GoEvaluate|wait 0.3|@3|show " + Money + "|~/ButtonEvaluate|btn_CloseEvaluate|"
-            + "~/btn_Invite|type InvitePanel/Panel/bg/InputField friend|~/InvitePanel/btn_Conversion|@4|~/CountDownPanel|"
-            + "btn_CloseCountDownPanel|~/InvitePanel/btn_CloseInvite|~/btn_DouYin|type obj_douyin/InputField me|"
-            + "~/DouYinPanel/btn_ConversionDouyin|wait 0.3|@5|show ^MessageView|~/DouYinPanel/btn_ConversionDouyin|"
-            + "~/DouYinPanel/btn_CloseDouyin|~/DouYinPanel|~/btn_Read|@6|~/panelRead|~/panelRead/btn_Back1|@7|~/panelRead|"
+            + "~/btn_Invite|~/InvitePanel/transform_Invite/#0/#6|type InvitePanel/Panel/bg/InputField friend|~/InvitePanel/btn_Conversion|@4|~/CountDownPanel|"
+            + "btn_CloseCountDownPanel|~/InvitePanel/btn_CloseInvite|~/btn_Invite|~/InvitePanel/transform_Invite/#0/#6|~/InvitePanel/btn_CloseInvite|"
+            + "~/btn_DouYin|type obj_douyin/InputField me|~/DouYinPanel/btn_ConversionDouyin|wait 0.3|@5|show ^MessageView|~/DouYinPanel/btn_ConversionDouyin|"
+            + "~/DouYinPanel/btn_CloseDouyin|~/DouYinPanel|~/btn_Video|type ~/VideoPanel/Panel/InputField me|~/VideoPanel/btn_ConversionVideo|"
+            + "~/VideoPanel/btn_ConversionVideo|~/VideoPanel/btn_CloseVideo|~/btn_Read|@6|~/panelRead|~/panelRead/btn_Back1|@7|~/panelRead|"
             + "~/btn_OpenMoreGame|~/MoreGamePanel/btn_ChengLong|~/MoreGamePanel/btn_CloseMoreGame|~/btn_GoWeiBo|~/btn_Menu|~/btn_Menu|"
             + "@8|show " + Money + "|~/btn_Randombtn|~/panelRandom/btn_Recive|wait 0.3|@9|show " + Money + "|~/panelRandom|~/btn_Randombtn|"
             + "~/btn_Automatic|~/AutomaticPanel/btn_AdAutomatic|~/AutomaticPanel/btn_CloseAutomatic|@10|show ~/txt_AutomaticNumber|hire 4");
@@ -197,14 +200,18 @@ public class ScreenTests
         Assert.Single(s[2].Split('\n'), l => l.StartsWith("OpenURL https://www.taptap.com/app/") && l.EndsWith("/review"));
         Assert.Equal("3.675M", Text(s[3], Money));
         Assert.False(Open(s[3], "~/ButtonEvaluate"));
-        // 邀请码
+        // 邀请码；第一位的邀请奖励领过，再打开也不能再领
         Assert.True(Open(s[4], "~/CountDownPanel"));
         Assert.Equal(1, run.Prefs["invite"].Value<int>());
+        Assert.Contains("not interactable: " + M + "InvitePanel/transform_Invite/#0/#6", s[4]);
         // 抖音账号：一次，面板能关
         Assert.Contains(": Submitted! The reward arrives in 3 hours", s[5]);
         Assert.Contains("not interactable: " + M + "DouYinPanel/btn_ConversionDouyin", s[5]);
         Assert.False(Open(s[5], "~/DouYinPanel"));
         Assert.Equal(1, run.Prefs["douyin"].Value<int>());
+        // 视频账号填在视频面板自己的输入框里，收一次
+        Assert.Contains("not interactable: " + M + "VideoPanel/btn_ConversionVideo", s[5]);
+        Assert.Equal(1, run.Prefs["video"].Value<int>());
         // 阅读、更多游戏、链接
         Assert.True(Open(s[6], "~/panelRead"));
         Assert.False(Open(s[7], "~/panelRead"));
@@ -257,6 +264,7 @@ public class ScreenTests
 
 /// <summary>
 /// AudioController plays through AudioManager: muted effects play nothing; the music pauses and resumes.
+/// The shop's countdown stops at zero.
 /// </summary>
 [Collection("Rules")]
 public class ScreenRuleTests
@@ -298,6 +306,37 @@ public class ScreenRuleTests
             EngineLoop.RunFrame();
             AudioController._instance = null;
             instance.SetValue(null, null);
+        }
+    }
+
+    [Fact]
+    public void TopUpCountdownStopsAtZero()
+    {
+        var go = new GameObject("TopUp");
+        go.SetActive(false);
+        var view = go.AddComponent<UITopUpView>();
+        view.ViewName = "TopUpTest";
+        view.CountDownTime = 2;
+        go.SetActive(true);
+        GameObject manager = UIManager.Instance.gameObject;
+        try
+        {
+            // 每帧都让计时满一秒：2 秒的倒计时走完后停在 0:00
+            FieldInfo timer = typeof(UITopUpView).GetField("sec_timer", BindingFlags.NonPublic | BindingFlags.Instance);
+            for (int i = 0; i < 4; i++)
+            {
+                timer.SetValue(view, 1f);
+                EngineLoop.RunFrame();
+            }
+            Assert.Equal("0：00", view.GameCountTimeText.text);
+            Assert.True(view.Unlock_10Min.activeSelf);
+        }
+        finally
+        {
+            go.SetActive(false);
+            UnityEngine.Object.Destroy(go);
+            UnityEngine.Object.Destroy(manager);
+            EngineLoop.RunFrame();
         }
     }
 }

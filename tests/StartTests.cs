@@ -95,9 +95,10 @@ public class StartTests
         Assert.Equal("1.177M", GameRun.Shown(screen.Substring(screen.LastIndexOf(Main + "/text_MoneyText_All")), Main + "/text_MoneyText_All"));
         Assert.Equal(new[] { 600, 177, 1 }, run.Save["Money"]["numbers"].ToObject<int[]>());
 
-        // 看广告领五倍：再加 288000
+        // 看广告领五倍：再加 288000，通知也是它
         LeftHoursAgo(run, 10);
-        run.Play("click " + OffLine + "/btn_Ad_OffLineReceive", "wait 1");
+        screen = run.Play("click " + OffLine + "/btn_Ad_OffLineReceive", "wait 1", "show Canvas/UI_NotificationView/Panel_WatchAdReceive");
+        Assert.Equal("288K", GameRun.Shown(screen, "Canvas/UI_NotificationView/Panel_WatchAdReceive/text_GoldText_WatchAdReceive"));
         Assert.Equal(new[] { 600, 465, 1 }, run.Save["Money"]["numbers"].ToObject<int[]>());
         Assert.True(DateTime.Now - (DateTime)run.Save["LeftTime"] < TimeSpan.FromMinutes(1));
     }
