@@ -77,18 +77,8 @@ namespace Wind.Advertisements
             var currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 
             // The Java constructor receives the placement id, the user id and the options object,
-            // in that order; the options go as a java.util.HashMap, since the bridge cannot pass a
-            // C# dictionary.
-            AndroidJavaObject optionsMap = null;
-            if (request.options != null)
-            {
-                optionsMap = new AndroidJavaObject("java.util.HashMap");
-                foreach (var option in request.options)
-                {
-                    optionsMap.Call<AndroidJavaObject>("put", option.Key, option.Value);
-                }
-            }
-            AndroidJavaObject windRequest = new AndroidJavaObject("com.sigmob.windad.interstitial.WindInterstitialAdRequest", request.PlacementId, request.UserId, optionsMap);
+            // in that order; the options go as a java.util.HashMap.
+            AndroidJavaObject windRequest = new AndroidJavaObject("com.sigmob.windad.interstitial.WindInterstitialAdRequest", request.PlacementId, request.UserId, request.JavaOptions());
             // Reuses the existing Java ad, so later loads keep the activity and request from the
             // first load; only the listener and bid token change.
             if (interstitialVideoAd == null)

@@ -67,16 +67,7 @@ namespace Wind.Advertisements
 
 
             AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-            AndroidJavaObject optionsMap = null;
-            if (request.options != null)
-            {
-                optionsMap = new AndroidJavaObject("java.util.HashMap");
-                foreach (KeyValuePair<string, string> option in request.options)
-                {
-                    optionsMap.Call<AndroidJavaObject>("put", option.Key, option.Value);
-                }
-            }
-            AndroidJavaObject options = new AndroidJavaObject("com.sigmob.windad.rewardedVideo.WindRewardAdRequest", request.PlacementId, request.UserId, optionsMap);
+            AndroidJavaObject options = new AndroidJavaObject("com.sigmob.windad.rewardedVideo.WindRewardAdRequest", request.PlacementId, request.UserId, request.JavaOptions());
 
             // The Java ad is built only once, with the activity and request of the first load;
             // later loads just swap in a new proxy and pass the new bid token.
@@ -298,7 +289,21 @@ namespace Wind.Advertisements
         public string UserId { get; set; }
 
         public Dictionary<string, string> options { get; set; }
-        
+
+        /// <summary>
+        /// The options as the java.util.HashMap the Java requests take (the bridge cannot pass a
+        /// C# dictionary); null stays null.
+        /// </summary>
+        public AndroidJavaObject JavaOptions()
+        {
+            if (options == null) return null;
+            AndroidJavaObject map = new AndroidJavaObject("java.util.HashMap");
+            foreach (KeyValuePair<string, string> option in options)
+            {
+                map.Call<AndroidJavaObject>("put", option.Key, option.Value);
+            }
+            return map;
+        }
     }
     
     /// <summary>
