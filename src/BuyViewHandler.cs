@@ -60,6 +60,7 @@ public class BuyViewHandler : UIHandler
         Btn_Ad_list.Add(Btn_Ad);
 
         EmployeeData data = SaveData.Instance.EmployeeDatas[index];
+        Number price = UIManager.Instance.GetHandler<MainGameViewHandler>().PurchasePrice(data);
         EmployeeName.text = data.Name[SaveData.Instance.Language];
         CatLevel.text = data.Level.ToString();
         Debug.LogError(SaveData.Instance.MaxEmployeeLevel);
@@ -74,7 +75,7 @@ public class BuyViewHandler : UIHandler
             Btn_Ad.gameObject.SetActive(false);
             EmployeeName.text = "???";
         }
-        else if (UIManager.Instance.GetHandler<MainGameViewHandler>().PurchasePrice(data) > SaveData.Instance.Money)
+        else if (price > SaveData.Instance.Money)
         {
             if (data.Level <= SaveData.Instance.MaxEmployeeLevel - 4)
             {
@@ -82,7 +83,7 @@ public class BuyViewHandler : UIHandler
                 Lock.SetActive(false);
                 CanLevelUP.SetActive(false);
                 NeedMoneyLevelUP.SetActive(true);
-                NeedMoneyLevelUP_Text.text = UIManager.Instance.GetHandler<MainGameViewHandler>().PurchasePrice(data).ToString();
+                NeedMoneyLevelUP_Text.text = price.ToString();
                 Purchase_Btn.onClick.AddListener(() =>
                 {
                     OnClickPurchase(index);
@@ -120,7 +121,7 @@ public class BuyViewHandler : UIHandler
                 CanLevelUP.SetActive(true);
                 NeedMoneyLevelUP.SetActive(false);
                 Btn_Ad.gameObject.SetActive(false);
-                CanLevelUP_Text.text = UIManager.Instance.GetHandler<MainGameViewHandler>().PurchasePrice(data).ToString();
+                CanLevelUP_Text.text = price.ToString();
                 Purchase_Btn.onClick.AddListener(() =>
                 {
                     OnClickPurchase(index);

@@ -1684,7 +1684,8 @@ public class MainGameViewHandler : UIHandler
     public void BuyEmployee(EmployeeData data)
     {
         float pricearmis = 1;
-        if (SaveData.Instance.Money < PurchasePrice(data))
+        Number price = PurchasePrice(data);
+        if (SaveData.Instance.Money < price)
         {
             MonoSingleton<UIManager>.Instance.GetHandler<MessageViewHandler>().ShowMessage(SaveData.Instance.CodeStringDatas[22].CodeString[SaveData.Instance.Language]);
             return;
@@ -1713,7 +1714,7 @@ public class MainGameViewHandler : UIHandler
 
                 pair.Value.Grid.img_GiftBox.gameObject.SetActive(true);
                 pair.Value.Grid.CloseGiftBox();
-                MonoSingleton<UIManager>.Instance.GetHandler<MainGameViewHandler>().UpdateMoney(data.Price* pricearmis, OperationMode.Subtract, -1);
+                MonoSingleton<UIManager>.Instance.GetHandler<MainGameViewHandler>().UpdateMoney(price, OperationMode.Subtract, -1);
                 pair.Value.SetData(data);
                 pair.Value.Grid.InitState();
                 MonoSingleton<UIManager>.Instance.GetHandler<MessageViewHandler>().ShowMessage(SaveData.Instance.CodeStringDatas[23].CodeString[SaveData.Instance.Language] + data.Name[SaveData.Instance.Language]);
