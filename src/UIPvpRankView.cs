@@ -6,10 +6,8 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 
-// Token: 0x020002D1 RID: 721
 public class UIPvpRankView : UIBase
 {
-	// Token: 0x060011DA RID: 4570 RVA: 0x00005553 File Offset: 0x00003753
 	private void Start()
 	{
 		this.UpdateMapRank();
@@ -51,13 +49,11 @@ public class UIPvpRankView : UIBase
 		this.IsJiLu = PlayerPrefs.GetString("IsJiLu");
 	}
 
-	// Token: 0x060011DB RID: 4571 RVA: 0x000057B2 File Offset: 0x000039B2
 	public void DeDebug()
 	{
 		Debug.Log("asdasdasd");
 	}
 
-	// Token: 0x060011DC RID: 4572 RVA: 0x0008E480 File Offset: 0x0008C680
 	public void UpdateMapRank()
 	{
 		for (int i = 0; i < this.rankItemTransform.transform.childCount; i++)
@@ -71,7 +67,6 @@ public class UIPvpRankView : UIBase
 		}
 	}
 
-	// Token: 0x060011DD RID: 4573 RVA: 0x000057BF File Offset: 0x000039BF
 	public void OpenMap()
 	{
 		this.UpdateMapRank();
@@ -79,7 +74,6 @@ public class UIPvpRankView : UIBase
 		this.obj_Map.SetActive(true);
 	}
 
-	// Token: 0x060011DE RID: 4574 RVA: 0x000057D9 File Offset: 0x000039D9
 	public void Map(int index)
 	{
 		Debug.Log(index);
@@ -243,13 +237,11 @@ public class UIPvpRankView : UIBase
 		}
 	}
 
-	// Token: 0x060011DF RID: 4575 RVA: 0x00005817 File Offset: 0x00003A17
 	public void CloseMap()
 	{
 		this.obj_Map.SetActive(false);
 	}
 
-	// Token: 0x060011E0 RID: 4576 RVA: 0x00005825 File Offset: 0x00003A25
 	public void RankWorldTime(int index)
 	{
 		if (index <= 0)
@@ -258,7 +250,6 @@ public class UIPvpRankView : UIBase
 		}
 	}
 
-	// Token: 0x060011E1 RID: 4577 RVA: 0x00005845 File Offset: 0x00003A45
 	public void RankTime(int index)
 	{
 		base.StartCoroutine(this.RankCountDown(DateTime.Now, index));
@@ -266,7 +257,6 @@ public class UIPvpRankView : UIBase
 		SaveData.Instance.rankWorldType = (RankWorld)index;
 	}
 
-	// Token: 0x060011E2 RID: 4578 RVA: 0x00005872 File Offset: 0x00003A72
 	private IEnumerator RankCountDown(DateTime startTime, int index)
 	{
 		Debug.Log("asda");
@@ -303,7 +293,6 @@ public class UIPvpRankView : UIBase
 		}
 	}
 
-	// Token: 0x060011E5 RID: 4581 RVA: 0x00091BA8 File Offset: 0x0008FDA8
 	private void Update()
 	{
 		if (this.IsJiLu != "2" && !this.btn_CloseMap.gameObject.activeInHierarchy)
@@ -354,13 +343,11 @@ public class UIPvpRankView : UIBase
 		}
 	}
 
-	// Token: 0x060011E6 RID: 4582 RVA: 0x000057B2 File Offset: 0x000039B2
 	public Rect ReturnSafeArea()
 	{
 		return Screen.safeArea;
 	}
 
-	// Token: 0x060011E7 RID: 4583 RVA: 0x000584F4 File Offset: 0x000566F4
 	public void PkPVP()
 	{
 		this.IsJiLu = "2";
@@ -396,7 +383,6 @@ public class UIPvpRankView : UIBase
 		MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().View.img_Victory.gameObject.SetActive(false);
 	}
 
-	// Token: 0x060011E8 RID: 4584 RVA: 0x000935B4 File Offset: 0x000917B4
 	public void UpdatePVPRank()
 	{
 		for (int i = 0; i < this.rankItemTransform.transform.childCount; i++)
@@ -410,7 +396,6 @@ public class UIPvpRankView : UIBase
 		}
 	}
 
-	// Token: 0x060011E9 RID: 4585 RVA: 0x0009361C File Offset: 0x0009181C
 	public void UpdatePVP(int index)
 	{
 		GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.rank, this.rankItemTransform);
@@ -547,7 +532,6 @@ public class UIPvpRankView : UIBase
 		});
 	}
 
-	// Token: 0x060011EA RID: 4586 RVA: 0x00093844 File Offset: 0x00091A44
 	public void UpdateDefeat(int index)
 	{
 		switch (index)
@@ -620,7 +604,6 @@ public class UIPvpRankView : UIBase
 		}
 	}
 
-	// Token: 0x060011EB RID: 4587 RVA: 0x00091B88 File Offset: 0x0008FD88
 	public UIPvpRankView()
 	{
 		ArrayList arrayList = new ArrayList();
@@ -630,71 +613,49 @@ public class UIPvpRankView : UIBase
 		this.IsJiLu = "1";
 	}
 
-	// Token: 0x04001D29 RID: 7465
 	public List<Image> Nationality;
 
-	// Token: 0x04001D2A RID: 7466
 	public List<Text> Online;
 
-	// Token: 0x04001D2B RID: 7467
 	public List<Button> PlayerPK;
 
-	// Token: 0x04001D2C RID: 7468
 	public List<Text> DefeatNumber;
 
-	// Token: 0x04001D2D RID: 7469
 	public List<Text> PlayerName;
 
-	// Token: 0x04001D2E RID: 7470
 	public GameObject rank;
 
-	// Token: 0x04001D2F RID: 7471
 	public Transform rankItemTransform;
 
-	// Token: 0x04001D30 RID: 7472
 	public GameObject SliderHorizontal;
 
-	// Token: 0x04001D31 RID: 7473
 	public Text text_CountDown;
 
-	// Token: 0x04001D32 RID: 7474
 	private List<GameObject> itemRank;
 
-	// Token: 0x04001D33 RID: 7475
 	private ArrayList onlineArray;
 
-	// Token: 0x04001D34 RID: 7476
 	public float time;
 
-	// Token: 0x04001D35 RID: 7477
 	public Button btn_CloseMap;
 
-	// Token: 0x04001D36 RID: 7478
 	public Button btn_Map;
 
-	// Token: 0x04001D37 RID: 7479
 	public GameObject obj_Map;
 
-	// Token: 0x04001D38 RID: 7480
 	public GameObject obj_Content;
 
-	// Token: 0x04001D39 RID: 7481
 	public List<Image> Crown;
 
-	// Token: 0x04001D3A RID: 7482
 	public List<Image> Rank_Image;
 
 	private string IsJiLu;
 
-	// Token: 0x04001D3B RID: 7483
 	public Button Btn_Close;
 
-	// Token: 0x04001D3C RID: 7484
 	public GameObject OnclickObj;
 
-	// Token: 0x04001D3D RID: 7485
 	private GameObject TempOnClick;
 
-	// Token: 0x04001D3E RID: 7486
 	public float timeRank;
 }
