@@ -61,7 +61,7 @@ public class UIPvpRankView : UIBase
 			UnityEngine.Object.Destroy(this.rankItemTransform.transform.GetChild(i).gameObject);
 		}
 		this.itemRank = new List<GameObject>();
-		for (int j = 0; j < 26; j++)
+		for (int j = 0; j < GameDefines.DEFAULT_PVP_COUNT; j++)
 		{
 			this.Map(j);
 		}
@@ -262,13 +262,12 @@ public class UIPvpRankView : UIBase
 		Debug.Log("asda");
 		for (;;)
 		{
-			DateTime dateTime = DateTime.Now;
-			TimeSpan timeSpan = dateTime.Subtract(startTime);
-			TimeSpan timeSpan2 = new TimeSpan(0, 0, (int)(172800.0 - timeSpan.TotalSeconds - (double)this.timeRank));
-			int hours = (int)timeSpan2.TotalHours;
-			int minutes = timeSpan2.Minutes;
-			int seconds = timeSpan2.Seconds;
-			if (timeSpan.TotalSeconds <= (double)(172800f - this.timeRank))
+			TimeSpan elapsed = DateTime.Now.Subtract(startTime);
+			TimeSpan remaining = new TimeSpan(0, 0, (int)(172800.0 - elapsed.TotalSeconds - this.timeRank));
+			int hours = (int)remaining.TotalHours;
+			int minutes = remaining.Minutes;
+			int seconds = remaining.Seconds;
+			if (elapsed.TotalSeconds <= 172800f - this.timeRank)
 			{
 				this.text_CountDown.text = string.Concat(new object[]
 				{
@@ -285,7 +284,7 @@ public class UIPvpRankView : UIBase
 			{
 				this.timeRank = 0f;
 				Debug.Log(hours);
-				Debug.Log(timeSpan.TotalSeconds);
+				Debug.Log(elapsed.TotalSeconds);
 				print("11111");
 				SaveData.Instance.rankWorldType = RankWorld.Ready;
 				yield break;
@@ -373,7 +372,7 @@ public class UIPvpRankView : UIBase
 			MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().View.img_Player.sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + SaveData.Instance.MaxEmployeeLevel.ToString());
 			MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().View.img_Computer.sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + UnityEngine.Random.Range(SaveData.Instance.MaxEmployeeLevel - 1, SaveData.Instance.MaxEmployeeLevel).ToString());
 		}
-		else if (SaveData.Instance.MaxEmployeeLevel >= 10 && SaveData.Instance.MaxEmployeeLevel <= 124)
+		else if (SaveData.Instance.MaxEmployeeLevel >= 10 && SaveData.Instance.MaxEmployeeLevel <= GameDefines.DEFAULT_MAXLV)
 		{
 			MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().View.img_Player.sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + SaveData.Instance.MaxEmployeeLevel.ToString());
 			MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().View.img_Computer.sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + UnityEngine.Random.Range(SaveData.Instance.MaxEmployeeLevel - 2, SaveData.Instance.MaxEmployeeLevel + 2).ToString("00"));
@@ -390,7 +389,7 @@ public class UIPvpRankView : UIBase
 			UnityEngine.Object.Destroy(this.rankItemTransform.transform.GetChild(i).gameObject);
 		}
 		this.itemRank = new List<GameObject>();
-		for (int j = 0; j < 26; j++)
+		for (int j = 0; j < GameDefines.DEFAULT_PVP_COUNT; j++)
 		{
 			this.UpdatePVP(j);
 		}
@@ -398,17 +397,17 @@ public class UIPvpRankView : UIBase
 
 	public void UpdatePVP(int index)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.rank, this.rankItemTransform);
-		Button button = gameObject.transform.GetChild(0).GetComponent<Button>();
-		Image component = gameObject.GetComponent<Image>();
+		GameObject rankItem = UnityEngine.Object.Instantiate<GameObject>(this.rank, this.rankItemTransform);
+		Button button = rankItem.transform.GetChild(0).GetComponent<Button>();
+		Image rankImage = rankItem.GetComponent<Image>();
 		if (index >= 0 && index <= 25)
 		{
-			component.sprite = Resources.Load<Sprite>("Sprites/Rank" + index);
+			rankImage.sprite = Resources.Load<Sprite>("Sprites/Rank" + index);
 		}
 		if (SaveData.Instance.GetPvpRankRewardList[index])
 		{
 			button.gameObject.SetActive(false);
-			this.itemRank.Add(gameObject);
+			this.itemRank.Add(rankItem);
 			return;
 		}
 		button.onClick.AddListener(delegate()
@@ -606,10 +605,9 @@ public class UIPvpRankView : UIBase
 
 	public UIPvpRankView()
 	{
-		ArrayList arrayList = new ArrayList();
-		arrayList.Add("在线");
-		arrayList.Add("离线");
-		this.onlineArray = arrayList;
+		this.onlineArray = new ArrayList();
+		this.onlineArray.Add("在线");
+		this.onlineArray.Add("离线");
 		this.IsJiLu = "1";
 	}
 
