@@ -425,7 +425,7 @@ public class UIMapView : UIBase
             celebration_GetHeart.text = "0";
             StartCoroutine(WaitCelebrationRewardAsync(SaveData.Instance.CelebrationStartTime, index));
         }
-        else if (index == 4)
+        else if (index == (int)CelebrationType.Ready)
         {
             celebration_Cooldown.SetActive(false);
             celebrationStart.SetActive(false);
@@ -487,13 +487,12 @@ public class UIMapView : UIBase
         MonoSingleton<UIManager>.Instance.GetHandler<CelebrationViewHandler>().View.text.gameObject.SetActive(true);
         while (true)
         {
-            DateTime t2 = DateTime.Now;
-            TimeSpan t3 = t2.Subtract(startTime);
-            TimeSpan t = new TimeSpan(0, 0, (int)(DataManager.CelebrationDatas[index].Time - t3.TotalSeconds - timeReduce));
-            int hour = (int)t.TotalHours;
-            int min = (int)t.Minutes;
-            int sec = (int)t.Seconds;
-            if (t3.TotalSeconds > DataManager.CelebrationDatas[index].Time - timeReduce)
+            TimeSpan elapsed = DateTime.Now.Subtract(startTime);
+            TimeSpan remaining = new TimeSpan(0, 0, (int)(DataManager.CelebrationDatas[index].Time - elapsed.TotalSeconds - timeReduce));
+            int hour = (int)remaining.TotalHours;
+            int min = remaining.Minutes;
+            int sec = remaining.Seconds;
+            if (elapsed.TotalSeconds > DataManager.CelebrationDatas[index].Time - timeReduce)
             {
                 MonoSingleton<UIManager>.Instance.GetHandler<CelebrationViewHandler>().View.timeText.gameObject.SetActive(false);
                 MonoSingleton<UIManager>.Instance.GetHandler<CelebrationViewHandler>().View.text.gameObject.SetActive(false);
@@ -512,8 +511,8 @@ public class UIMapView : UIBase
             else
             {
                 celebration_Time.text = hour + ":" + min + ":" + sec;
-                celebration_GetGold.text = (SaveData.Instance.CelebrationGoldReward * (((float)t3.TotalSeconds + timeReduce) / DataManager.CelebrationDatas[index].Time)).ToString();
-                celebration_GetHeart.text = (SaveData.Instance.CelebrationHeartReward * (((float)t3.TotalSeconds + timeReduce) / DataManager.CelebrationDatas[index].Time)).ToString();
+                celebration_GetGold.text = (SaveData.Instance.CelebrationGoldReward * (((float)elapsed.TotalSeconds + timeReduce) / DataManager.CelebrationDatas[index].Time)).ToString();
+                celebration_GetHeart.text = (SaveData.Instance.CelebrationHeartReward * (((float)elapsed.TotalSeconds + timeReduce) / DataManager.CelebrationDatas[index].Time)).ToString();
                 MonoSingleton<UIManager>.Instance.GetHandler<CelebrationViewHandler>().View.timeText.text = celebration_Time.text;
             }
             yield return new WaitForSeconds(0.9f);
@@ -528,13 +527,12 @@ public class UIMapView : UIBase
     {
         while (true)
         {
-            DateTime t2 = DateTime.Now;
-            TimeSpan t3 = t2.Subtract(startColdTime);
-            TimeSpan t = new TimeSpan(0, 0, (int)(10 - t3.TotalSeconds));
-            int hour = (int)t.TotalHours;
-            int min = (int)t.Minutes;
-            int sec = (int)t.Seconds;
-            if (t3.TotalSeconds > 10)
+            TimeSpan elapsed = DateTime.Now.Subtract(startColdTime);
+            TimeSpan remaining = new TimeSpan(0, 0, (int)(10 - elapsed.TotalSeconds));
+            int hour = (int)remaining.TotalHours;
+            int min = remaining.Minutes;
+            int sec = remaining.Seconds;
+            if (elapsed.TotalSeconds > 10)
             {
                 celebration_Cooldown.SetActive(false);
                 celebrationStart.SetActive(false);
@@ -557,15 +555,14 @@ public class UIMapView : UIBase
     {
         while (true)
         {
-            DateTime t2 = DateTime.Now;
-            TimeSpan t3 = t2.Subtract(SaveData.Instance.TaskUpdateTime);
-            TimeSpan t = new TimeSpan(0, 0, (int)(28800 - t3.TotalSeconds));
-            int hour = (int)t.TotalHours;
-            int min = (int)t.Minutes;
-            int sec = (int)t.Seconds;
-            if (t3.TotalSeconds > 28800)
+            TimeSpan elapsed = DateTime.Now.Subtract(SaveData.Instance.TaskUpdateTime);
+            TimeSpan remaining = new TimeSpan(0, 0, (int)(28800 - elapsed.TotalSeconds));
+            int hour = (int)remaining.TotalHours;
+            int min = remaining.Minutes;
+            int sec = remaining.Seconds;
+            if (elapsed.TotalSeconds > 28800)
             {
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < GameDefines.DEFAULT_TASK_COUNT; i++)
                 {
                     SaveData.Instance.TaskList[i] = 0;
                     SaveData.Instance.GetTaskRewardList[i] = false;
