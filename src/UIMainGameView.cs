@@ -260,10 +260,10 @@ public class UIMainGameView : UIBase
         if (time <= 0f && countbool)
         {
             countbool = false;
-            int number = PlayerPrefs.GetInt("numinvite") + 1;
-            PlayerPrefs.SetInt("numinvite", number);
-            text_InviteNumber.text = number.ToString();
-            slider_Invite.value = number / 50f;
+            int inviteCount = PlayerPrefs.GetInt("numinvite") + 1;
+            PlayerPrefs.SetInt("numinvite", inviteCount);
+            text_InviteNumber.text = inviteCount.ToString();
+            slider_Invite.value = inviteCount / 50f;
         }
         if (Lengendbool)
         {
@@ -375,15 +375,15 @@ public class UIMainGameView : UIBase
     {
         while (true)
         {
-            TimeSpan t3 = DateTime.Now.Subtract(startTime);
-            if (t3.TotalSeconds > RankTime)
+            TimeSpan elapsed = DateTime.Now.Subtract(startTime);
+            if (elapsed.TotalSeconds > RankTime)
             {
                 RankRewardPanel.SetActive(true);
                 OnRankStart();
                 yield break;
             }
-            TimeSpan t = new TimeSpan(0, 0, (int)(RankTime - t3.TotalSeconds));
-            text_RankTime.text = (int)t.TotalHours + ":" + t.Minutes + ":" + t.Seconds;
+            TimeSpan remaining = new TimeSpan(0, 0, (int)(RankTime - elapsed.TotalSeconds));
+            text_RankTime.text = (int)remaining.TotalHours + ":" + remaining.Minutes + ":" + remaining.Seconds;
             yield return new WaitForSeconds(0.9f);
         }
     }
@@ -395,8 +395,8 @@ public class UIMainGameView : UIBase
     {
         while (true)
         {
-            TimeSpan t3 = DateTime.Now.Subtract(startTime);
-            if (t3.TotalSeconds > ExpressTime - timeReduce1)
+            TimeSpan elapsed = DateTime.Now.Subtract(startTime);
+            if (elapsed.TotalSeconds > ExpressTime - timeReduce1)
             {
                 timeReduce1 = 0;
                 text_ExpressTime.text = "";
@@ -404,8 +404,8 @@ public class UIMainGameView : UIBase
                 SaveData.Instance.expressType = ExpressType.Ready;
                 yield break;
             }
-            TimeSpan t = new TimeSpan(0, 0, (int)(ExpressTime - t3.TotalSeconds - timeReduce1));
-            text_ExpressTime.text = (int)t.TotalHours + ":" + t.Minutes + ":" + t.Seconds;
+            TimeSpan remaining = new TimeSpan(0, 0, (int)(ExpressTime - elapsed.TotalSeconds - timeReduce1));
+            text_ExpressTime.text = (int)remaining.TotalHours + ":" + remaining.Minutes + ":" + remaining.Seconds;
             yield return new WaitForSeconds(0.9f);
         }
     }
