@@ -38,14 +38,14 @@ public class MapViewHandler : UIHandler
         AudioController._instance.PlayMusic(5);
         View.VideoPanel.SetActive(true);
     }
-    public bool GetBool(int a)
+    public bool CanClaimDouyin(int claimed)
     {
 
-        if (a == 1)
+        if (claimed == 1)
         {
             douyin = false;
         }
-        else if (a == 0)
+        else if (claimed == 0)
         {
             douyin = true;
         }
@@ -56,9 +56,7 @@ public class MapViewHandler : UIHandler
     public void OnClickConversion_Douyin()
     {
         AudioController._instance.PlayMusic(5);
-        int a = PlayerPrefs.GetInt("douyin");
-
-        GetBool(a);
+        CanClaimDouyin(PlayerPrefs.GetInt("douyin"));
         if (douyin && !string.IsNullOrEmpty(View.DouYinPanel.transform.Find("Panel").transform.Find("InputField").GetComponent<InputField>().text))
         {
             View.btn_ConversionDouyin.interactable = false;
@@ -68,14 +66,14 @@ public class MapViewHandler : UIHandler
             PlayerPrefs.SetInt("douyin", 1);
         }
     }
-    public bool GetBool1(int a)
+    public bool CanClaimVideo(int claimed)
     {
 
-        if (a == 1)
+        if (claimed == 1)
         {
             video = false;
         }
-        else if (a == 0)
+        else if (claimed == 0)
         {
             video = true;
         }
@@ -87,9 +85,7 @@ public class MapViewHandler : UIHandler
     {
         AudioController._instance.PlayMusic(5);
 
-        int a = PlayerPrefs.GetInt("video");
-
-        GetBool1(a);
+        CanClaimVideo(PlayerPrefs.GetInt("video"));
         if (video&& !string.IsNullOrEmpty(View.VideoPanel.transform.Find("Panel").transform.Find("InputField").GetComponent<InputField>().text))
         {
 
@@ -117,8 +113,7 @@ public class MapViewHandler : UIHandler
     {
         if (SaveData.Instance.CurrentCelebrationType == CelebrationType.Colding || SaveData.Instance.CurrentCelebrationType == CelebrationType.Ready)
         {
-            MessageViewHandler messageViewHandler = UIManager.Instance.GetHandler<MessageViewHandler>();
-            messageViewHandler.ShowMessage(SaveData.Instance.CodeStringDatas[32].CodeString[SaveData.Instance.Language]);
+            UIManager.Instance.GetHandler<MessageViewHandler>().ShowMessage(SaveData.Instance.CodeStringDatas[32].CodeString[SaveData.Instance.Language]);
             return;
         }
 
@@ -183,12 +178,12 @@ public class MapViewHandler : UIHandler
         while (true)
         {
             Vector3 pos = new Vector3(UnityEngine.Random.Range(-400, 400), UnityEngine.Random.Range(-100, 850), 0);
-            GameObject go = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Armature/FireWorksArmature"), View.FireworkContainer.transform);
-            go.transform.localPosition = pos;
-            int a= UnityEngine.Random.Range(20, 80);
-            go.transform.localScale = new Vector3(a, a, 1);
+            GameObject firework = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Armature/FireWorksArmature"), View.FireworkContainer.transform);
+            firework.transform.localPosition = pos;
+            int scale= UnityEngine.Random.Range(20, 80);
+            firework.transform.localScale = new Vector3(scale, scale, 1);
             yield return new WaitForSeconds(UnityEngine.Random.Range(0.5f, 2f));
-            GameObject.Destroy(go);
+            GameObject.Destroy(firework);
             yield return new WaitForSeconds(UnityEngine.Random.Range(0.1f, 0.5f));
         }
     }
