@@ -32,13 +32,13 @@ public class OtherAppViewHandler : UIHandler
             });
     }
 
-    public bool GetBool(int a)
+    public bool CanClaimConversion(int claimed)
     {
-        if (a == 1)
+        if (claimed == 1)
         {
             conversion = false;
         }
-        else if (a == 0)
+        else if (claimed == 0)
         {
             conversion = true;
         }
@@ -57,7 +57,7 @@ public class OtherAppViewHandler : UIHandler
     public void OnClickConversion()
     {
         AudioController._instance.PlayMusic(5);
-        GetBool(PlayerPrefs.GetInt("conversion"));
+        CanClaimConversion(PlayerPrefs.GetInt("conversion"));
         if (conversion)
         {
             if(View.appPanel.GetChild(1).GetComponent<InputField>().text == "666")           
