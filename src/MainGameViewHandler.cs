@@ -286,13 +286,13 @@ public class MainGameViewHandler : UIHandler
     }
    
     public bool douyin = true;
-    public bool GetBool11(int a)
+    public bool CanClaimDouyin(int claimed)
     {
-        if (a == 1)
+        if (claimed == 1)
         {
             douyin = false;
         }
-        else if (a == 0)
+        else if (claimed == 0)
         {
             douyin = true;
 
@@ -300,13 +300,13 @@ public class MainGameViewHandler : UIHandler
         return douyin;
     }
     public bool kuaishou = true;
-    public bool GetBool111(int a)
+    public bool CanClaimKuaishou(int claimed)
     {
-        if (a == 1)
+        if (claimed == 1)
         {
             kuaishou = false;
         }
-        else if (a == 0)
+        else if (claimed == 0)
         {
             kuaishou = true;
 
@@ -314,13 +314,13 @@ public class MainGameViewHandler : UIHandler
         return kuaishou;
     }
     public bool Tecent = true;
-    public bool GetBool112(int a)
+    public bool CanClaimTecent(int claimed)
     {
-        if (a == 1)
+        if (claimed == 1)
         {
             Tecent = false;
         }
-        else if (a == 0)
+        else if (claimed == 0)
         {
             Tecent = true;
 
@@ -328,13 +328,13 @@ public class MainGameViewHandler : UIHandler
         return Tecent;
     }
     public bool aiqiyi = true;
-    public bool GetBool113(int a)
+    public bool CanClaimAiqiyi(int claimed)
     {
-        if (a == 1)
+        if (claimed == 1)
         {
             aiqiyi = false;
         }
-        else if (a == 0)
+        else if (claimed == 0)
         {
             aiqiyi = true;
 
@@ -342,13 +342,13 @@ public class MainGameViewHandler : UIHandler
         return aiqiyi;
     }
     public bool youku = true;
-    public bool GetBool114(int a)
+    public bool CanClaimYouku(int claimed)
     {
-        if (a == 1)
+        if (claimed == 1)
         {
             youku = false;
         }
-        else if (a == 0)
+        else if (claimed == 0)
         {
             youku = true;
 
@@ -356,13 +356,13 @@ public class MainGameViewHandler : UIHandler
         return youku;
     }
     public bool YouTube = true;
-    public bool GetBool115(int a)
+    public bool CanClaimYouTube(int claimed)
     {
-        if (a == 1)
+        if (claimed == 1)
         {
             YouTube = false;
         }
-        else if (a == 0)
+        else if (claimed == 0)
         {
             YouTube = true;
 
@@ -372,8 +372,7 @@ public class MainGameViewHandler : UIHandler
     public void OnClickConversion_Douyin()//抖音填写账号
     {
         AudioController._instance.PlayMusic(5);
-        int nn = PlayerPrefs.GetInt("douyin");
-        GetBool11(nn);
+        CanClaimDouyin(PlayerPrefs.GetInt("douyin"));
         if (douyin == true)
         {
             if (!string.IsNullOrEmpty(View.DouYinPanel.transform.Find("Panel").transform.Find("ScrollView").transform.Find("Viewport").transform.Find("Content").transform.Find("obj_douyin").transform.Find("InputField").GetComponent<InputField>().text))
@@ -394,8 +393,7 @@ public class MainGameViewHandler : UIHandler
     public void OnClickConversion_KuaiShou()//快手填写账号
     {
         AudioController._instance.PlayMusic(5);
-        int nn = PlayerPrefs.GetInt("kuaishou");
-        GetBool11(nn);
+        CanClaimDouyin(PlayerPrefs.GetInt("kuaishou"));
         Debug.Log("kuaishou");
         if (douyin == true)
         {
@@ -422,8 +420,7 @@ public class MainGameViewHandler : UIHandler
     public void OnClickConversion_Tecent()//腾讯填写账号
     {
         AudioController._instance.PlayMusic(5);
-        int nn = PlayerPrefs.GetInt("tecent");
-        GetBool11(nn);
+        CanClaimDouyin(PlayerPrefs.GetInt("tecent"));
         if (douyin == true)
         {
             if (!string.IsNullOrEmpty(View.DouYinPanel.transform.Find("Panel").transform.Find("ScrollView").transform.Find("Viewport").transform.Find("Content").transform.Find("obj_tecent").transform.Find("InputField").GetComponent<InputField>().text))
@@ -445,8 +442,7 @@ public class MainGameViewHandler : UIHandler
     public void OnClickConversion_AiQiYi()//爱奇艺填写账号
     {
         AudioController._instance.PlayMusic(5);
-        int nn = PlayerPrefs.GetInt("aiqiyi");
-        GetBool11(nn);
+        CanClaimDouyin(PlayerPrefs.GetInt("aiqiyi"));
         if (douyin == true)
         {
             if (!string.IsNullOrEmpty(View.DouYinPanel.transform.Find("Panel").transform.Find("ScrollView").transform.Find("Viewport").transform.Find("Content").transform.Find("obj_aiqiyi").transform.Find("InputField").GetComponent<InputField>().text))
@@ -468,8 +464,7 @@ public class MainGameViewHandler : UIHandler
     public void OnClickConversion_YouKu()//优酷填写账号
     {
         AudioController._instance.PlayMusic(5);
-        int nn = PlayerPrefs.GetInt("youku");
-        GetBool11(nn);
+        CanClaimDouyin(PlayerPrefs.GetInt("youku"));
         if (douyin == true)
         {
             if (!string.IsNullOrEmpty(View.DouYinPanel.transform.Find("Panel").transform.Find("ScrollView").transform.Find("Viewport").transform.Find("Content").transform.Find("obj_youku").transform.Find("InputField").GetComponent<InputField>().text))
@@ -491,8 +486,7 @@ public class MainGameViewHandler : UIHandler
     public void OnClickConversion_YouTube()//YouTube填写账号
     {
         AudioController._instance.PlayMusic(5);
-        int nn = PlayerPrefs.GetInt("youtube");
-        GetBool11(nn);
+        CanClaimDouyin(PlayerPrefs.GetInt("youtube"));
         if (douyin == true)
         {
             if (!string.IsNullOrEmpty(View.DouYinPanel.transform.Find("Panel").transform.Find("ScrollView").transform.Find("Viewport").transform.Find("Content").transform.Find("obj_youtube").transform.Find("InputField").GetComponent<InputField>().text))
@@ -512,13 +506,13 @@ public class MainGameViewHandler : UIHandler
 
     }
     public bool video = true;
-    public bool GetBool22(int a)
+    public bool CanClaimVideo(int claimed)
     {
-        if (a == 1)
+        if (claimed == 1)
         {
             video = false;
         }
-        else if (a == 0)
+        else if (claimed == 0)
         {
             video = true;
 
@@ -528,8 +522,7 @@ public class MainGameViewHandler : UIHandler
     public void OnClickConversion_Video()//影视填写账号
     {
         AudioController._instance.PlayMusic(5);
-        int nn = PlayerPrefs.GetInt("video");
-        GetBool22(nn);
+        CanClaimVideo(PlayerPrefs.GetInt("video"));
         if (video == true)
         {
             if (!string.IsNullOrEmpty(View.VideoPanel.transform.Find("Panel").transform.Find("InputField").GetComponent<InputField>().text))
@@ -592,13 +585,13 @@ public class MainGameViewHandler : UIHandler
         AudioController._instance.PlayMusic(5);
         Application.OpenURL("weixin://");
     }
-    public bool GetBool3(int a)
+    public bool CanClaimLegend(int claimed)
     {
-        if (a == 1)
+        if (claimed == 1)
         {
             lengend = false;
         }
-        else if (a == 0)
+        else if (claimed == 0)
         {
             lengend = true;
 
@@ -608,8 +601,7 @@ public class MainGameViewHandler : UIHandler
     public void OnClickConversionLegend()
     {
         AudioController._instance.PlayMusic(5);
-        int mm = PlayerPrefs.GetInt("lengend");
-        GetBool3(mm);
+        CanClaimLegend(PlayerPrefs.GetInt("lengend"));
 
         if (lengend == true)
         {
@@ -734,8 +726,7 @@ public class MainGameViewHandler : UIHandler
         AudioController._instance.PlayMusic(5);
 
 
-        int jj = PlayerPrefs.GetInt("invite");
-        GetBool(jj);
+        CanClaimInvite(PlayerPrefs.GetInt("invite"));
 
         if (invite == true)
         {
@@ -752,13 +743,13 @@ public class MainGameViewHandler : UIHandler
             View.CountDownPanel.SetActive(true);
         }
     }
-    public bool GetBool(int a)
+    public bool CanClaimInvite(int claimed)
     {
-        if (a == 1)
+        if (claimed == 1)
         {
             invite = false;
         }
-        else if (a == 0)
+        else if (claimed == 0)
         {
             invite = true;
 
@@ -888,8 +879,7 @@ public class MainGameViewHandler : UIHandler
     public void OnClickGoEvaluate()
     {
         AudioController._instance.PlayMusic(5);
-        int jj = PlayerPrefs.GetInt("evaluate");
-        GetBool1(jj);
+        CanClaimEvaluate(PlayerPrefs.GetInt("evaluate"));
 
         if (evaluate == true)
         {
@@ -903,13 +893,13 @@ public class MainGameViewHandler : UIHandler
             
         }
     }
-    public bool GetBool1(int a)
+    public bool CanClaimEvaluate(int claimed)
     {
-        if (a == 1)
+        if (claimed == 1)
         {
             evaluate = false;
         }
-        else if (a == 0)
+        else if (claimed == 0)
         {
             evaluate = true;
 
