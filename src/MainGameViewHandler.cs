@@ -1404,7 +1404,7 @@ public class MainGameViewHandler : UIHandler
             MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().View.GoldAllText.transform.DOScale(Vector3.one, 0.2f);
             MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().View.GoldAllText.text = SaveData.Instance.Money.ToString();
         }
-        else if (fromPosition > -1 && fromPosition < 5 && money != Number.Zero)
+        else if (fromPosition > -1 && fromPosition < GameDefines.DEFAULT_BUILDINGS_COUNT && money != Number.Zero)
         {
             GoldController gold = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/UI/GoldItem"), View.GoldContent).GetComponent<GoldController>();
             gold.GoldUpAnim(View.text_MoneyTexts[fromPosition].transform, View.GoldEndPos, fromPosition, new Number());
@@ -1451,7 +1451,7 @@ public class MainGameViewHandler : UIHandler
         }
         else//从位置移动动画
         {
-            GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/UI/GoldItem2"), View.GoldContent).GetComponent<GoldController>().GoldUpAnim(startPos, View.btn_Buildings[index].transform, index + 5, money);
+            GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/UI/GoldItem2"), View.GoldContent).GetComponent<GoldController>().GoldUpAnim(startPos, View.btn_Buildings[index].transform, index + GameDefines.DEFAULT_BUILDINGS_COUNT, money);
         }
 
     }
@@ -1466,11 +1466,11 @@ public class MainGameViewHandler : UIHandler
             {
                 if (SaveData.Instance.Exp >= DataManager.LevelDatas[SaveData.Instance.Level - 1].Exp)
                 {
-                    int ex = (int)(SaveData.Instance.Exp - View.slider_Lv.maxValue);
+                    int leftoverExp = (int)(SaveData.Instance.Exp - View.slider_Lv.maxValue);
                     SaveData.Instance.Level++;
-                    SaveData.Instance.Exp = ex;
+                    SaveData.Instance.Exp = leftoverExp;
 
-                    if (SaveData.Instance.Employees.Count < 15)
+                    if (SaveData.Instance.Employees.Count < GameDefines.MAX_GRID_COUNT)
                     {
                         CreateGrid();
                         ChangeGridConstraintCount(SaveData.Instance.Employees.Count + 1);
@@ -1485,12 +1485,12 @@ public class MainGameViewHandler : UIHandler
         {
             if (SaveData.Instance.Exp >= DataManager.LevelDatas[SaveData.Instance.Level - 1].Exp)
             {
-                int ex = (int)(SaveData.Instance.Exp - View.slider_Lv.maxValue);
+                int leftoverExp = (int)(SaveData.Instance.Exp - View.slider_Lv.maxValue);
                
                 SaveData.Instance.Level++;
-                SaveData.Instance.Exp = ex;
+                SaveData.Instance.Exp = leftoverExp;
 
-                if (SaveData.Instance.Employees.Count < 15)
+                if (SaveData.Instance.Employees.Count < GameDefines.MAX_GRID_COUNT)
                 {
                     CreateGrid();
                     ChangeGridConstraintCount(SaveData.Instance.Employees.Count + 1);
@@ -1498,8 +1498,8 @@ public class MainGameViewHandler : UIHandler
             }
         }
 
-        View.slider_Lv.maxValue = (float)DataManager.LevelDatas[SaveData.Instance.Level - 1].Exp;
-        View.slider_Lv.value = (float)SaveData.Instance.Exp;
+        View.slider_Lv.maxValue = DataManager.LevelDatas[SaveData.Instance.Level - 1].Exp;
+        View.slider_Lv.value = SaveData.Instance.Exp;
         View.Text_Lv.text = (SaveData.Instance.Level).ToString();
 
         if (SaveData.Instance.Level >= 5)
@@ -1673,7 +1673,7 @@ public class MainGameViewHandler : UIHandler
     /// <param name="data"></param>
     public void BuyEmployee(EmployeeData data)
     {
-        float pricearmis = 1;
+        float priceRate = 1;
         Number price = PurchasePrice(data);
         if (SaveData.Instance.Money < price)
         {
@@ -1696,8 +1696,8 @@ public class MainGameViewHandler : UIHandler
                     //如果没有就默认1
                     SaveData.Instance.catPurchasePrice[data.Level] = 1f + SaveData.Instance.purchasePriceIncrement;
                 }
-                pricearmis = SaveData.Instance.catPurchasePrice[data.Level];//每种猫的花费
-                Debug.Log(pricearmis);
+                priceRate = SaveData.Instance.catPurchasePrice[data.Level];//每种猫的花费
+                Debug.Log(priceRate);
                 Debug.LogWarning(data.Price);
 
 
