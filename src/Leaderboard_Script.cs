@@ -67,16 +67,16 @@ public class InformtionScript : MonoBehaviour
     /// <summary>
     /// 设置文字
     /// </summary>
-    /// <param name="_str1">名称</param>
-    /// <param name="_str2">积分</param>
-    public void Set_IntegralData(string _str1, string _str2)
+    /// <param name="_name">名称</param>
+    /// <param name="_integral">积分</param>
+    public void Set_IntegralData(string _name, string _integral)
     {
-        text_Name.text = _str1;
-        text_integral.text = _str2;
+        text_Name.text = _name;
+        text_integral.text = _integral;
         // float.Parse throws on non-numeric text; the spawner always passes an integer converted
         // to a string, such as 45210.
-        ThisGold = float.Parse(_str2);
-        ThisName = _str1;
+        ThisGold = float.Parse(_integral);
+        ThisName = _name;
     }
 
     /// <summary>
@@ -121,23 +121,23 @@ public class InformtionScript : MonoBehaviour
     /// <summary>
     /// 获得资产的文本动画
     /// </summary>
-    /// <param name="_movepos"></param>
+    /// <param name="_victoryText"></param>
     /// <returns></returns>
-    private IEnumerator VictoryText_Move(Transform _movepos)
+    private IEnumerator VictoryText_Move(Transform _victoryText)
     {
         // After Destroy the Transform compares equal to null once Unity has removed the object, so
         // a later pass takes the else branch and ends the loop.
         while (true)
         {
-            if (_movepos != null)
+            if (_victoryText != null)
             {
                 yield return new WaitForSeconds(AnimLenth.length);
-                Destroy(_movepos.gameObject);
+                Destroy(_victoryText.gameObject);
                 yield return 0;
             }
             else
             {
-                StopCoroutine(VictoryText_Move(_movepos));
+                StopCoroutine(VictoryText_Move(_victoryText));
                 yield break;
             }
         }
@@ -147,8 +147,8 @@ public class InformtionScript : MonoBehaviour
 
 public class Leaderboard_Script : MonoBehaviour
 {
-    private string RandomNameList = "Random_Name_";
-    private string RandomNamrGold = "Random_Gold_";
+    private string RandomNameKey = "Random_Name_";
+    private string RandomGoldKey = "Random_Gold_";
     public GameObject GenerateObj;
     public Transform GeneratePos;
     public Dictionary<string, float> RandomName_Gold=new Dictionary<string, float>();
@@ -224,12 +224,12 @@ public class Leaderboard_Script : MonoBehaviour
     /// <summary>
     /// 根据字典的值Key值
     /// </summary>
-    /// <param name="_temp">value</param>
+    /// <param name="_value">value</param>
     /// <returns></returns>
-    public string Getkeys(float _temp){
+    public string Getkeys(float _value){
         foreach (var item in RandomName_Gold)
         {
-            if (item.Value.Equals(_temp))
+            if (item.Value.Equals(_value))
             {
                 return item.Key;
             }
@@ -240,10 +240,10 @@ public class Leaderboard_Script : MonoBehaviour
     /// <summary>
     /// Same reverse lookup over the name-to-flag dictionary.
     /// </summary>
-    public string Getkeys(Sprite _temp){
+    public string Getkeys(Sprite _sprite){
         foreach (var item in Name_National_flagNumber)
         {
-            if (item.Value.Equals(_temp))
+            if (item.Value.Equals(_sprite))
             {
                 return item.Key;
             }
@@ -262,20 +262,20 @@ public class Leaderboard_Script : MonoBehaviour
         // flag index is drawn and stored.
         RandomName_Gold.Add("我",1000.0f);
         PlayerInformtion.Set_IntegralData("我","1000");
-        if (PlayerPrefs.GetString(RandomNameList + 0) != "")
+        if (PlayerPrefs.GetString(RandomNameKey + 0) != "")
         {
             for (int i = 0; i < 40; i++)
             {
                 // Dictionary.Add throws on a repeated key, so this restore relies on the saved
                 // names being distinct, which the generating loop below ensures.
-                Name_National_flagNumber.Add(PlayerPrefs.GetString(RandomNameList+i), national_flag[PlayerPrefs.GetInt("National_SpriteIndex_"+i)]);
+                Name_National_flagNumber.Add(PlayerPrefs.GetString(RandomNameKey+i), national_flag[PlayerPrefs.GetInt("National_SpriteIndex_"+i)]);
             }
             for (int i = 0; i < 40; i++)
             {
-                if (!RandomName_Gold.ContainsKey(PlayerPrefs.GetString(RandomNameList + i))
-                    && PlayerPrefs.GetInt(RandomNamrGold + i) > 0)
+                if (!RandomName_Gold.ContainsKey(PlayerPrefs.GetString(RandomNameKey + i))
+                    && PlayerPrefs.GetInt(RandomGoldKey + i) > 0)
                 {
-                    RandomName_Gold.Add(PlayerPrefs.GetString(RandomNameList + i), PlayerPrefs.GetInt(RandomNamrGold + i));
+                    RandomName_Gold.Add(PlayerPrefs.GetString(RandomNameKey + i), PlayerPrefs.GetInt(RandomGoldKey + i));
                 }
             }
         }
@@ -311,8 +311,8 @@ public class Leaderboard_Script : MonoBehaviour
                     {
                         Name_National_flagNumber.Add(_RandomString, national_flag[PlayerPrefs.GetInt("National_flagCount_" + i)]);
                         RandomName_Gold.Add(_RandomString, _GoldNumber);
-                        PlayerPrefs.SetString(RandomNameList + i, _RandomString);
-                        PlayerPrefs.SetInt(RandomNamrGold + i, _GoldNumber);
+                        PlayerPrefs.SetString(RandomNameKey + i, _RandomString);
+                        PlayerPrefs.SetInt(RandomGoldKey + i, _GoldNumber);
 
                         PlayerPrefs.SetString("National_Name_" + i, _RandomString);
                         // The flag index is copied to National_SpriteIndex_, the key the restore
@@ -439,25 +439,25 @@ public class Leaderboard_Script : MonoBehaviour
     /// <summary>
     /// 生成
     /// </summary>
-    /// <param name="_str1"></param>
-    /// <param name="_str2"></param>
-    private void GenerateLeaderboard(string _str1, string _str2,Sprite sprite)
+    /// <param name="_name"></param>
+    /// <param name="_integral"></param>
+    private void GenerateLeaderboard(string _name, string _integral,Sprite sprite)
     {
         // Rows are created in call order under GeneratePos, so calling this in sorted order makes
         // the child order match the ranking.
-        var _gObject = Instantiate(GenerateObj, GeneratePos).GetComponent<InformtionScript>();
-        _gObject.Set_IntegralData(_str1, _str2);
-        _gObject.gameObject.SetActive(true);
+        var _row = Instantiate(GenerateObj, GeneratePos).GetComponent<InformtionScript>();
+        _row.Set_IntegralData(_name, _integral);
+        _row.gameObject.SetActive(true);
 
-        if (_str1 != "我")
+        if (_name != "我")
         {
-            _gObject.Sprites.sprite = sprite;
+            _row.Sprites.sprite = sprite;
         }
         else
         {
             // The player's row hides its flag by making the image fully transparent instead of
             // assigning a sprite.
-            _gObject.Sprites.color = new Color(0, 0, 0, 0);
+            _row.Sprites.color = new Color(0, 0, 0, 0);
         };
     }
 
