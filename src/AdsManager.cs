@@ -46,31 +46,31 @@ public class AdsManager
         Advertisement.SetIsAgeRestrictedUser(Wind.Advertisements.AgeRestrictedStatus.WindAgeRestrictedStatusYES);
         Advertisement.init(m_CurrentAds.AppId, m_CurrentAds.AppKey, true);
         InitReward();
-        InitIntersititialdict();
+        InitIntersititial();
     }
 
-    public void ShowAD(String m_sceneIndex = null, Action action = null)
+    public void ShowAD(String sceneIndex = null, Action action = null)
     {
         PlayReward(action);
     }
 
-    public void ShowAD(int m_sceneIndex = (int)enumType.喜欢看广告的, Action action = null)
+    public void ShowAD(int sceneIndex = (int)enumType.喜欢看广告的, Action action = null)
     {
         PlayReward(action);
     }
-    public void ShowIntersititialAd(int m_sceneIndex = (int)enumType.喜欢看广告的, Action action = null)
+    public void ShowIntersititialAd(int sceneIndex = (int)enumType.喜欢看广告的, Action action = null)
     {
-        PlayIntersititialdict(action);
+        PlayIntersititial(action);
     }
-    public void ShowIntersititialAd(String m_sceneIndex = null, Action action = null)
+    public void ShowIntersititialAd(String sceneIndex = null, Action action = null)
     {
-        PlayIntersititialdict(action);
+        PlayIntersititial(action);
     }
 
     /// <summary>
     /// 显示广告
     /// </summary>
-    public void ShowADS(string str, int m_sceneIndex = (int)enumType.喜欢看广告的, Action action = null)
+    public void ShowADS(string str, int sceneIndex = (int)enumType.喜欢看广告的, Action action = null)
     {
         PlayReward(action);
     }
@@ -81,13 +81,13 @@ public class AdsManager
     void LoadAdsData()
     {
         TextAsset textAsset = Resources.Load<TextAsset>("Data/Ads");
-        string[] ItemStr = textAsset.text.Split(new string[] { "#" }, StringSplitOptions.RemoveEmptyEntries);
+        string[] rowTexts = textAsset.text.Split(new string[] { "#" }, StringSplitOptions.RemoveEmptyEntries);
         List<string[]> result = new List<string[]>();
-        if (ItemStr.Length > 0)
+        if (rowTexts.Length > 0)
         {
-            for (int i = 0; i < ItemStr.Length; i++)
+            for (int i = 0; i < rowTexts.Length; i++)
             {
-                result.Add(ItemStr[i].Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries));
+                result.Add(rowTexts[i].Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries));
             }
 
         }
@@ -98,71 +98,71 @@ public class AdsManager
     /// <summary>
     /// 解析广告数据
     /// </summary>
-    /// <param name="lis"></param>
+    /// <param name="rows"></param>
     /// <returns></returns>
-    List<AdsData> Analysis(List<string[]> lis)
+    List<AdsData> Analysis(List<string[]> rows)
     {
         List<AdsData> datas = new List<AdsData>();
-        for (int i = 1; i < lis.Count; i++)
+        for (int i = 1; i < rows.Count; i++)
         {
-            AdsData m_Data = new AdsData();
-            m_Data.ID = int.Parse(lis[i][0]);
-            m_Data.Type = (PlatformType)Enum.Parse(typeof(PlatformType), lis[i][1]);
-            m_Data.AppId = lis[i][2];
-            m_Data.AppKey = lis[i][3];
-            int lismax = 4;
-            int tempMax = 4;
-            int tempValueCount = 0;
+            AdsData data = new AdsData();
+            data.ID = int.Parse(rows[i][0]);
+            data.Type = (PlatformType)Enum.Parse(typeof(PlatformType), rows[i][1]);
+            data.AppId = rows[i][2];
+            data.AppKey = rows[i][3];
+            int column = 4;
+            int firstColumn = 4;
+            int idCount = 0;
 
 
             #region 视频广告
-            while (Regex.IsMatch(lis[0][lismax], lis[0][tempMax]))
+            while (Regex.IsMatch(rows[0][column], rows[0][firstColumn]))
             {
-                tempValueCount++;
-                lismax++;
+                idCount++;
+                column++;
             }
-            string[] tempStrList = new string[tempValueCount];
-            for (int k = 0; k < tempStrList.Length; k++)
+            string[] rewardVideoAdIds = new string[idCount];
+            for (int k = 0; k < rewardVideoAdIds.Length; k++)
             {
-                tempStrList[k] = lis[i][tempMax + k];
+                rewardVideoAdIds[k] = rows[i][firstColumn + k];
             }
-            m_Data.RewardVideoAdId.AddRange(tempStrList);
+            data.RewardVideoAdId.AddRange(rewardVideoAdIds);
             #endregion
 
             #region 插屏
-            tempMax = 4 + m_Data.RewardVideoAdId.Count;
-            lismax = 4 + m_Data.RewardVideoAdId.Count;
-            tempValueCount = 0;
-            while (Regex.IsMatch(lis[0][lismax], lis[0][tempMax]))
+            firstColumn = 4 + data.RewardVideoAdId.Count;
+            column = 4 + data.RewardVideoAdId.Count;
+            idCount = 0;
+            while (Regex.IsMatch(rows[0][column], rows[0][firstColumn]))
             {
-                tempValueCount++;
-                lismax++;
+                idCount++;
+                column++;
             }
-            string[] tempStrList2 = new string[tempValueCount];
-            for (int k = 0; k < tempStrList2.Length; k++)
+            string[] intersititialAdIds = new string[idCount];
+            for (int k = 0; k < intersititialAdIds.Length; k++)
             {
-                tempStrList2[k] = lis[i][tempMax + k];
+                intersititialAdIds[k] = rows[i][firstColumn + k];
             }
-            m_Data.IntersititialAdId.AddRange(tempStrList2);
+            data.IntersititialAdId.AddRange(intersititialAdIds);
             #endregion
 
             #region 原生
-            tempMax = 4 + m_Data.RewardVideoAdId.Count + m_Data.IntersititialAdId.Count;
-            lismax = 4 + m_Data.RewardVideoAdId.Count + m_Data.IntersititialAdId.Count;
-            tempValueCount = 0;
-            while (lismax < lis[0].Length && Regex.IsMatch(lis[0][lismax], lis[0][tempMax]))
+            firstColumn = 4 + data.RewardVideoAdId.Count + data.IntersititialAdId.Count;
+            column = 4 + data.RewardVideoAdId.Count + data.IntersititialAdId.Count;
+            idCount = 0;
+            while (column < rows[0].Length && Regex.IsMatch(rows[0][column], rows[0][firstColumn]))
             {
-                tempValueCount++;
-                lismax++;
+                idCount++;
+                column++;
             }
-            string[] tempStrList3 = new string[tempValueCount];
-            for (int k = 0; k < tempStrList3.Length; k++)
+            string[] nativeAdIds = new string[idCount];
+            for (int k = 0; k < nativeAdIds.Length; k++)
             {
-                tempStrList3[k] = lis[i][tempMax + k];
+                nativeAdIds[k] = rows[i][firstColumn + k];
             }
-            m_Data.NativeAdId.AddRange(tempStrList3);
+            data.NativeAdId.AddRange(nativeAdIds);
             #endregion
-            datas.Add(m_Data);
+            datas.Add(data);
         }
         return datas;
     }
@@ -195,7 +195,7 @@ public class AdsManager
             RewardFinishAction = callBack;
         }
 
-        playRewardAction(m_CurrentID);
+        playRewardAction(m_CurrentRewardIndex);
     }
     /// <summary>
     /// 释放
@@ -250,7 +250,7 @@ public class AdsManager
         }
     }
 
-    int m_CurrentID;
+    int m_CurrentRewardIndex;
     void loadRewardAction(string id)
     {
         Request request = new Request()
@@ -270,20 +270,20 @@ public class AdsManager
         {
             for (int i = 0; i < m_RewarList.Count; i++)
             {
-                if (m_CurrentID >= m_RewarList.Count)
-                    m_CurrentID = 0;
-                RewardVideoAd rewardVideoAd = m_RewarList[m_CurrentID];
+                if (m_CurrentRewardIndex >= m_RewarList.Count)
+                    m_CurrentRewardIndex = 0;
+                RewardVideoAd rewardVideoAd = m_RewarList[m_CurrentRewardIndex];
                 Debug.Log("ready: " + rewardVideoAd.Ready());
                 if (rewardVideoAd.Ready())
                 {
                     rewardVideoAd.ShowRewardVideoAd();
-                    Instance.m_CurrentID += 1;
+                    Instance.m_CurrentRewardIndex += 1;
                     break;
                 }
                 else
                 {
                     rewardVideoAd.LoadRewardVideoAd();
-                    Instance.m_CurrentID += 1;
+                    Instance.m_CurrentRewardIndex += 1;
                 }
             }
         }
@@ -291,11 +291,11 @@ public class AdsManager
 
     void RefreshReward()
     {
-        if (m_CurrentID - 1 < m_RewarList.Count)
+        if (m_CurrentRewardIndex - 1 < m_RewarList.Count)
         {
-            if (m_CurrentID > 0)
+            if (m_CurrentRewardIndex > 0)
             {
-                m_RewarList[m_CurrentID - 1].LoadRewardVideoAd();
+                m_RewarList[m_CurrentRewardIndex - 1].LoadRewardVideoAd();
             }
         }
     }
@@ -306,16 +306,16 @@ public class AdsManager
     /// <summary>
     /// 初始化插屏
     /// </summary>
-    public void InitIntersititialdict()
+    public void InitIntersititial()
     {
         if (m_CurrentAds == null || m_CurrentAds.IntersititialAdId.Count == 0) return;
         for (int i = 0; i < 8; i++)
         {
-            loadIntersititialdictAction(m_CurrentAds.IntersititialAdId[Random.Range(0, m_CurrentAds.IntersititialAdId.Count)]);
+            loadIntersititialAction(m_CurrentAds.IntersititialAdId[Random.Range(0, m_CurrentAds.IntersititialAdId.Count)]);
         }
     }
 
-    public void PlayIntersititialdict(Action callBack = null)
+    public void PlayIntersititial(Action callBack = null)
     {
         if (m_CurrentAds == null || m_CurrentAds.IntersititialAdId.Count == 0)
         {
@@ -327,13 +327,13 @@ public class AdsManager
             IntersititialFinishAction = callBack;
         }
         Debug.Log(m_CurrentAds);
-        playIntersititialdictAction(m_CurrentIntersititialAdId);
-        m_CurrentIntersititialAdId += 1;
+        playIntersititialAction(m_CurrentIntersititialIndex);
+        m_CurrentIntersititialIndex += 1;
     }
     /// <summary>
     /// 释放
     /// </summary>
-    public void DisposeIntersititialdict()
+    public void DisposeIntersititial()
     {
         if (m_CurrentAds == null || m_CurrentAds.IntersititialAdId.Count == 0) return;
         if (m_Intersititialdict == null || m_Intersititialdict.Count == 0)
@@ -364,7 +364,7 @@ public class AdsManager
             }
             Instance.IntersititialFinishAction = null;
             Instance.IsIntersFinish = true;
-            Instance.RefreshIntersititialdict();
+            Instance.RefreshIntersititial();
         }
         public void OnAdShow(IntersititialAd ad)
         {
@@ -386,14 +386,14 @@ public class AdsManager
         }
         public void OnVideoError(IntersititialAd ad, Error error)
         {
-            Instance.m_CurrentIntersititialAdId += 1;
+            Instance.m_CurrentIntersititialIndex += 1;
         }
     }
     bool IsIntersFinish = true;
     Dictionary<string, IntersititialAd> m_Intersititialdict = new Dictionary<string, IntersititialAd>();
     List<IntersititialAd> m_IntersititialList = new List<IntersititialAd>();
-    int m_CurrentIntersititialAdId;
-    void loadIntersititialdictAction(string id)
+    int m_CurrentIntersititialIndex;
+    void loadIntersititialAction(string id)
     {
         Request request = new Request()
         {
@@ -405,15 +405,15 @@ public class AdsManager
         intersititialAd.LoadIntersititialAd();
         m_IntersititialList.Add(intersititialAd);
     }
-    void playIntersititialdictAction(int id)
+    void playIntersititialAction(int id)
     {
         if (m_IntersititialList.Count > 0)
         {
             for (int i = 0; i < m_IntersititialList.Count; i++)
             {
-                if (m_CurrentIntersititialAdId >= m_IntersititialList.Count)
-                    m_CurrentIntersititialAdId = 0;
-                IntersititialAd intersititialAd = m_IntersititialList[m_CurrentIntersititialAdId];
+                if (m_CurrentIntersititialIndex >= m_IntersititialList.Count)
+                    m_CurrentIntersititialIndex = 0;
+                IntersititialAd intersititialAd = m_IntersititialList[m_CurrentIntersititialIndex];
                 Debug.Log("ready: " + intersititialAd.Ready());
                 if (intersititialAd.Ready())
                 {
@@ -423,18 +423,18 @@ public class AdsManager
                 else
                 {
                     intersititialAd.LoadIntersititialAd();
-                    Instance.m_CurrentIntersititialAdId += 1;
+                    Instance.m_CurrentIntersititialIndex += 1;
                 }
             }
         }
     }
-    void RefreshIntersititialdict()
+    void RefreshIntersititial()
     {
-        if (m_CurrentIntersititialAdId - 1 < m_IntersititialList.Count)
+        if (m_CurrentIntersititialIndex - 1 < m_IntersititialList.Count)
         {
-            if (m_CurrentIntersititialAdId > 0)
+            if (m_CurrentIntersititialIndex > 0)
             {
-                m_IntersititialList[m_CurrentIntersititialAdId - 1].LoadIntersititialAd();
+                m_IntersititialList[m_CurrentIntersititialIndex - 1].LoadIntersititialAd();
             }
         }
     }

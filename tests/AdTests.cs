@@ -93,12 +93,12 @@ public class AdTests
         Assert.Equal(2, done);
 
         // The stand-in's placement "skip": shown, skipped, closed.
-        FreshAds(new AdsData { IntersititialAdId = { "skip" } }).InitIntersititialdict();
+        FreshAds(new AdsData { IntersititialAdId = { "skip" } }).InitIntersititial();
         AdsManager.Instance.ShowIntersititialAd(1, () => done++);
         FreshAds(null).m_CurrentAds = null;
-        AdsManager.Instance.InitIntersititialdict();
+        AdsManager.Instance.InitIntersititial();
         AdsManager.Instance.ShowIntersititialAd(1, () => done++);
-        FreshAds(new AdsData()).InitIntersititialdict();
+        FreshAds(new AdsData()).InitIntersititial();
         AdsManager.Instance.ShowIntersititialAd(1, () => done++);
         Assert.Equal(2, done);
     }
