@@ -16,8 +16,7 @@ namespace Wind.Advertisements
         /// <returns></returns>
         public static INativeAdClient BuildNativeAdClient(Request request)
         {
-            INativeAdClient adClient = new NativeAdClient(request);
-            return adClient;
+            return new NativeAdClient(request);
         }
     }
 }

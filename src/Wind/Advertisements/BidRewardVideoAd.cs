@@ -67,13 +67,13 @@ namespace Wind.Advertisements
 
 
             AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-            AndroidJavaObject options = new AndroidJavaObject("com.sigmob.windad.rewardedVideo.WindRewardAdRequest", request.PlacementId, request.UserId, request.JavaOptions());
+            AndroidJavaObject windRequest = new AndroidJavaObject("com.sigmob.windad.rewardedVideo.WindRewardAdRequest", request.PlacementId, request.UserId, request.JavaOptions());
 
             // The Java ad is built only once, with the activity and request of the first load;
             // later loads just swap in a new proxy and pass the new bid token.
             if (windRewardedVideoAd == null)
             {
-                windRewardedVideoAd = new AndroidJavaObject("com.sigmob.windad.bidding.WindBiddingRewardedAd", currentActivity, options);
+                windRewardedVideoAd = new AndroidJavaObject("com.sigmob.windad.bidding.WindBiddingRewardedAd", currentActivity, windRequest);
             }
             windRewardedVideoAd.Call("setWindRewardedVideoAdListener", _rewardAdInteractionListener);
             // The returned bool is ignored; the load result arrives later through
