@@ -26,7 +26,7 @@ public class Grid : MonoBehaviour, IPointerDownHandler, IDragHandler, IDropHandl
 
     GameObject EmployeeFullCharacter1;
     GameObject EmployeeFullCharacter2;
-    Image img;
+    Image catImage;
     private UIMainGameView view;
     public Image img_GiftBox;
     public Image img_light1;
@@ -49,7 +49,7 @@ public class Grid : MonoBehaviour, IPointerDownHandler, IDragHandler, IDropHandl
         Min = transform.Find("Working/Min").gameObject;
         EmployeeFullCharacter1 = transform.Find("EmployeeFullCharacter1").gameObject;
         EmployeeFullCharacter2 = transform.Find("EmployeeFullCharacter2").gameObject;
-        img = transform.Find("Cat").GetComponent<Image>();
+        catImage = transform.Find("Cat").GetComponent<Image>();
 
         catSpeakingBubble = transform.GetChild(0).gameObject;
         catSpeakingTextbox = catSpeakingBubble.transform.GetChild(0).GetComponent<Text>();
@@ -78,7 +78,7 @@ public class Grid : MonoBehaviour, IPointerDownHandler, IDragHandler, IDropHandl
                     lv = 2;
                     EmployeeFullCharacter1.transform.GetChild(0).GetComponent<Image>().sprite= Resources.Load<Sprite>("Sprites/fullcharacter/full0" + (lv - 1));
             }
-            else if (lv <= 124 && lv > 10)
+            else if (lv <= GameDefines.DEFAULT_MAXLV && lv > 10)
             {
                     EmployeeFullCharacter1.transform.GetChild(0).GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + (lv - 1));
 
@@ -90,7 +90,7 @@ public class Grid : MonoBehaviour, IPointerDownHandler, IDragHandler, IDropHandl
                     lv = 2;
                     EmployeeFullCharacter2.transform.GetChild(0).GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + (lv - 1));
             }
-            else if (lv <= 124 && lv > 10)
+            else if (lv <= GameDefines.DEFAULT_MAXLV && lv > 10)
             {
                     EmployeeFullCharacter2.transform.GetChild(0).GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + (lv - 1));
                 }
@@ -115,20 +115,20 @@ public class Grid : MonoBehaviour, IPointerDownHandler, IDragHandler, IDropHandl
             {
                 if (lv <= 9 && lv > 0)
                 {
-                    img.GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + lv);
+                    catImage.GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + lv);
                 }
-                else if (124 >= lv && lv > 9)
+                else if (GameDefines.DEFAULT_MAXLV >= lv && lv > 9)
                 {
-                    img.GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + lv);
+                    catImage.GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + lv);
                     Debug.Log(lv);
                 }
 
-                img.gameObject.SetActive(state);
+                catImage.gameObject.SetActive(state);
 
             }
             if (!state)
             {
-                img.gameObject.SetActive(state);
+                catImage.gameObject.SetActive(state);
             }
         }
 
@@ -136,14 +136,14 @@ public class Grid : MonoBehaviour, IPointerDownHandler, IDragHandler, IDropHandl
         {
             if (TempLv <= 9 && TempLv > 0)
             {
-                img.GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + TempLv);
+                catImage.GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + TempLv);
             }
-            else if (124 >= TempLv && TempLv > 9)
+            else if (GameDefines.DEFAULT_MAXLV >= TempLv && TempLv > 9)
             {
-                img.GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + TempLv);
+                catImage.GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + TempLv);
             }
 
-            img.gameObject.SetActive(true);
+            catImage.gameObject.SetActive(true);
         }
         private void ShowComposeAni()
         {
@@ -264,7 +264,7 @@ public class Grid : MonoBehaviour, IPointerDownHandler, IDragHandler, IDropHandl
                 Min.gameObject.transform.Rotate(new Vector3(0, 0, -Time.deltaTime * 360));
             }
 
-            if (Container.IsWorking && GameTime >= 1)
+            if (Container.IsWorking && GameTime >= GameDefines.DEFAULT_GOLD_TIME)
             {
                 Min.gameObject.transform.rotation = new Quaternion(0, 0, 0, 0);
                 Working.transform.DOScale(1.2f, .2f).OnComplete(() =>
@@ -273,13 +273,13 @@ public class Grid : MonoBehaviour, IPointerDownHandler, IDragHandler, IDropHandl
                 });
                 GameTime = 0;
 
-                Number cur = Container.EpyData.Reward;
+                Number reward = Container.EpyData.Reward;
                 if (SaveData.Instance.GetBuffList[0])
                 {
-                    cur += Container.EpyData.Reward * 0.1f;
+                    reward += Container.EpyData.Reward * 0.1f;
                 }
 
-                MonoSingleton<UIManager>.Instance.GetHandler<MainGameViewHandler>().UpdateMoneyCollection(cur, Container.BuildingIndex, Min.transform);
+                MonoSingleton<UIManager>.Instance.GetHandler<MainGameViewHandler>().UpdateMoneyCollection(reward, Container.BuildingIndex, Min.transform);
             }
         }
 
@@ -306,7 +306,7 @@ public class Grid : MonoBehaviour, IPointerDownHandler, IDragHandler, IDropHandl
                 {
                     tarImg.sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + lv);
                 }
-                else if (lv <= 124 && lv > 9)
+                else if (lv <= GameDefines.DEFAULT_MAXLV && lv > 9)
                 {
                     tarImg.sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + lv);
                 }
@@ -360,7 +360,7 @@ public class Grid : MonoBehaviour, IPointerDownHandler, IDragHandler, IDropHandl
                 return;
             if (Container.HasData && Container.EpyData.Level == target.Container.EpyData.Level)
             {
-                if (Container.EpyData.Level < 124)
+                if (Container.EpyData.Level < GameDefines.DEFAULT_MAXLV)
                 {
 
                     Container.SetData(SaveData.Instance.EmployeeDatas[Container.EpyData.Level]);
@@ -373,8 +373,8 @@ public class Grid : MonoBehaviour, IPointerDownHandler, IDragHandler, IDropHandl
                     ShowArmature(true, Container.EpyData.Level, true);
 
                     target.InitState();
-                    int num = DataManager.LevelDatas[SaveData.Instance.Level - 1].Increase * Container.EpyData.Level;
-                    MonoSingleton<UIManager>.Instance.GetHandler<MainGameViewHandler>().UpdateLevel(num);
+                    int exp = DataManager.LevelDatas[SaveData.Instance.Level - 1].Increase * Container.EpyData.Level;
+                    MonoSingleton<UIManager>.Instance.GetHandler<MainGameViewHandler>().UpdateLevel(exp);
 
                     if (Container.EpyData.Level > SaveData.Instance.MaxEmployeeLevel)
                     {
@@ -461,7 +461,7 @@ public class Grid : MonoBehaviour, IPointerDownHandler, IDragHandler, IDropHandl
             {
                 InitState();
 
-                int removeIndex = SaveData.Instance.Buildings[Container.BuildingIndex].employeeInBuildingList.FindIndex(item => (object)item == (object)Container.EpyData);
+                int removeIndex = SaveData.Instance.Buildings[Container.BuildingIndex].employeeInBuildingList.FindIndex(item => item == Container.EpyData);
 
                 SaveData.Instance.Buildings[Container.BuildingIndex].employeeInBuildingList.Remove(Container.EpyData);
                 SaveData.Instance.Buildings[Container.BuildingIndex].indexList.RemoveAt(removeIndex);
@@ -478,7 +478,7 @@ public class Grid : MonoBehaviour, IPointerDownHandler, IDragHandler, IDropHandl
 
                 Container.BuildingIndex = -1;
 
-                for (int i = 0; i < 5; i++)
+                for (int i = 0; i < GameDefines.DEFAULT_BUILDINGS_COUNT; i++)
                 {
                     for (int j = 0; j < MonoSingleton<UIManager>.Instance.GetHandler<MainGameViewHandler>().View.btn_Buildings[i].transform.childCount; j++)
                     {
@@ -512,7 +512,7 @@ public class Grid : MonoBehaviour, IPointerDownHandler, IDragHandler, IDropHandl
         }
         public void SetCarColor(Color col)
         {
-            img.color = col;
+            catImage.color = col;
         }
 
 }
