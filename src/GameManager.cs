@@ -155,9 +155,9 @@ public class GameManager :
         MonoSingleton<UIManager>.Instance.GetHandler<MainGameViewHandler>().UpdateBuildings();
         MonoSingleton<UIManager>.Instance.GetHandler<MapViewHandler>().UpdateBuildings();
         View.txt_ad.text = PlayerPrefs.GetString("ad");
-        int c;
-        int.TryParse(View.txt_ad.text, out c);
-        i += c;
+        int adCount;
+        int.TryParse(View.txt_ad.text, out adCount);
+        i += adCount;
         Translate.Instance.translate(SaveData.Instance.Language);
 
     }
@@ -316,7 +316,7 @@ public class GameManager :
         {
             touristTime += Time.deltaTime;
         }
-        if (touristTime >= 120)
+        if (touristTime >= GameDefines.DEFAULT_TOURISTTIME)
         {
             touristTime = 0;
             MonoSingleton<UIManager>.Instance.ShowUI("TouristView");
