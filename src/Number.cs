@@ -62,9 +62,9 @@ public struct Number : IComparable
 
             for (int i = 1; i <= (int)units + 1; i++)
             {
-                int x = length - i * 3 < 0 ? 0 : length - i * 3;
-                int length1 = length - i * 3 < 0 ? length % 3 : 3;
-                string snum = num.Substring(x, length1);
+                int start = length - i * 3 < 0 ? 0 : length - i * 3;
+                int groupLength = length - i * 3 < 0 ? length % 3 : 3;
+                string snum = num.Substring(start, groupLength);
                 numbers.Add(ushort.Parse(snum));
             }
         }
@@ -96,7 +96,7 @@ public struct Number : IComparable
             string str = (this[units].ToString());
             if ((int)units != 0)
             {
-                str = this[(NumberUnits)((int)units - 1)] != 0 ? str + "." + (this[((NumberUnits)((int)units - 1))] / 1000f).ToString().Replace("0.", "").TrimEnd(('0')) : str;
+                str = this[units - 1] != 0 ? str + "." + (this[units - 1] / 1000f).ToString().Replace("0.", "").TrimEnd(('0')) : str;
             }
             str += units.ToString();
             return str.Replace("N", "");
@@ -122,11 +122,11 @@ public struct Number : IComparable
 
     public static bool operator >= (Number a, Number b)
     {
-        if ((int)a.units < (int)(b.units))
+        if (a.units < b.units)
         {
             return false;
         }
-        else if ((int)a.units > (int)(b.units))
+        else if (a.units > b.units)
         {
             return true;
         }
@@ -150,11 +150,11 @@ public struct Number : IComparable
 
     public static bool operator <= (Number a, Number b)
     {
-        if ((int)a.units > (int)(b.units))
+        if (a.units > b.units)
         {
             return false;
         }
-        else if ((int)a.units < (int)(b.units))
+        else if (a.units < b.units)
         {
             return true;
         }
@@ -178,11 +178,11 @@ public struct Number : IComparable
 
     public static bool operator > (Number a, Number b)
     {
-        if ((int)a.units < (int)(b.units))
+        if (a.units < b.units)
         {
             return false;
         }
-        else if ((int)a.units > (int)(b.units))
+        else if (a.units > b.units)
         {
             return true;
         }
@@ -206,11 +206,11 @@ public struct Number : IComparable
 
     public static bool operator < (Number a, Number b)
     {
-        if ((int)a.units > (int)(b.units))
+        if (a.units > b.units)
         {
             return false;
         }
-        else if ((int)a.units < (int)(b.units))
+        else if (a.units < b.units)
         {
             return true;
         }
@@ -269,19 +269,19 @@ public struct Number : IComparable
         Number c = new Number();
         int maxUnits = 0;
         int i = 0;
-        ushort max = 0;
+        ushort carry = 0;
         maxUnits = (int)a.units >= (int)b.units ? (int)a.units : (int)b.units;
         for (; i <= maxUnits; ++i)
         {
-            int snum = (int)a.units < i ? 0 : a[(NumberUnits)i];
-            ushort bnum = (int)b.units >= i ? b[(NumberUnits)i] : (ushort)0;
-            ushort num = (ushort)(snum + bnum + max);
+            int aNum = (int)a.units < i ? 0 : a[(NumberUnits)i];
+            ushort bNum = (int)b.units >= i ? b[(NumberUnits)i] : (ushort)0;
+            ushort num = (ushort)(aNum + bNum + carry);
             c.AddUnits((ushort)(num % 1000));
-            max = (ushort)(num / 1000);
+            carry = (ushort)(num / 1000);
         }
-        if (max != 0)
+        if (carry != 0)
         {
-            c.AddUnits(max);
+            c.AddUnits(carry);
             c.units = (NumberUnits)i;
         }
         else
@@ -300,14 +300,14 @@ public struct Number : IComparable
         Number c = new Number();
         int i = (int)a.units;
         int j = 0;
-        int down = 0;
+        int borrow = 0;
         for (; j <= i; ++j)
         {
-            int snum = (int)a.units < j ? 0 : a[(NumberUnits)j];
-            int bnum = (int)b.units < j ? 0 : b[(NumberUnits)j];
-            int num = snum - down < bnum ? snum - down + 1000 - bnum : snum - down - bnum;
+            int aNum = (int)a.units < j ? 0 : a[(NumberUnits)j];
+            int bNum = (int)b.units < j ? 0 : b[(NumberUnits)j];
+            int num = aNum - borrow < bNum ? aNum - borrow + 1000 - bNum : aNum - borrow - bNum;
             c.AddUnits((ushort)(num));
-            down = snum - down < bnum ? 1 : 0;
+            borrow = aNum - borrow < bNum ? 1 : 0;
         }
         for (int k = c.numbers.Count - 1; k >= 0; k--)
         {
@@ -329,21 +329,21 @@ public struct Number : IComparable
         Number c = new Number();
         int i = 0;
         int maxUnits = (int)a.units;
-        int overkill = 0;
+        int carry = 0;
         if (b >= 1f)
         {
             for (; i <= maxUnits; i++)
             {
                 // 上一组乘出的小数部分落到这一组（7000 * 1.5 = 10500）
-                float num = a[(NumberUnits)i] * b + overkill + (i < maxUnits ? (int)((decimal)(a[(NumberUnits)(i + 1)] * b) % 1 * 1000) : 0);
+                float num = a[(NumberUnits)i] * b + carry + (i < maxUnits ? (int)((decimal)(a[(NumberUnits)(i + 1)] * b) % 1 * 1000) : 0);
                 c.AddUnits((ushort)(num % 1000));
-                overkill = (int)(num / 1000);
+                carry = (int)(num / 1000);
             }
             c.units = (NumberUnits)(maxUnits);
-            for (; overkill != 0; i++)
+            for (; carry != 0; i++)
             {
-                c.AddUnits((ushort)(overkill % 1000));
-                overkill /= 1000;
+                c.AddUnits((ushort)(carry % 1000));
+                carry /= 1000;
                 c.units = (NumberUnits)i;
             }
             return c;
@@ -353,7 +353,7 @@ public struct Number : IComparable
             i = maxUnits;
             for (; i >= 0; --i)
             {
-                decimal num = (decimal)(a[(NumberUnits)i] * b + overkill);
+                decimal num = (decimal)(a[(NumberUnits)i] * b + carry);
 
                 if (num >= 1000)
                 {
@@ -361,7 +361,7 @@ public struct Number : IComparable
                     num = num % 1000;
                 }
                 c.AddUnits((ushort)(num));
-                overkill = (short)((num - (short)(num)) * 1000);
+                carry = (short)((num - (short)(num)) * 1000);
             }
             c.numbers.Reverse();
             c.units = (NumberUnits)(maxUnits);
