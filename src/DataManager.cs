@@ -58,7 +58,7 @@ public class DataManager: MonoSingleton<DataManager>
         // when both its index and its id equal the employee's.
         for (int i = 0; i < SaveData.Instance.Employees.Count; ++i)
         {
-            for (int j = 0; j < 5; ++j)
+            for (int j = 0; j < GameDefines.DEFAULT_BUILDINGS_COUNT; ++j)
             {
                 for (int k = 0; k < SaveData.Instance.Buildings[j].indexList.Count; ++k)
                 {
@@ -140,8 +140,8 @@ public class DataManager: MonoSingleton<DataManager>
     {
         string key = typeof(T).Name;
 
-        var _dic = LoadData(key);
-        foreach (var item in _dic)
+        var table = LoadData(key);
+        foreach (var item in table)
         {
             T data = Activator.CreateInstance(typeof(T)) as T;
             var info = typeof(T).GetProperties();
@@ -161,21 +161,20 @@ public class DataManager: MonoSingleton<DataManager>
         var text = Resources.Load<TextAsset>("Datas/Textual/" + name).text;
         // Removing \r first lets CRLF files split on \n alone and keeps \r out of the last cell.
         text = text.Replace("\r", "");
-        var sets = CsvSplit(text);
-        var propNames = sets[0].Split(',');
+        var rows = CsvSplit(text);
+        var propNames = rows[0].Split(',');
 
-        for (int i = 1; i < sets.Length; ++i)
+        for (int i = 1; i < rows.Length; ++i)
         {
             // Skips empty rows left by consecutive newlines.
-            if (string.IsNullOrEmpty(sets[i])) { continue; }
-            var infos = CsvSplit(sets[i], propNames.Length);
+            if (string.IsNullOrEmpty(rows[i])) { continue; }
+            var cells = CsvSplit(rows[i], propNames.Length);
             // The first cell is the row key: a repeated key throws, and an empty first cell stays
             // null, which also throws.
-            dic.Add(infos[0],new Dictionary<string,string>());
-            for (int j = 0; j < infos.Length; ++j)
+            dic.Add(cells[0],new Dictionary<string,string>());
+            for (int j = 0; j < cells.Length; ++j)
             {
-                var value = infos[j];
-                dic[infos[0]].Add(propNames[j], value);
+                dic[cells[0]].Add(propNames[j], cells[j]);
             }
             
         }
@@ -188,14 +187,14 @@ public class DataManager: MonoSingleton<DataManager>
     /// example, a,"x&lt;newline&gt;y"&lt;newline&gt;b&lt;newline&gt; gives the rows
     /// a,"x&lt;newline&gt;y" and b.
     /// </summary>
-    public string[] CsvSplit(string line)
+    public string[] CsvSplit(string text)
     {
-        List<string> temp = new List<string>();
+        List<string> rows = new List<string>();
         int cnt = 0;
-        string sTemp = "";
-        for (int i = 0; i < line.Length; ++i)
+        string row = "";
+        for (int i = 0; i < text.Length; ++i)
         {
-            string s = line.Substring(i, 1);
+            string s = text.Substring(i, 1);
             if (s.Equals("\""))
             {
                 cnt++;
@@ -205,23 +204,23 @@ public class DataManager: MonoSingleton<DataManager>
             // A row is emitted when a newline ends it; text after the last newline is the last row.
             if (s.Equals("\n") && cnt % 2 == 0)
             {
-                temp.Add(sTemp);
-                sTemp = "";
+                rows.Add(row);
+                row = "";
             }
             else
             {
-                sTemp += s;
+                row += s;
             }
         }
-        if (sTemp != "")
+        if (row != "")
         {
-            temp.Add(sTemp);
+            rows.Add(row);
         }
 
-        string[] sArr = new string[temp.Count];
-        for (int i = 0; i < temp.Count; ++i)
+        string[] sArr = new string[rows.Count];
+        for (int i = 0; i < rows.Count; ++i)
         {
-            sArr[i] = temp[i];
+            sArr[i] = rows[i];
         }
 
         return sArr;
