@@ -12,28 +12,28 @@ public class BuildingListener : MonoBehaviour, IDropHandler, IPointerEnterHandle
         switch (this.gameObject.name)
         {
             case ("Button"):
-                k = -1;
+                buildingIndex = -1;
                 break;
             case ("Btn_Building_01"):
-                k = 0;
+                buildingIndex = 0;
                 break;
             case ("Btn_Building_02"):
-                k = 1;
+                buildingIndex = 1;
                 break;
             case ("Btn_Building_03"):
-                k = 2;
+                buildingIndex = 2;
                 break;
             case ("Btn_Building_04"):
-                k = 3;
+                buildingIndex = 3;
                 break;
             case ("Btn_Building_05"):
-                k = 4;
+                buildingIndex = 4;
                 break;
         }
 
-        for (int i = 0; i < 5; ++i)
+        for (int i = 0; i < GameDefines.DEFAULT_BUILDINGS_COUNT; ++i)
         {
-            if (SaveData.Instance.Buildings[i].employeeInBuildingList.Count > 0 && k == i)
+            if (SaveData.Instance.Buildings[i].employeeInBuildingList.Count > 0 && buildingIndex == i)
             {
                 index = i;
                 StartCoroutine("Count1");
@@ -132,9 +132,9 @@ public class BuildingListener : MonoBehaviour, IDropHandler, IPointerEnterHandle
         {
             if (SaveData.Instance.MoneyCollectionList[index] <= SaveData.Instance.Buildings[index].maxGoldNum)
             {
-                check(index);
+                ReadEmployeeLevels(index);
 
-                if (level[0] + level[1] + level[2] >= 10)
+                if (employeeLevels[0] + employeeLevels[1] + employeeLevels[2] >= 10)
                 {
 
                     view.progressBars[index].fillAmount = 1;
@@ -173,35 +173,35 @@ public class BuildingListener : MonoBehaviour, IDropHandler, IPointerEnterHandle
             yield return new WaitForSeconds(0.1f);
         }
     }
-    private int[] level = new int[5];
+    private int[] employeeLevels = new int[5];
 
-    void check(int index)
+    void ReadEmployeeLevels(int index)
     {
         if (SaveData.Instance.Buildings[index].employeeInBuildingList.Count == 3)
         {
-            level[2] = SaveData.Instance.Buildings[index].employeeInBuildingList[2].Level;
-            level[1] = SaveData.Instance.Buildings[index].employeeInBuildingList[1].Level;
+            employeeLevels[2] = SaveData.Instance.Buildings[index].employeeInBuildingList[2].Level;
+            employeeLevels[1] = SaveData.Instance.Buildings[index].employeeInBuildingList[1].Level;
 
         }
         else if (SaveData.Instance.Buildings[index].employeeInBuildingList.Count == 2)
         {
-            level[2] = 0;
-            level[1] = SaveData.Instance.Buildings[index].employeeInBuildingList[1].Level;
+            employeeLevels[2] = 0;
+            employeeLevels[1] = SaveData.Instance.Buildings[index].employeeInBuildingList[1].Level;
 
         }
         else
         {
 
-            level[1] = level[2] = 0;
+            employeeLevels[1] = employeeLevels[2] = 0;
         }
 
-        if (level.Length != 0 && SaveData.Instance.Buildings.Count > index && SaveData.Instance.Buildings[index].employeeInBuildingList.Count > 0)
+        if (employeeLevels.Length != 0 && SaveData.Instance.Buildings.Count > index && SaveData.Instance.Buildings[index].employeeInBuildingList.Count > 0)
         {
-            level[0] = SaveData.Instance.Buildings[index].employeeInBuildingList[0].Level;
+            employeeLevels[0] = SaveData.Instance.Buildings[index].employeeInBuildingList[0].Level;
         }
     }
     public int index;
-    private int k;
+    private int buildingIndex;
     private void Working(Grid grid, int index)
     {
         if (SaveData.Instance.Buildings[index].EmployeeCount >= SaveData.Instance.Buildings[index].EmployeeMaxCount)
@@ -226,7 +226,7 @@ public class BuildingListener : MonoBehaviour, IDropHandler, IPointerEnterHandle
         StopCoroutine("Count");
         StartCoroutine("Count");
         view.progressBars[index].transform.parent.gameObject.SetActive(true);
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < GameDefines.DEFAULT_BUILDINGS_COUNT; i++)
         {
             for (int j = 0; j < MonoSingleton<UIManager>.Instance.GetHandler<MainGameViewHandler>().View.btn_Buildings[i].transform.childCount; j++)
             {
@@ -245,9 +245,9 @@ public class BuildingListener : MonoBehaviour, IDropHandler, IPointerEnterHandle
     }
     private void Delete(Grid grid)
     {
-        Number num = grid.Container.EpyData.Price / 1000f;
-        MonoSingleton<UIManager>.Instance.GetHandler<MainGameViewHandler>().UpdateMoney(num, OperationMode.Add, -1);
-        MonoSingleton<UIManager>.Instance.GetHandler<MessageViewHandler>().ShowMessage(SaveData.Instance.CodeStringDatas[33].CodeString[SaveData.Instance.Language] + num);
+        Number salePrice = grid.Container.EpyData.Price / 1000f;
+        MonoSingleton<UIManager>.Instance.GetHandler<MainGameViewHandler>().UpdateMoney(salePrice, OperationMode.Add, -1);
+        MonoSingleton<UIManager>.Instance.GetHandler<MessageViewHandler>().ShowMessage(SaveData.Instance.CodeStringDatas[33].CodeString[SaveData.Instance.Language] + salePrice);
         grid.Container.Clear();
         grid.InitState();
     }
