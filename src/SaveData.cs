@@ -180,48 +180,48 @@ public class SaveData
             SpeedBuildTime = 0,
             MoneyTime = 0
         };
-        for (int j = 0; j < 2; j++)
+        for (int j = 0; j < GameDefines.DEFAULT_GRID_COUNT; j++)
         {
             saveData.Employees.Add(j, new EmployeeContainer());
         }
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < GameDefines.DEFAULT_BUILDINGS_COUNT; i++)
         {
             saveData.Buildings.Add(i, new BuildingData());
         }
-        saveData.AchievementList = new List<int>(16);
-        saveData.GetAchievementRewardList = new List<bool>(16);
-        for (int i = 0; i < 16; i++)
+        saveData.AchievementList = new List<int>(GameDefines.DEFAULT_ACHIEVEMENT_COUNT);
+        saveData.GetAchievementRewardList = new List<bool>(GameDefines.DEFAULT_ACHIEVEMENT_COUNT);
+        for (int i = 0; i < GameDefines.DEFAULT_ACHIEVEMENT_COUNT; i++)
         {
             saveData.AchievementList.Add(0);
         }
-        for (int i = 0; i < 16; i++)
+        for (int i = 0; i < GameDefines.DEFAULT_ACHIEVEMENT_COUNT; i++)
         {
             saveData.GetAchievementRewardList.Add(false);
         }
-        saveData.GetPvpRankRewardList = new List<bool>(26); //领取竞技场奖励列表
+        saveData.GetPvpRankRewardList = new List<bool>(GameDefines.DEFAULT_PVP_COUNT); //领取竞技场奖励列表
         saveData.transformPanel = new List<RectTransform>();
-        for (int i = 0; i < 26; i++)
+        for (int i = 0; i < GameDefines.DEFAULT_PVP_COUNT; i++)
         {
             saveData.GetPvpRankRewardList.Add(false);
         }
 
-        saveData.TaskList = new List<int>(4);//任务数据
-        saveData.GetTaskRewardList = new List<bool>(4);//领取任务奖励列表
-        for (int i = 0; i < 4; i++)
+        saveData.TaskList = new List<int>(GameDefines.DEFAULT_TASK_COUNT);//任务数据
+        saveData.GetTaskRewardList = new List<bool>(GameDefines.DEFAULT_TASK_COUNT);//领取任务奖励列表
+        for (int i = 0; i < GameDefines.DEFAULT_TASK_COUNT; i++)
         {
             saveData.TaskList.Add(0);
         }
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < GameDefines.DEFAULT_TASK_COUNT; i++)
         {
             saveData.GetTaskRewardList.Add(false);
         }
-        saveData.GetBuffList = new List<bool>(5);
-        saveData.UnlockCelebrationList = new List<bool>(4);
-        for (int i = 0; i < 5; i++)
+        saveData.GetBuffList = new List<bool>(GameDefines.DEFAULT_BUFF_COUNT);
+        saveData.UnlockCelebrationList = new List<bool>(GameDefines.DEFAULT_CELEBRATION_COUNT);
+        for (int i = 0; i < GameDefines.DEFAULT_BUFF_COUNT; i++)
         {
             saveData.GetBuffList.Add(false);
         }
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < GameDefines.DEFAULT_CELEBRATION_COUNT; i++)
         {
             saveData.UnlockCelebrationList.Add(false);
         }
