@@ -65,7 +65,7 @@ public class AchievementViewHandler : UIHandler
             Object.Destroy(View.layoutForAchievement.transform.GetChild(i).gameObject);
         }
         needToLastGo = new List<GameObject>();
-        for (int i = 0; i < 16; i++)
+        for (int i = 0; i < GameDefines.DEFAULT_ACHIEVEMENT_COUNT; i++)
         {
             UpdateAchievement(i);
         }

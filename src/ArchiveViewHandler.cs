@@ -60,7 +60,7 @@ public class ArchiveViewHandler : UIHandler
                 {
                     playItem.transform.GetChild(0).GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + key);
                 }
-                else if (key <= 124 && key > 9)
+                else if (key <= GameDefines.DEFAULT_MAXLV && key > 9)
                 {
                     playItem.transform.GetChild(0).GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + key);
                 }

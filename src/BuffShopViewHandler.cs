@@ -48,7 +48,7 @@ public class BuffShopViewHandler : UIHandler
         {
             Object.Destroy(View.layoutForBuff.transform.GetChild(i).gameObject);
         }
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < GameDefines.DEFAULT_BUFF_COUNT; i++)
         {
             UpdateBuff(i);
         }

@@ -31,7 +31,7 @@ public class BuyViewHandler : UIHandler
             Object.Destroy(View.layoutForEmployeeItem.transform.GetChild(i).gameObject);
         }
 
-        for (int i = 0; i < 124; i++)
+        for (int i = 0; i < GameDefines.DEFAULT_MAXLV; i++)
         {
             UpdateEmployeeInfo(i);
         }

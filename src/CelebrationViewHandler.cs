@@ -83,7 +83,7 @@ public class CelebrationViewHandler : UIHandler
             Object.Destroy(View.layoutForCelebration.transform.GetChild(i).gameObject);
         }
 
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < GameDefines.DEFAULT_CELEBRATION_COUNT; i++)
         {
             UpdateCelebration(i);
         }

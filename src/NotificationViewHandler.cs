@@ -150,7 +150,7 @@ public class NotificationViewHandler : UIHandler
 
                 string Name = SaveData.Instance.EmployeeDatas[lv - 1].Name[SaveData.Instance.Language];
                 if (lv > 0 && lv <= 9) View.full_Character.GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + lv);
-                else if (lv >= 10 && lv <= 124) View.full_Character.GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + lv);
+                else if (lv >= 10 && lv <= GameDefines.DEFAULT_MAXLV) View.full_Character.GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + lv);
 
                 View.text_EmployeeName_GetNewEmployee.text = Name;
                 if (SaveData.Instance.StoryIdx + 1 < SaveData.Instance.StoryDatas.Count && SaveData.Instance.MaxEmployeeLevel == SaveData.Instance.StoryDatas[SaveData.Instance.StoryIdx + 1].Level)

@@ -232,7 +232,7 @@ public class OfficeViewHandler : UIHandler
         UIManager.Instance.GetHandler<MainGameViewHandler>().UpdateMoneyCollection(Number.Zero, 3);
         UIManager.Instance.GetHandler<MainGameViewHandler>().UpdateMoneyCollection(Number.Zero, 4);
         int maxLv = 0;
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < GameDefines.DEFAULT_BUILDINGS_COUNT; i++)
         {
             int vLv = SaveData.Instance.Buildings[i].buildingLv;
             if (vLv > maxLv)
@@ -244,7 +244,7 @@ public class OfficeViewHandler : UIHandler
             SaveData.Instance.TaskList[1]++;
 
         // 先将建筑全部关闭，再打开需要的
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < GameDefines.DEFAULT_BUILDINGS_COUNT; i++)
         {
             for (int j = 0; j < UIManager.Instance.GetHandler<MainGameViewHandler>().View.btn_Buildings[i].transform.childCount; j++)
             {

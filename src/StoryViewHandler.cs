@@ -97,7 +97,7 @@ public class StoryViewHandler : UIHandler
         {
             View.Img_EmployeePic.GetComponent<Image>().sprite = (Resources.Load("Sprites/fullcharacter/full0" + MaxEmployeeLv, typeof(Sprite)) as Sprite);
         }
-        else if (MaxEmployeeLv <= 124 && MaxEmployeeLv > 9)
+        else if (MaxEmployeeLv <= GameDefines.DEFAULT_MAXLV && MaxEmployeeLv > 9)
         {
             View.Img_EmployeePic.GetComponent<Image>().sprite = (Resources.Load("Sprites/fullcharacter/full" + MaxEmployeeLv, typeof(Sprite)) as Sprite);
         }

@@ -65,7 +65,7 @@ public class TaskViewHandler : UIHandler
         }
         // Rows are always built for indexes 0 to 3, so TaskDatas, TaskList and GetTaskRewardList
         // need at least four entries.
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < GameDefines.DEFAULT_TASK_COUNT; i++)
         {
             UpdateTask(i);
         }
