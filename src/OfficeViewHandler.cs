@@ -9,7 +9,7 @@ public class OfficeViewHandler : UIHandler
     private List<Button> buttons;
     private GameObject employeeItem;
     public EmployeeContainer Container;
-    private int time = 0;
+    private int levelUpCount = 0;
 
     public OfficeViewHandler(UIBase component) : base(component)
     {
@@ -217,10 +217,10 @@ public class OfficeViewHandler : UIHandler
     public void OnClickLevelUP(int index)
     {
         int lv = SaveData.Instance.Buildings[index].buildingLv + 1;
-        int ems = SaveData.Instance.Buildings[index].EmployeeMaxCount;
+        int employeeMaxCount = SaveData.Instance.Buildings[index].EmployeeMaxCount;
         SaveData.Instance.Buildings[index].buildingLv++;
-        if (ems <= 2) SaveData.Instance.Buildings[index].EmployeeMaxCount++;
-        if (lv >= 3) { time += 1;SaveData.Instance.SpeedBuildTime += 600 * time; }
+        if (employeeMaxCount <= 2) SaveData.Instance.Buildings[index].EmployeeMaxCount++;
+        if (lv >= 3) { levelUpCount += 1;SaveData.Instance.SpeedBuildTime += 600 * levelUpCount; }
         UIManager.Instance.GetHandler<MainGameViewHandler>().UpdateMoney(new Number(
             SaveData.Instance.MaxEmployeeLevel * 1000000L * lv + ""), OperationMode.Subtract);
         this.UpdateAllOfficeInfo();
@@ -234,9 +234,9 @@ public class OfficeViewHandler : UIHandler
         int maxLv = 0;
         for (int i = 0; i < GameDefines.DEFAULT_BUILDINGS_COUNT; i++)
         {
-            int vLv = SaveData.Instance.Buildings[i].buildingLv;
-            if (vLv > maxLv)
-                maxLv = vLv;
+            int buildingLv = SaveData.Instance.Buildings[i].buildingLv;
+            if (buildingLv > maxLv)
+                maxLv = buildingLv;
         }
         SaveData.Instance.AchievementList[3] = maxLv;//成就
         // 解锁任务
