@@ -54,15 +54,15 @@ public class ArchiveViewHandler : UIHandler
         {
             if (i < SaveData.Instance.MaxEmployeeLevel)
             {
-                GameObject playItem = Object.Instantiate(View.EmployeeFullCharacter, View.ArchiveGrids[i].transform);
-                int key = SaveData.Instance.EmployeeDatas[i].Level;
-                if (key > 0 && key <= 9)
+                GameObject fullCharacter = Object.Instantiate(View.EmployeeFullCharacter, View.ArchiveGrids[i].transform);
+                int level = SaveData.Instance.EmployeeDatas[i].Level;
+                if (level > 0 && level <= 9)
                 {
-                    playItem.transform.GetChild(0).GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + key);
+                    fullCharacter.transform.GetChild(0).GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full0" + level);
                 }
-                else if (key <= GameDefines.DEFAULT_MAXLV && key > 9)
+                else if (level <= GameDefines.DEFAULT_MAXLV && level > 9)
                 {
-                    playItem.transform.GetChild(0).GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + key);
+                    fullCharacter.transform.GetChild(0).GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/fullcharacter/full" + level);
                 }
             }
             else
