@@ -47,9 +47,9 @@ public class CreateActors : MonoBehaviour
     public void PeopleComing()
     {
         int i = Random.Range(1, 5);
-        GameObject AD = Instantiate(Resources.Load("Prefabs/ui/UI_People" + i)) as GameObject;
-        AD.transform.SetParent(mapViewHandler.View.Create_Point);
-        AD.GetComponent<TouristsController>().currentTarget = mapViewHandler.View.mapPosArray[9].transform;
+        GameObject person = Instantiate(Resources.Load("Prefabs/ui/UI_People" + i)) as GameObject;
+        person.transform.SetParent(mapViewHandler.View.Create_Point);
+        person.GetComponent<TouristsController>().currentTarget = mapViewHandler.View.mapPosArray[9].transform;
     }
 
 }
