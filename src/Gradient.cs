@@ -60,8 +60,7 @@ using UnityEngine.UI;
         {
             UIVertex uiVertex = vertexList[i];
             //把顶部和底部的颜色按比值计算
-            Color32 clo = Color32.Lerp(bottonColor, topColor, (uiVertex.position.y - bottom) / uiElementHeight);
-            uiVertex.color = clo;
+            uiVertex.color = Color32.Lerp(bottonColor, topColor, (uiVertex.position.y - bottom) / uiElementHeight);
             vh.SetUIVertex(uiVertex, i);
         }
     }
