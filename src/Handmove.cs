@@ -7,8 +7,8 @@ public class Handmove : MonoBehaviour
 {
     private bool m_down = false;
     private Tweener myTweener;
-    private int num1 = 0;
-    private int num2 = 0;
+    private int firstPosition = 0;
+    private int secondPosition = 0;
     private bool isShow = false;
 
     void Start()
@@ -45,29 +45,29 @@ public class Handmove : MonoBehaviour
 
     public void CreateEmployee()
     {
-        foreach (KeyValuePair<int, EmployeeContainer> item in SaveData.Instance.Employees)
+        foreach (KeyValuePair<int, EmployeeContainer> first in SaveData.Instance.Employees)
         {
-            num2 = 0;
-            num1++;
+            secondPosition = 0;
+            firstPosition++;
 
-            foreach (KeyValuePair<int, EmployeeContainer> item2 in SaveData.Instance.Employees)
+            foreach (KeyValuePair<int, EmployeeContainer> second in SaveData.Instance.Employees)
             {
-                num2++;
-                if (num2 > num1 && item2.Value.HasData && item.Value.HasData && item.Value.Grid.Container.EpyData.Level == item2.Value.Grid.Container.EpyData.Level)
+                secondPosition++;
+                if (secondPosition > firstPosition && second.Value.HasData && first.Value.HasData && first.Value.Grid.Container.EpyData.Level == second.Value.Grid.Container.EpyData.Level)
                 {
-                    DoMove(item.Value.Grid.transform.position, item2.Value.Grid.transform.position);
-                    num1 = num2 = 0;
+                    DoMove(first.Value.Grid.transform.position, second.Value.Grid.transform.position);
+                    firstPosition = secondPosition = 0;
                     return;
                 }
             }
         }
-        num1 = num2 = 0;
+        firstPosition = secondPosition = 0;
     }
 
-    void DoMove(Vector3 item1, Vector3 item2)
+    void DoMove(Vector3 from, Vector3 to)
     {
-        this.transform.position = item1;
-        myTweener = transform.DOMove(item2, 4f, false);
+        this.transform.position = from;
+        myTweener = transform.DOMove(to, 4f, false);
         transform.DOPlayForward();
         myTweener.SetLoops(-1);
     }
