@@ -25,16 +25,16 @@ public class Translate {
 
         for (int j = 0; j < TranslatedText.translatedText.Length; j++)
         {
-            string[] x = TranslatedText.translatedText[j].Split(';');
-            objectpath = x[0];
-            content = x[index + 1];
+            string[] columns = TranslatedText.translatedText[j].Split(';');
+            objectpath = columns[0];
+            content = columns[index + 1];
             change();
         }
     }
 
     private void change()
     {
-        GameObject text;
+        GameObject target;
         if (objectpath.Contains("Prefabs/"))
         {
             if (objectpath.Contains("+"))
@@ -45,17 +45,17 @@ public class Translate {
                 }
                 try
                 {
-                    text = find(objectpath);
-                    if (text.GetComponent<Text>())
-                        text.GetComponent<Text>().text = content;
+                    target = find(objectpath);
+                    if (target.GetComponent<Text>())
+                        target.GetComponent<Text>().text = content;
                 }
                 catch
                 { }
                 try
                 {
-                    text = findprefabinhie(objectpath);
-                    if (text.GetComponent<Text>())
-                        text.GetComponent<Text>().text = content;
+                    target = findPrefabInHierarchy(objectpath);
+                    if (target.GetComponent<Text>())
+                        target.GetComponent<Text>().text = content;
                 }
                 catch
                 { }
@@ -64,9 +64,9 @@ public class Translate {
             {
                 try
                 {
-                    text = Resources.Load< GameObject >( objectpath );
-                    if (text.GetComponent<Text>())
-                        text.GetComponent<Text>().text = content;
+                    target = Resources.Load< GameObject >( objectpath );
+                    if (target.GetComponent<Text>())
+                        target.GetComponent<Text>().text = content;
                 }
                 catch
                 { }
@@ -76,9 +76,9 @@ public class Translate {
         {
             try
             {
-                text = GameObject.Find(objectpath);
-                if (text.GetComponent<Text>())
-                    text.GetComponent<Text>().text = content;
+                target = GameObject.Find(objectpath);
+                if (target.GetComponent<Text>())
+                    target.GetComponent<Text>().text = content;
             }
             catch
             { }
@@ -97,7 +97,7 @@ public class Translate {
         return null;
     }
 
-    private GameObject findprefabinhie(string path)
+    private GameObject findPrefabInHierarchy(string path)
     {
         string[] divide = path.Split('+');
         string PrefabPath = divide[0];
