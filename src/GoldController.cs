@@ -16,11 +16,11 @@ public class GoldController : MonoBehaviour
         this.endPos = endPos;
         this.startIndex = startIndex;
         this.addMoney = addMoney;
-        if (startIndex < 5 && startIndex > -1)
+        if (startIndex < GameDefines.DEFAULT_BUILDINGS_COUNT && startIndex > -1)
         {
             StartCoroutine(StartMove());
         }
-        if (startIndex >= 5)
+        if (startIndex >= GameDefines.DEFAULT_BUILDINGS_COUNT)
         {
             StartCoroutine(StartEmployeeMove());
         }
@@ -44,17 +44,17 @@ public class GoldController : MonoBehaviour
             golds[index].transform.DOScale(Vector3.one, 0.2f).SetEase(Ease.OutBack);
             golds[index].transform.DOMove(endPos.position, Random.Range(0.2f, 0.4f));
 
-            Number num;
+            Number money;
             if (index < 9)
             {
-                num = SaveData.Instance.MoneyCollectionList[startIndex] - SaveData.Instance.MoneyCollectionList[startIndex] / 2f;
+                money = SaveData.Instance.MoneyCollectionList[startIndex] - SaveData.Instance.MoneyCollectionList[startIndex] / 2f;
             }
             else
             {
-                num = SaveData.Instance.MoneyCollectionList[startIndex];
+                money = SaveData.Instance.MoneyCollectionList[startIndex];
             }
             SaveData.Instance.MoneyCollectionList[startIndex] = (index == 9) ? Number.Zero : SaveData.Instance.MoneyCollectionList[startIndex] / 2f;
-            MonoSingleton<UIManager>.Instance.GetHandler<MainGameViewHandler>().UpdateMoney(num, OperationMode.Add);
+            MonoSingleton<UIManager>.Instance.GetHandler<MainGameViewHandler>().UpdateMoney(money, OperationMode.Add);
             MonoSingleton<UIManager>.Instance.GetHandler<MainGameViewHandler>().UpdateMoneyCollection(Number.Zero, startIndex);
             index++;
             yield return new WaitForSeconds(0.03f);
@@ -77,7 +77,7 @@ public class GoldController : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         golds[0].transform.DOMove(endPos.position, 0.4f);
         yield return new WaitForSeconds(0.4f);
-        MonoSingleton<UIManager>.Instance.GetHandler<MainGameViewHandler>().UpdateMoneyCollection(addMoney, startIndex - 5);
+        MonoSingleton<UIManager>.Instance.GetHandler<MainGameViewHandler>().UpdateMoneyCollection(addMoney, startIndex - GameDefines.DEFAULT_BUILDINGS_COUNT);
         yield return new WaitForSeconds(0.2f);
         GameObject.Destroy(this.gameObject);
     }
