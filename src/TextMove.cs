@@ -18,7 +18,7 @@ public class TextMove : MonoBehaviour
 
     bool IsActive;
 
-    GameObject GolaAnim;
+    GameObject GoldAnim;
 
     Transform GoldPos;
 
@@ -26,7 +26,7 @@ public class TextMove : MonoBehaviour
     {
         // Captured once at Start, so every reset returns the cat to where it stood then.
         DefaultPos = transform.position;
-        GolaAnim = Resources.Load<GameObject>("Prefabs/UI/GoldItem");
+        GoldAnim = Resources.Load<GameObject>("Prefabs/UI/GoldItem");
     }
 
     void Update()
@@ -69,7 +69,7 @@ public class TextMove : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        GameObject obj = Instantiate(GolaAnim, transform.parent);
-        obj.GetComponent<GoldController>().GoldUpAnim(transform, GoldPos, 0, new Number("10 M"));
+        GameObject gold = Instantiate(GoldAnim, transform.parent);
+        gold.GetComponent<GoldController>().GoldUpAnim(transform, GoldPos, 0, new Number("10 M"));
     }
 }
