@@ -29,10 +29,10 @@ public class UIProfileView: UIBase
     {
         for (int i = 0; i < photoList.Count; i++)
         {
-            GameObject obj =Instantiate(buttonTemplate, slideContent);
-            obj.GetComponent<Image>().sprite = photoList[i];
-            Button button = obj.GetComponent<Button>();
-            button.onClick.AddListener(obj.GetComponent<MiscPlayerPhoto>().ChangePhoto);
+            GameObject photo =Instantiate(buttonTemplate, slideContent);
+            photo.GetComponent<Image>().sprite = photoList[i];
+            Button button = photo.GetComponent<Button>();
+            button.onClick.AddListener(photo.GetComponent<MiscPlayerPhoto>().ChangePhoto);
 
         }
         btn_Close.onClick.AddListener(Close);
