@@ -133,22 +133,22 @@ public class TextScript : MonoBehaviour
     /// Rises for about 0.3 seconds, then falls for about 0.3 seconds, at 350 units per second along
     /// this object's up axis; the net offset depends on frame timing.
     /// </summary>
-    IEnumerator CatMove_UP(Transform _Pos)
+    IEnumerator CatMove_UP(Transform _cat)
     {
         float moveTime = 0;
         while (moveTime <= 0.3f)
         {
             moveTime += Time.deltaTime;
-            _Pos.Translate(transform.up * 350 * Time.deltaTime);
+            _cat.Translate(transform.up * 350 * Time.deltaTime);
             yield return 0;
         }
         while (moveTime >= 0.3f && moveTime <= 0.6f)
         {
             moveTime += Time.deltaTime;
-            _Pos.Translate(-transform.up * 350 * Time.deltaTime);
+            _cat.Translate(-transform.up * 350 * Time.deltaTime);
             yield return null;
         }
-        StopCoroutine(CatMove_UP(_Pos));
+        StopCoroutine(CatMove_UP(_cat));
     }
 
 }
