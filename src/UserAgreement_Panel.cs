@@ -55,7 +55,7 @@ public class UserAgreement_Panel : MonoBehaviour
         }
     }
 
-    void IsActive(GameObject obj, bool onOff)
+    void SetActive(GameObject obj, bool onOff)
     {
         obj.SetActive(onOff);
     }
@@ -112,9 +112,9 @@ public class UserAgreement_Panel : MonoBehaviour
             case "YBtn":
                 // IsOne is read before it is set below, so ShowImg is hidden and the yes/no
                 // buttons stay active only while acceptance has not yet been recorded.
-                IsActive(ShowImg.gameObject, SaveData.Instance.IsOne);
-                IsActive(yes, !SaveData.Instance.IsOne);
-                IsActive(no, !SaveData.Instance.IsOne);
+                SetActive(ShowImg.gameObject, SaveData.Instance.IsOne);
+                SetActive(yes, !SaveData.Instance.IsOne);
+                SetActive(no, !SaveData.Instance.IsOne);
                 SaveData.Instance.IsOne = true;
 
                 gameObject.SetActive(false);
