@@ -94,7 +94,7 @@ namespace UnityEngine
             return go.AddComponent(t);
         }
 
-        // 规则 5：游戏脚本里为 null 的序列化引用字段补上；数组/列表为 null 时给空的，已有的补 null 元素
+        // 游戏脚本里为 null 的序列化引用字段补上；数组/列表为 null 时给空的，已有的补 null 元素
         internal static void Fill(Component c)
         {
             if (c.filled)
