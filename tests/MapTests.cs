@@ -8,7 +8,7 @@ using Xunit;
 using static MapTests;
 
 /// <summary>
-/// Buildings and map (issue 5), each job from its button. States that take long to reach by play
+/// Buildings and map, each job from its button. States that take long to reach by play
 /// (level 5, hearts, a working cat, PvP wins) are written into a first start's save before the run.
 /// </summary>
 public class MapTests
