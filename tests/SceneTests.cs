@@ -14,7 +14,7 @@ using Xunit;
 [Collection("Rules")]
 public class SceneTests
 {
-    const string M = "Canvas/UI_MainGameView";
+    const string Main = "Canvas/UI_MainGameView";
 
     [Fact]
     public void RaisedTimeRollsOverToAYearAndClockCounts()
@@ -23,19 +23,19 @@ public class SceneTests
         Directory.CreateDirectory(run.DataDir);
         File.WriteAllText(Path.Combine(run.DataDir, "PlayerPrefs.json"), "{\"Month\":12}");
         var commands = new List<string> { "click UserAgreement_Panel(Clone)/YBtn" };
-        commands.AddRange(Enumerable.Repeat("click " + M + "/btn_Hire", 10));
-        commands.AddRange(new[] { "show " + M + "/TimeManager", "show " + M + "/GetTime", "wait 2", "show " + M + "/GetTime" });
-        commands.AddRange(new[] { "drag " + M + "/GridContent/#0 " + M + "/GridContent/#1", "wait 0.5", "show " + M + "/TimeManager" });
+        commands.AddRange(Enumerable.Repeat("click " + Main + "/btn_Hire", 10));
+        commands.AddRange(new[] { "show " + Main + "/TimeManager", "show " + Main + "/GetTime", "wait 2", "show " + Main + "/GetTime" });
+        commands.AddRange(new[] { "drag " + Main + "/GridContent/#0 " + Main + "/GridContent/#1", "wait 0.5", "show " + Main + "/TimeManager" });
         string screen = run.Play(commands.ToArray());
 
         // 第12个月之后合成出新等级：进到1年1月，存进 PlayerPrefs
-        string[] raised = screen.Split('\n').Where(l => l.StartsWith(M + "/TimeManager/Text: ")).Select(l => l.Substring(l.IndexOf(": ") + 2).TrimEnd('\r')).ToArray();
+        string[] raised = screen.Split('\n').Where(l => l.StartsWith(Main + "/TimeManager/Text: ")).Select(l => l.Substring(l.IndexOf(": ") + 2).TrimEnd('\r')).ToArray();
         Assert.Equal(new[] { "猫咪已养成12月", "猫咪已养成1年1月" }, raised);
         Assert.Equal(1, (int)run.Prefs["Month"]);
         Assert.Equal(1, (int)run.Prefs["Year"]);
 
         // 时钟：hh:mm:ss，两秒后多两秒左右
-        int[] seconds = Regex.Matches(screen, M + @"/GetTime: (\d\d):(\d\d):(\d\d)\r?\n")
+        int[] seconds = Regex.Matches(screen, Main + @"/GetTime: (\d\d):(\d\d):(\d\d)\r?\n")
             .Select(m => int.Parse(m.Groups[1].Value) * 3600 + int.Parse(m.Groups[2].Value) * 60 + int.Parse(m.Groups[3].Value)).ToArray();
         Assert.Equal(2, seconds.Length);
         Assert.InRange(seconds[1] - seconds[0], 2, 3);
